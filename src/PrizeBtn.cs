@@ -1,0 +1,122 @@
+using System;
+using UnityEngine;
+[System.Serializable]
+public class PrizeBtn : MonoBehaviour
+{
+	private Texture myFreeTex;
+	private Material myMat;
+	private int sx;
+	private int sy;
+	private int size_x;
+	private int size_y;
+	private float uv_sx;
+	private float uv_sy;
+	private float uv_sizex;
+	private float uv_sizey;
+	private int t_offx;
+	private int t_offy;
+	private int push_flg;
+	private int state;
+	private int hide;
+	private float tim;
+	public PrizeBtn()
+	{
+		this.sx = 192;
+		this.sy = 167;
+		this.size_x = 128;
+		this.size_y = 64;
+		this.uv_sy = 0.25f;
+		this.uv_sizex = 0.25f;
+		this.uv_sizey = 0.125f;
+		this.t_offx = 36;
+		this.t_offy = 16;
+	}
+	public virtual void Start()
+	{
+		this.myFreeTex = CommonObject.GetTexture();
+		this.myMat = CommonObject.GetMaterial();
+		this.push_flg = 0;
+		this.state = 1;
+		this.hide = 0;
+		this.tim = 0f;
+		this.size_x = (int)((float)this.size_x * DeviceInfo.ResolutionWidth);
+		this.size_y = (int)((float)this.size_y * DeviceInfo.ResolutionHeight);
+		this.t_offx = (int)((float)this.t_offx * DeviceInfo.ResolutionWidth);
+		this.t_offy = (int)((float)this.t_offy * DeviceInfo.ResolutionHeight);
+		this.sy = (int)(157f * DeviceInfo.ResolutionHeight);
+		// Anchored to the right edge, so the button's right side lines up with the screen edge.
+		this.sx = Screen.width - this.size_x;
+	}
+	public virtual void OnGUI()
+	{
+		GUI.depth = 9;
+		// Drawn only while main game input is enabled; clicks are blocked by the same check in
+		// PushBtn.
+		if (UnityEngine.Event.current.type.Equals(UnityEngine.EventType.Repaint) && ProjManage.CheckMainGameInput() != 0)
+		{
+			Graphics.DrawTexture(new Rect((float)this.sx, (float)this.sy, (float)this.size_x, (float)this.size_y), this.myFreeTex, new Rect(this.uv_sx, this.uv_sy, this.uv_sizex, this.uv_sizey), 0, 0, 0, 0, this.myMat);
+		}
+	}
+	public virtual void Update()
+	{
+		int num = this.state;
+		if (num == 1)
+		{
+			this.PushBtn();
+		}
+		else if (num == 2)
+		{
+			this.PushWait();
+		}
+		else if (num == 3)
+		{
+			this.BtnClear();
+		}
+	}
+	public virtual void PushBtn()
+	{
+		if (UnityEngine.Input.GetButtonDown("Fire1") && ProjManage.CheckMainGameInput() != 0 && !DebugGame.IsDebug())
+		{
+			Vector3 vector = new Vector3();
+			vector = UnityEngine.Input.mousePosition;
+			vector.y = (float)Screen.height - vector.y;
+			int num = this.sx + this.t_offx;
+			int num2 = this.sy + this.t_offy;
+			// The hit area is inset: t_offx is cut from the left, and t_offy from both top and
+			// bottom. With a 128x64 button and offsets 36 and 16, the hit box is 92x32.
+			if (!((float)num > vector.x) && !((float)(num + (this.size_x - this.t_offx)) < vector.x) && !((float)num2 > vector.y) && !((float)(num2 + (this.size_y - this.t_offy * 2)) < vector.y))
+			{
+				MedalSound.ButtonMain();
+				this.state = 2;
+				// The hold is measured in seconds with deltaTime, so it does not depend on frame
+				// rate.
+				this.tim = 0.25f;
+				// Shifts the button 4 scaled pixels left and down as press feedback. Both moves
+				// use the width scale, and PushWait undoes exactly this offset.
+				this.sx = (int)((float)this.sx - 4f * DeviceInfo.ResolutionWidth);
+				this.sy = (int)((float)this.sy + 4f * DeviceInfo.ResolutionWidth);
+			}
+		}
+	}
+	public virtual void PushWait()
+	{
+		this.tim -= UnityEngine.Time.deltaTime;
+		if (!((float)this.tim > 0f))
+		{
+			this.push_flg = 1;
+			this.sx = (int)((float)this.sx + 4f * DeviceInfo.ResolutionWidth);
+			this.sy = (int)((float)this.sy - 4f * DeviceInfo.ResolutionWidth);
+			// The window opens only after the press animation ends, not on the click itself.
+			PrizeCollectWindow.Show();
+			this.state = 3;
+		}
+	}
+	public virtual void BtnClear()
+	{
+		this.state = 1;
+		this.push_flg = 0;
+	}
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,132 @@
+using System;
+using UnityEngine;
+[System.Serializable]
+public class StoreBtn : MonoBehaviour
+{
+	private Texture myFreeTex;
+	private Material myMat;
+	public StoreWindow StoreWin;
+	private int sx;
+	private int sy;
+	private int size_x;
+	private int size_y;
+	private float uv_sx;
+	private float uv_sy;
+	private float uv_sizex;
+	private float uv_sizey;
+	private int t_offx;
+	private int t_offy;
+	private int push_flg;
+	private int state;
+	private int hide;
+	private float tim;
+	public StoreBtn()
+	{
+		this.sx = 192;
+		this.sy = 135;
+		this.size_x = 128;
+		this.size_y = 64;
+		this.uv_sx = 0.25f;
+		this.uv_sy = 0.25f;
+		this.uv_sizex = 0.25f;
+		this.uv_sizey = 0.125f;
+		this.t_offx = 36;
+		this.t_offy = 16;
+	}
+	public virtual void Start()
+	{
+		this.myFreeTex = CommonObject.GetTexture();
+		this.myMat = CommonObject.GetMaterial();
+		this.push_flg = 0;
+		this.state = 1;
+		this.hide = 0;
+		this.tim = 0f;
+		this.size_x = (int)((float)this.size_x * DeviceInfo.ResolutionWidth);
+		this.size_y = (int)((float)this.size_y * DeviceInfo.ResolutionHeight);
+		this.t_offx = (int)((float)this.t_offx * DeviceInfo.ResolutionWidth);
+		this.t_offy = (int)((float)this.t_offy * DeviceInfo.ResolutionHeight);
+		// Placed above the prize button, at 112.5 versus 157 base units.
+		this.sy = (int)(112.5f * DeviceInfo.ResolutionHeight);
+		this.sx = Screen.width - this.size_x;
+	}
+	public virtual void OnGUI()
+	{
+		GUI.depth = 9;
+		if (UnityEngine.Event.current.type.Equals(UnityEngine.EventType.Repaint) && ProjManage.CheckMainGameInput() != 0)
+		{
+			Graphics.DrawTexture(new Rect((float)this.sx, (float)this.sy, (float)this.size_x, (float)this.size_y), this.myFreeTex, new Rect(this.uv_sx, this.uv_sy, this.uv_sizex, this.uv_sizey), 0, 0, 0, 0, this.myMat);
+		}
+	}
+	public virtual void Update()
+	{
+		int num = this.state;
+		if (num == 1)
+		{
+			this.PushBtn();
+		}
+		else if (num == 2)
+		{
+			this.PushWait();
+		}
+		else if (num == 3)
+		{
+			this.BtnClear();
+		}
+	}
+	public virtual void PushBtn()
+	{
+		if (UnityEngine.Input.GetButtonDown("Fire1") && ProjManage.CheckMainGameInput() != 0 && !DebugGame.IsDebug())
+		{
+			Vector3 vector = new Vector3();
+			vector = UnityEngine.Input.mousePosition;
+			vector.y = (float)Screen.height - vector.y;
+			int num = this.sx + this.t_offx;
+			int num2 = this.sy + this.t_offy;
+			// Same inset hit box as the prize button. The top and bottom are both trimmed by
+			// t_offy.
+			if (!((float)num > vector.x) && !((float)(num + (this.size_x - this.t_offx)) < vector.x) && !((float)num2 > vector.y) && !((float)(num2 + (this.size_y - this.t_offy * 2)) < vector.y))
+			{
+				MedalSound.ButtonMain();
+				this.state = 2;
+				// Press offset uses the width scale for both axes; the restore step in PushWait
+				// must use identical values.
+				this.sx = (int)((float)this.sx - 4f * DeviceInfo.ResolutionWidth);
+				this.sy = (int)((float)this.sy + 4f * DeviceInfo.ResolutionWidth);
+				this.tim = 0.25f;
+			}
+		}
+	}
+	public virtual void PushWait()
+	{
+		this.tim -= UnityEngine.Time.deltaTime;
+		if (!((float)this.tim > 0f))
+		{
+			this.push_flg = 1;
+			this.state = 3;
+			this.sx = (int)((float)this.sx + 4f * DeviceInfo.ResolutionWidth);
+			this.sy = (int)((float)this.sy - 4f * DeviceInfo.ResolutionWidth);
+			// The store opens after the offset is restored and state moves to 3.
+			NewStoreUI.Open();
+		}
+	}
+	public virtual void BtnClear()
+	{
+		this.state = 1;
+		this.push_flg = 0;
+	}
+	/// <summary>
+	/// Returns the point three quarters across and halfway down, converted back to screen space
+	/// with y up (the mouse and Input convention).
+	/// </summary>
+	public virtual Vector3 GetBtnCenter()
+	{
+		Vector3 vector = new Vector3();
+		vector.x = (float)this.sx + (float)this.size_x * 0.75f;
+		vector.y = (float)this.sy + (float)this.size_y * 0.5f;
+		vector.y = Screen.height - vector.y;
+		return vector;
+	}
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,142 @@
+using System;
+using UnityEngine;
+
+[Serializable()]
+public class TouchManager : MonoBehaviour
+{
+  int touchcount;
+  int touchTrg;
+  int touchRel;
+  int touchMove;
+  int touchMax;
+  Vector3[] touchPos;
+
+  [NonSerialized]
+  public static TouchManager instance;
+
+  public TouchManager()
+  {
+    touchMax = 10;
+  }
+
+  public virtual void Awake()
+  {
+    // Singleton: the first instance keeps itself and any later duplicate destroys its whole
+    // GameObject.
+    if ((UnityEngine.Object)instance == (UnityEngine.Object)null) instance = (TouchManager)(object)((Component)this).gameObject.GetComponent(typeof(TouchManager));
+    else UnityEngine.Object.DestroyObject((UnityEngine.Object)((Component)this).gameObject);
+  }
+
+  public virtual void Start()
+  {
+    touchcount = 0;
+    touchTrg = 0;
+    touchRel = 0;
+    touchPos = (Vector3[])(object)new UnityScript.Lang.Array(touchMax).ToBuiltin(typeof(Vector3));
+    int i;
+    i = 0;
+    for (; i < touchMax; i++)
+    {
+      touchPos[i] = new Vector3((float)0, (float)0, (float)0);
+    }
+  }
+
+  public virtual void Update()
+  {
+    bool stopFlg;
+    stopFlg = false;
+    if (touchcount < Input.touchCount)
+    {
+      // The new-touch count for this frame is the rise in Input.touchCount, e.g. 1 to 3 gives
+      // touchTrg 2.
+      touchTrg = Input.touchCount - touchcount;
+      stopFlg = true;
+    }
+    else
+    {
+      touchTrg = 0;
+    }
+
+    if (Input.touchCount < touchcount)
+    {
+      // Released-touch count is the drop; a frame with both a press and a release registers only
+      // the net change.
+      touchRel = touchcount - Input.touchCount;
+      stopFlg = true;
+    }
+    else
+    {
+      touchRel = 0;
+    }
+
+    touchcount = Input.touchCount;
+    if (stopFlg)
+    {
+    }
+
+    touchMove = 0;
+    int i;
+    i = 0;
+    for (; i < touchMax; i++)
+    {
+      // Slots are cleared each frame, so an unused slot reads as (0,0,0).
+      touchPos[i].x = (float)0;
+      touchPos[i].y = (float)0;
+      touchPos[i].z = (float)0;
+    }
+
+    int k;
+    k = default(int);
+    k = 0;
+    // Steps by 2, so only even-indexed touches are counted for movement and stored.
+    for (; k < Input.touchCount; k += 2)
+    {
+      Touch t;
+      t = default(Touch);
+      t = Input.touches[k];
+      if (t.phase == TouchPhase.Moved) touchMove++;
+      if (k < touchMax) touchPos[k] = (Vector3)t.position;
+    }
+  }
+
+  public static TouchManager getInstance()
+  {
+    return instance;
+  }
+
+  public static bool  ButtonDown () {
+		bool flag;
+		if (Application.platform == RuntimePlatform.Android ||
+			Application.platform == RuntimePlatform.IPhonePlayer) {
+			// On mobile a press is any new touch this frame; elsewhere it is the left mouse button
+			// going down.
+			if (getInstance ().touchTrg > 0) {
+				flag = true;
+			} else flag = false;
+		} else {
+			flag = Input.GetMouseButtonDown (0);
+		} 
+    return flag;
+	}
+
+  public static Vector3 GetPosition()
+  {
+    Vector3 r;
+    if (Application.platform == RuntimePlatform.Android ||
+      Application.platform == RuntimePlatform.IPhonePlayer)
+    {
+      // Mobile position is touch slot 0, which is (0,0,0) when no finger is down.
+      r = getInstance().touchPos[0];
+    }
+    else
+    {
+      r = Input.mousePosition;
+    }
+    return r;
+  }
+
+  public virtual void Main()
+  {
+  }
+
+}
