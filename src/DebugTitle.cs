@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Title-screen debug hooks; every method is empty, so the buttons bound to them do nothing.
+/// Title-screen debug hooks: DeleteSave deletes the save file; the others are empty.
 /// </summary>
 [Serializable]
 public class DebugTitle : MonoBehaviour
@@ -18,6 +18,7 @@ public class DebugTitle : MonoBehaviour
     }
     public virtual void DeleteSave()
     {
+        TitleFileManager.myObj.jsStream.FileDelete();
     }
     public virtual void ReportSend()
     {

@@ -2,12 +2,12 @@ using UnityEngine;
 using System;
 
 [Serializable]
-[RequireComponent(typeof(e))]
+[RequireComponent(typeof(SideMoveTarget))]
 public class PrizeMover : MonoBehaviour
 {
 	public int life;
 	float d = 0.1f;
-	e move_side;
+	SideMoveTarget move_side;
 	Vector3 pos;
 	float pos_z;
 	bool vacum_snd_flag;
@@ -22,7 +22,7 @@ public class PrizeMover : MonoBehaviour
 		useGUILayout = false;
 		pos = transform.position;
 		pos_z = transform.position.z;
-		move_side = (e) GetComponent(typeof(e));
+		move_side = (SideMoveTarget) GetComponent(typeof(SideMoveTarget));
 		// The Hammer bonus reduces starting life but always leaves at least one hit.
 		life -= PrizeManage.GetLifeDamage();
 		if ( life < 1 ) life = 1;
@@ -32,7 +32,7 @@ public class PrizeMover : MonoBehaviour
 	{
 		Collider col = (Collider) this.gameObject.GetComponent(typeof(Collider));
 		Rigidbody rb = (Rigidbody) this.gameObject.GetComponent(typeof(Rigidbody));
-		// While it moves, the prize is kinematic and a trigger, driven by e rather than physics.
+		// While it moves, the prize is kinematic and a trigger, driven by SideMoveTarget rather than physics.
 		col.isTrigger = true;
 		rb.isKinematic = true;
 
@@ -90,7 +90,7 @@ public class PrizeMover : MonoBehaviour
 		}
 
 		move_side.MoveSide();
-		// Eases 10% of the way toward the e position each step.
+		// Eases 10% of the way toward the SideMoveTarget position each step.
 		pos += ( move_side.GetPosition() - pos ) * d;
 		rb.MovePosition ( pos );
 		// The hit spin boost decays by 15% each physics step.

@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Language numbers as DeviceInfo.Language() returns them.
+/// </summary>
+[Serializable]
+public class LanguageDefin : MonoBehaviour
+{
+	public const int Japanese = DeviceInfo.LANGUAGE.JAPAN;
+}
