@@ -64,6 +64,14 @@ public static class Program
                     Input.SetTouch(x, y, TouchPhase.Ended); Frames(1);
                     break;
                 }
+            case "drag":
+                {
+                    var a = Arg(w).Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Select(float.Parse).ToArray();
+                    Input.SetTouch(a[0], a[1], TouchPhase.Began); Frames(1);
+                    Input.SetTouch(a[2], a[3], TouchPhase.Moved); Frames(1);
+                    Input.SetTouch(a[2], a[3], TouchPhase.Ended); Frames(1);
+                    break;
+                }
             case "click":
                 {
                     var go = Need(Arg(w));

@@ -43,11 +43,12 @@ public class BOT : MonoBehaviour
     }
 
     void FixedUpdate() {
+        bot_cnt -= Time.fixedDeltaTime;
     }
 
     /// <summary>
-    /// While bot_cnt is positive this returns a zero vector. bot_cnt is only ever set here, by
-    /// BotCnt.
+    /// While bot_cnt is positive this returns a zero vector. bot_cnt is set here, by BotCnt, and
+    /// counted down in FixedUpdate.
     /// </summary>
     public static Vector3 GetShootPos() {
         Vector3 ret_vec = new Vector3();

@@ -601,10 +601,18 @@ public class BattleManage : MonoBehaviour
 
 	public static void DebugHP(int hp)
 	{
+		if (myObj.EnemyObj == null)
+		{
+			return;
+		}
+
+		myObj.EnemyObj.SetHp(hp);
+		EnemyHp = hp;
 	}
 
 	public static void FourceSJackPod(int count)
 	{
+		StageManage.SuperJackPot(count);
 	}
 
 	public virtual void Main()

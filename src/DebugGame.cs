@@ -184,6 +184,7 @@ public class DebugGame : MonoBehaviour
             botOn = true;
             text.text = "Bot On";
         }
+        BOT.use = botOn;
         return;
     }
     public virtual void BotScale()

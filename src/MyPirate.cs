@@ -113,10 +113,10 @@ public class MyPirate : MonoBehaviour{
 	public virtual void Attack()
 	{
 		EffectMain.AtkEffect( this.transform.position );
-		BattleManage.Damage( atk );
 		
 		// 敵のダメージを取得、ＳＥの再生
 		int chk	=	BattleManage.CheckEnemyDamage(atk);
+		BattleManage.Damage( atk );
 		if(chk == 3){
 			MedalSound.AttackEnd();
 		}else if(chk >= 1){

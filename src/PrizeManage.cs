@@ -228,7 +228,7 @@ public class PrizeManage : MonoBehaviour
 		if ( GetPrize( type, value ) <= 0 ) return;
 		MedalSound.Register();
 		prize_cnt [ type ][ value ] --;
-		// The set level may fall here, yet the effect is not updated.
+		UpdatePrizeEffect( type );
 		Score.score += prize_price[ type ];
 	}
 	

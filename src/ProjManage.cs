@@ -5,7 +5,8 @@ using UnityEngine;
 /// Project-wide switches and the input mode. The mode says which screen owns the taps: the title,
 /// the main game, an option window (store, prize collection, debug panel) or a help overlay. Each
 /// Check returns nonzero only in its own mode, so the game HUD and the table stop taking input
-/// while a window is open. Placed in the game scene, it puts the input in game mode on entry.
+/// while a window is open. Placed in the game scene, it puts the input in game mode and starts the
+/// music on entry.
 /// </summary>
 [Serializable]
 public class ProjManage : MonoBehaviour
@@ -41,6 +42,7 @@ public class ProjManage : MonoBehaviour
 	public virtual void Awake()
 	{
 		SetGameInput();
+		MedalSound.BgmStart();
 	}
 
 	public static void SetTitleInput()

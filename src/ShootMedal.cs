@@ -60,6 +60,7 @@ public class ShootMedal : MonoBehaviour
         mat = CommonObject.GetMaterial();
         cuv_rect = Util.ConvLT2LB(cuv_rect, mdlim_tex);
         nuv_rect = Util.ConvLT2LB(nuv_rect, mdlim_tex);
+        BOT.cam = shotcamera;
     }
     public void Update()
     {
@@ -131,6 +132,7 @@ public class ShootMedal : MonoBehaviour
         // Clickでの発射
         if (BOT.Use())
         {
+            a = shotcamera.ScreenPointToRay(BOT.GetShootPos());
         }
         else
         {

@@ -13,14 +13,14 @@ public class TowerShake : MonoBehaviour
     float shakesec;
     float shakecnt;
     /// <summary>
-    /// Does nothing when no instance exists. shakecnt is not reset here, so a repeat request only
-    /// runs on from where the last one ended.
+    /// Does nothing when no instance exists.
     /// </summary>
     public static void Req(float sec)
     {
         if (instance != null)
         {
             instance.shakesec = sec;
+            instance.shakecnt = 0;
             instance.state = 1;
         }
     }

@@ -469,6 +469,12 @@ namespace UnityEngine
             foreach (var m in behaviours.ToArray())
                 if (!m.destroyed && m.awoken && m.enabled && m.gameObject.activeInHierarchy) Call(m, message, value, withValue);
         }
+        /// <summary>A message of the frame loop: as Unity, only to behaviours whose Start has run (one woken mid-frame waits for the next frame).</summary>
+        static void Tick(string message)
+        {
+            foreach (var m in behaviours.ToArray())
+                if (m.started && !m.destroyed && m.enabled && m.gameObject.activeInHierarchy) Call(m, message, null, false);
+        }
 
         internal static GameObject Find(string path)
         {
@@ -640,13 +646,13 @@ namespace UnityEngine
             {
                 fixedAccum -= Time.fixedDeltaTime;
                 Time.inFixed = true;
-                Broadcast("FixedUpdate");
+                Tick("FixedUpdate");
                 Time.inFixed = false;
             }
-            Broadcast("Update");
-            Broadcast("LateUpdate");
+            Tick("Update");
+            Tick("LateUpdate");
             Event.current = new Event { type = EventType.Repaint };
-            Broadcast("OnGUI");
+            Tick("OnGUI");
             Event.current = null;
             Input.EndFrame();
             foreach (var d in doomed.ToList())
