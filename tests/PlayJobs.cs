@@ -143,7 +143,7 @@ public class PlayJobs
         Assert.InRange(BitConverter.ToSingle(b, 168), 0.9f, 1.1f);
         BitConverter.GetBytes(298f).CopyTo(b, 168);
         File.WriteAllBytes(p.SavePath, b);
-        p.Game("show\nframes 130\nshow\nhit GetMedal gold\nshow\n");
+        p.Game("show\nframes 180\nshow\nhit GetMedal gold\nshow\n");
         shows = p.Lines("coins ");
         Assert.Matches(" multi x3 ", shows[0]);
         Assert.Matches(" multi x1 ", shows[1]);
