@@ -6,7 +6,6 @@ public static partial class Scenes
     static void GamePrizes()
     {
         Add<PrizeManage>(Obj("PrizeManage"));
-        PrizeWindow();
         Add<PrizeBtn>(Obj("PrizeBtn"));
         Add<PrizeSellButton>(Obj("PrizeSellButton"));
         Add<SellectArrow>(Obj("SellectArrow"));
@@ -23,7 +22,7 @@ public static partial class Scenes
         }).transform;
     }
 
-    /// <summary>The prize collection: its own camera (off until the window opens) away from the table, and
+    /// <summary>The prize collection, made after StateSystem as the store is (GameShop.cs's StoreUI): its own camera (off until the window opens) away from the table, and
     /// the window the script puts 1 unit before it, where its 90-degree view makes 1 unit half the screen
     /// height. Each prize type is a row, 0.6 units below the one before (SetFocus scrolls by that): its
     /// badge target (the badge shows above it) and its six pieces in a line just below, one every 0.22

@@ -1,7 +1,8 @@
 // The game scene "TestModel", built in code. Its parts stand in their own files: GameCore.cs (camera,
 // table, medals, items, prize pieces, HUD, save), GameBattle.cs (battle, gods, crew, tsunami, coin
 // showers, towers), GamePrizes.cs (prize collection, maelstrom), GameShop.cs (store, video offers, help,
-// debug panel, bot). Awake runs in creation order, so StateSystem, whose Awake loads the save, comes last.
+// debug panel, bot). Awake and the frame messages run in creation order, so StateSystem, whose Awake loads
+// the save, comes after all whose Awake resets what it restores.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -25,5 +26,7 @@ public static partial class Scenes
         GamePrizes();
         GameShop();
         GameState();
+        PrizeWindow();
+        StoreUI();
     }
 }

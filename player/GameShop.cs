@@ -19,15 +19,6 @@ public static partial class Scenes
         effect.AddComponent<ParticleEmitter>();
         Add<ShopEffect>(effect).store_btn = storeBtn;
 
-        var store = Add<NewStoreUI>(Obj("NewStoreUI"));
-        store.gacha_met_buf = Sprites();
-        store.gacha_brecelet_buf = Sprites();
-        store.gacha_armor_buf = Sprites();
-        store.gacha_hummer_buf = Sprites();
-        store.gacha_sword_buf = Sprites();
-        store.gacha_shield_buf = Sprites();
-        store.gacha_leg_buf = Sprites();
-
         Add<AutoEndStore>(Obj("AutoEndStore"));
         Add<PlayEndStore>(Obj("PlayEndStore"));
         Add<FreeCoinAd>(Obj("FreeCoinAd"));
@@ -42,6 +33,20 @@ public static partial class Scenes
         var debug = DebugPanel();
         Add<BOT>(Obj("BOT"));
         Add<TestGame>(Obj("TestGame")).GameDebug = debug;
+    }
+
+    /// <summary>NewStoreUI, made after StateSystem: its Back, which closes the store even while it is shut, then
+    /// updates after StateSystem's Back, so one Back in a window closes it without also quitting the game.</summary>
+    static void StoreUI()
+    {
+        var store = Add<NewStoreUI>(Obj("NewStoreUI"));
+        store.gacha_met_buf = Sprites();
+        store.gacha_brecelet_buf = Sprites();
+        store.gacha_armor_buf = Sprites();
+        store.gacha_hummer_buf = Sprites();
+        store.gacha_sword_buf = Sprites();
+        store.gacha_shield_buf = Sprites();
+        store.gacha_leg_buf = Sprites();
     }
 
     static readonly string[] coinRows = { "ui50_shop_coinlist00", "ui50_shop_coinlist02", "ui50_shop_coinlist03", "ui50_shop_coinlist04", "ui50_shop_coinlist05", "ui50_shop_coinlist06" };

@@ -204,7 +204,7 @@ public class NewStoreUI : MonoBehaviour{
 	public void Update () {
 		switch (state) {
 		case 0:
-			if (mainobj.activeSelf && Input.GetKeyDown (KeyCode.Escape)) OnClose ();
+			if (Input.GetKeyDown (KeyCode.Escape)) OnClose ();
 			break;
 		case 1:
 			if (is_purchase_end (now_item, now_tab)) state++;
