@@ -13,11 +13,6 @@ public class PocAdManage
 
     static bool bannersShown = true, removed, rewardEnd, rewardSuccess;
 
-    /// <summary>Whether banners are on the screen now.</summary>
-    public static bool BannersShown { get { return bannersShown && !removed; } }
-    /// <summary>Whether the ads were removed (bought "remove ads").</summary>
-    public static bool AdsRemoved { get { return removed; } }
-
     /// <summary>Back to a fresh start: banners shown, not removed, no video, hooks off.</summary>
     public static void TestReset()
     {

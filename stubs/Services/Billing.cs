@@ -65,6 +65,5 @@ namespace Prime31
         public string title { get; set; }
         public string description { get; set; }
         public string price { get; set; }
-        public override string ToString() { return "<GoogleSkuInfo> productId: " + productId + ", title: " + title; }
     }
 }

@@ -3,12 +3,8 @@ using UnityEngine;
 
 public class MelletiaAd
 {
-    /// <summary>How many times the link was opened in this run.</summary>
-    public static int OpenCount { get; private set; }
-
     public static void MoreClickURL()
     {
-        OpenCount++;
         Debug.Log("More apps: link opened");
     }
 }

@@ -12,12 +12,6 @@ public class AndroidMesWindow
     static int answer;
     static string title, message;
 
-    /// <summary>Whether a dialog is open now.</summary>
-    public static bool IsOpen { get { return open; } }
-    /// <summary>The title and message of the open (or last) dialog.</summary>
-    public static string Title { get { return title; } }
-    public static string Message { get { return message; } }
-
     /// <summary>Back to a fresh start: no dialog, no answer.</summary>
     public static void TestReset() { open = select = false; answer = 0; title = message = null; }
 

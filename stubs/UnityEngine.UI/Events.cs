@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Events (UnityAction, UnityEvent, UnityEvent<T0>), UnityEngine.EventSystems
-// (UIBehaviour, the base of the uGUI components, and an EventSystem placeholder) and
-// UnityEngine.SceneManagement (SceneManager.LoadScene through Application.LoadLevel).
+// (UIBehaviour, the base of the uGUI components) and
+// UnityEngine.SceneManagement (a SceneManager placeholder: the scripts only import the namespace).
 // Plain: listeners are called in the order they were added; an exception in one goes on to the caller.
 // One event belongs to one component: a clone made by Instantiate (which copies the field's reference)
 // gets its own copy on first use, with listeners that point into the copied hierarchy moved to the clone,
@@ -21,14 +21,7 @@ namespace UnityEngine.Events
         internal Component owner;
 
         protected void AddCall(Delegate d) { if (d != null) calls.Add(d); }
-        protected void RemoveCall(Delegate d)
-        {
-            if (d == null) return;
-            calls.RemoveAll(c => c.Target == d.Target && c.Method == d.Method);
-        }
         protected Delegate[] Snapshot() { return calls.ToArray(); }
-        public void RemoveAllListeners() { calls.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
 
         /// <summary>
         /// The event that a component's field should hold: a new one when empty, this one when it is the
@@ -89,7 +82,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { AddCall(call); }
-        public void RemoveListener(UnityAction call) { RemoveCall(call); }
         public void Invoke() { foreach (UnityAction a in Snapshot()) a(); }
     }
 
@@ -97,7 +89,6 @@ namespace UnityEngine.Events
     public abstract class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in Snapshot()) a(arg0); }
     }
 }
@@ -109,17 +100,12 @@ namespace UnityEngine.EventSystems
     {
         public virtual bool IsActive() { return isActiveAndEnabled; }
     }
-
-    /// <summary>Placeholder: no pointer routing here; player/'s `click` presses a Button or Toggle directly.</summary>
-    public class EventSystem : UIBehaviour
-    {
-    }
 }
 
 namespace UnityEngine.SceneManagement
 {
+    /// <summary>Placeholder: the scripts only import this namespace.</summary>
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName) { Application.LoadLevel(sceneName); }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's uGUI: RectTransform, Canvas and RenderMode (namespace UnityEngine), and in
+// Stand-in for Unity's uGUI: RectTransform and Canvas (namespace UnityEngine), and in
 // UnityEngine.UI the Graphic family (Text, Image), the Selectable family (Button, Toggle with ToggleGroup,
 // InputField, Dropdown) and ColorBlock. Plain: nothing is laid out or drawn; values are held as set.
 // Press() on Button and Toggle is what player/'s `click PATH` calls: what the event system would do on a
@@ -14,18 +14,11 @@ namespace UnityEngine
     {
         public Vector2 anchoredPosition = Vector2.zero;
         public Vector2 sizeDelta = new Vector2(100f, 100f);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot = new Vector2(0.5f, 0.5f);
     }
-
-    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
 
     public sealed class Canvas : Behaviour
     {
-        public RenderMode renderMode = RenderMode.ScreenSpaceOverlay;
         public Camera worldCamera;
-        public int sortingOrder;
     }
 }
 
@@ -35,7 +28,6 @@ namespace UnityEngine.UI
     {
         Color m_Color = Color.white;
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-        public bool raycastTarget = true;
     }
 
     public abstract class MaskableGraphic : Graphic
@@ -46,7 +38,6 @@ namespace UnityEngine.UI
     {
         string m_Text = string.Empty;
         public virtual string text { get { return m_Text; } set { m_Text = value ?? string.Empty; } }
-        public int fontSize = 14;
     }
 
     public class Image : MaskableGraphic
@@ -85,17 +76,9 @@ namespace UnityEngine.UI
     {
         bool m_Interactable = true;
         ColorBlock m_Colors = ColorBlock.defaultColorBlock;
-        Graphic m_TargetGraphic;
 
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
         public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; } }
-        /// <summary>The graphic the button tints; as in a scene made in the editor, the object's own Graphic unless set.</summary>
-        public Graphic targetGraphic
-        {
-            get { if ((object)m_TargetGraphic == null) m_TargetGraphic = GetComponent<Graphic>(); return m_TargetGraphic; }
-            set { m_TargetGraphic = value; }
-        }
-        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
         public virtual bool IsInteractable() { return m_Interactable; }
     }
 
@@ -132,13 +115,6 @@ namespace UnityEngine.UI
                 if (!ReferenceEquals(t, toggle) && t != null) t.isOn = false;
         }
         public bool AnyTogglesOn() { return m_Toggles.Exists(t => t != null && t.isOn); }
-        public void SetAllTogglesOff()
-        {
-            bool old = allowSwitchOff;
-            allowSwitchOff = true;
-            foreach (var t in m_Toggles.ToArray()) if (t != null) t.isOn = false;
-            allowSwitchOff = old;
-        }
     }
 
     public class Toggle : Selectable
@@ -210,21 +186,14 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
-        [Serializable] public class SubmitEvent : UnityEvent<string> { }
 
         string m_Text = string.Empty;
         OnChangeEvent m_OnValueChanged;
-        SubmitEvent m_OnEndEdit;
 
         public OnChangeEvent onValueChanged
         {
             get { return UnityEventBase.Owned(ref m_OnValueChanged, this); }
             set { m_OnValueChanged = value; if (value != null) value.owner = this; }
-        }
-        public SubmitEvent onEndEdit
-        {
-            get { return UnityEventBase.Owned(ref m_OnEndEdit, this); }
-            set { m_OnEndEdit = value; if (value != null) value.owner = this; }
         }
 
         /// <summary>Setting a new text calls onValueChanged with it, as Unity's setter does.</summary>
@@ -249,10 +218,7 @@ namespace UnityEngine.UI
         public class OptionData
         {
             public string text;
-            public Sprite image;
-            public OptionData() { }
             public OptionData(string text) { this.text = text; }
-            public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
         }
 
         public Text captionText;
@@ -260,7 +226,6 @@ namespace UnityEngine.UI
         int m_Value;
         DropdownEvent m_OnValueChanged;
 
-        public List<OptionData> options { get { return m_Options; } set { m_Options = value ?? new List<OptionData>(); RefreshShownValue(); } }
         public DropdownEvent onValueChanged
         {
             get { return UnityEventBase.Owned(ref m_OnValueChanged, this); }
@@ -293,6 +258,5 @@ namespace UnityEngine.UI
             foreach (var t in texts) m_Options.Add(new OptionData(t));
             RefreshShownValue();
         }
-        public void ClearOptions() { m_Options.Clear(); m_Value = 0; RefreshShownValue(); }
     }
 }

@@ -11,24 +11,18 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        int full, shortName; float norm, len;
-        internal AnimatorStateInfo(int fullPathHash, int shortNameHash, float normalizedTime, float length)
-        { full = fullPathHash; shortName = shortNameHash; norm = normalizedTime; len = length; }
-        public int fullPathHash { get { return full; } }
-        public int shortNameHash { get { return shortName; } }
+        int full; float norm;
+        internal AnimatorStateInfo(int fullPathHash, float normalizedTime) { full = fullPathHash; norm = normalizedTime; }
         /// <summary>As in Unity 5: the full path hash ("Base Layer.Name").</summary>
         public int nameHash { get { return full; } }
         /// <summary>Elapsed over length; past 1 once the clip has run through (not clamped, as in Unity).</summary>
         public float normalizedTime { get { return norm; } }
-        public float length { get { return len; } }
-        public bool IsName(string name) { int h = Animator.StringToHash(name); return h == full || h == shortName; }
     }
 
     /// <summary>
     /// Plays one state on the base layer. From its creation it is in defaultState (unnamed: hashes 0); Play
     /// starts a state by name or hash. Every state runs for its clip's length (clipLength, 1 s for blank
-    /// clips, or what SetClipLength gave it), measured in Time.time times speed (Time.unscaledTime with
-    /// UnscaledTime).
+    /// clips), measured in Time.time times speed (Time.unscaledTime with UnscaledTime).
     /// </summary>
     public class Animator : Behaviour
     {
@@ -58,9 +52,6 @@ namespace UnityEngine
             return h;
         }
 
-        /// <summary>player/: the length of one state's clip.</summary>
-        public void SetClipLength(string stateName, float length) { lengths = new Dictionary<string, float>(lengths) { [Short(stateName)] = length }; }
-
         float Clock { get { return _mode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledTime : Time.time; } }
         float Elapsed { get { return baseElapsed + (Clock - since) * _speed; } }
         void Rebase() { baseElapsed = Elapsed; since = Clock; }
@@ -87,7 +78,6 @@ namespace UnityEngine
         }
 
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
-        public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
         /// <summary>As in Unity: without a normalizedTime, playing the state already on leaves it running.</summary>
         public void Play(string stateName, int layer, float normalizedTime)
         {
@@ -96,8 +86,6 @@ namespace UnityEngine
             SetState(stateName);
             Restart(normalizedTime);
         }
-        public void Play(int stateNameHash) { Play(stateNameHash, -1, float.NegativeInfinity); }
-        public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, float.NegativeInfinity); }
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
             Begin();
@@ -122,7 +110,7 @@ namespace UnityEngine
         {
             Begin();
             float len = Length;
-            return new AnimatorStateInfo(fullHash, shortHash, Elapsed / len, len);
+            return new AnimatorStateInfo(fullHash, Elapsed / len);
         }
     }
 
@@ -130,8 +118,6 @@ namespace UnityEngine
     {
         public float length = 1f;
         public WrapMode wrapMode;
-        public bool legacy = true;
-        public AnimationClip() { }
         public AnimationClip(string name, float length = 1f) { this.name = name; this.length = length; }
     }
 
@@ -143,7 +129,6 @@ namespace UnityEngine
         public string name { get; internal set; }
         public AnimationClip clip { get; internal set; }
         public WrapMode wrapMode;
-        public float weight = 1f;
         internal AnimationState(Animation owner, AnimationClip clip, string name)
         {
             this.clip = clip; this.name = name;
@@ -156,17 +141,11 @@ namespace UnityEngine
         {
             if (_enabled && Clamps && _speed >= 0 && baseTime + (Time.time - since) * _speed >= length) { _enabled = false; baseTime = 0f; }
         }
-        public bool enabled
-        {
-            get { Settle(); return _enabled; }
-            set { Settle(); if (value == _enabled) return; baseTime = time; since = Time.time; _enabled = value; }
-        }
         public float time
         {
             get { Settle(); return _enabled ? baseTime + (Time.time - since) * _speed : baseTime; }
             set { Settle(); baseTime = value; since = Time.time; }
         }
-        public float normalizedTime { get { return time / length; } set { time = value * length; } }
         public float speed { get { return _speed; } set { time = time; _speed = value; } }
         internal void Start() { baseTime = 0f; since = Time.time; _enabled = true; }
         internal void Halt() { _enabled = false; baseTime = 0f; }
@@ -174,13 +153,12 @@ namespace UnityEngine
 
     /// <summary>
     /// The old Animation component. Play() plays clip (a blank 1 s clip when none is set); Play(name) plays the
-    /// state of that name, a blank 1 s clip when it has none. Clips added with AddClip carry over to clones.
+    /// state of that name, a blank 1 s clip when it has none.
     /// </summary>
     public class Animation : Behaviour, IEnumerable
     {
         public AnimationClip clip;
         public WrapMode wrapMode;
-        public bool playAutomatically = true;
         List<AnimationClip> clips = new List<AnimationClip>();
         List<string> clipNames = new List<string>();
         [NonSerialized] List<AnimationState> states;
@@ -196,12 +174,6 @@ namespace UnityEngine
                     if (clips[i] != null && states.All(s => s.name != clipNames[i])) states.Add(new AnimationState(this, clips[i], clipNames[i]));
                 return states;
             }
-        }
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            clips = new List<AnimationClip>(clips) { clip };
-            clipNames = new List<string>(clipNames) { newName };
-            if (states != null && states.All(s => s.name != newName)) states.Add(new AnimationState(this, clip, newName));
         }
         public AnimationState this[string name] { get { return States.FirstOrDefault(s => s.name == name); } }
         public IEnumerator GetEnumerator() { return States.ToList().GetEnumerator(); }
@@ -226,30 +198,12 @@ namespace UnityEngine
             return true;
         }
         public void Stop() { foreach (var s in States) s.Halt(); }
-        public void Stop(string name) { this[name]?.Halt(); }
-        public bool IsPlaying(string name) { var s = this[name]; return s != null && isActiveAndEnabled && s.enabled; }
-        public bool isPlaying { get { return isActiveAndEnabled && States.Any(s => s.enabled); } }
     }
 
-    /// <summary>Plays for duration (1 s) in Time.time after Play, forever while loop is set, until Stop.</summary>
+    /// <summary>Holds its duration (1 s); plays nothing.</summary>
     public class ParticleSystem : Component
     {
         public float duration = 1f;
-        public bool loop;
-        [NonSerialized] bool playing;
-        [NonSerialized] float start;
-        public bool isPlaying { get { return playing && (loop || Time.time - start < duration); } }
-        public bool isStopped { get { return !isPlaying; } }
-        public void Play() { Play(true); }
-        public void Play(bool withChildren) { playing = true; start = Time.time; if (withChildren) Children(p => p.Play(false)); }
-        public void Stop() { Stop(true); }
-        public void Stop(bool withChildren) { playing = false; if (withChildren) Children(p => p.Stop(false)); }
-        public void Clear() { }
-        public void Clear(bool withChildren) { }
-        void Children(Action<ParticleSystem> a)
-        {
-            foreach (var c in gameObject.GetComponentsInChildren(typeof(ParticleSystem), true)) if (c != this) a((ParticleSystem)c);
-        }
     }
 
     /// <summary>The old particle emitter: holds whether it emits.</summary>
@@ -258,10 +212,9 @@ namespace UnityEngine
         public bool emit = true;
     }
 
-    /// <summary>The old particle animator: holds its force and autodestruct.</summary>
+    /// <summary>The old particle animator: holds its force.</summary>
     public class ParticleAnimator : Component
     {
         public Vector3 force;
-        public bool autodestruct;
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Camera: nothing is drawn; the projection math (rays from screen points, world to
-// viewport/screen and back) is real, with Unity's conventions: screen origin bottom-left, the camera looks
+// viewport) is real, with Unity's conventions: screen origin bottom-left, the camera looks
 // along +Z of its transform, ray origins on the near plane.
 using System;
 
@@ -10,7 +10,6 @@ namespace UnityEngine
         float? _aspect;
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float depth { get; set; }
@@ -29,7 +28,6 @@ namespace UnityEngine
             get { var r = pixelRect; return _aspect ?? (r.height > 0 ? r.width / r.height : 1f); }
             set { _aspect = value; }
         }
-        public void ResetAspect() { _aspect = null; }
 
         /// <summary>The first enabled camera on an active object tagged "MainCamera".</summary>
         public static Camera main
@@ -53,7 +51,6 @@ namespace UnityEngine
         Vector3 ToLocal(Vector3 world) { return Quaternion.Inverse(transform.rotation) * (world - transform.position); }
 
         public Vector3 ScreenToViewportPoint(Vector3 p) { var r = pixelRect; return new Vector3((p.x - r.x) / r.width, (p.y - r.y) / r.height, p.z); }
-        public Vector3 ViewportToScreenPoint(Vector3 v) { var r = pixelRect; return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z); }
 
         public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
         public Ray ViewportPointToRay(Vector3 v)
@@ -72,14 +69,5 @@ namespace UnityEngine
             float k = orthographic ? 1f : l.z;
             return new Vector3((l.x / (k * e.x) + 1f) * 0.5f, (l.y / (k * e.y) + 1f) * 0.5f, l.z);
         }
-        public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
-        /// <summary>z of the point is the distance in front of the camera.</summary>
-        public Vector3 ViewportToWorldPoint(Vector3 v)
-        {
-            Vector2 e = Extent();
-            float k = orthographic ? 1f : v.z;
-            return ToWorld(new Vector3((v.x * 2f - 1f) * e.x * k, (v.y * 2f - 1f) * e.y * k, v.z));
-        }
-        public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
     }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
         string _name = "";
         internal bool destroyed;
         public virtual string name { get { return _name; } set { _name = value; } }
-        public HideFlags hideFlags { get; set; }
 
         public static bool operator ==(Object a, Object b)
         {
@@ -47,8 +46,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, position, rotation, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, null, null, parent); }
 
-        public static Object FindObjectOfType(Type type) { var a = FindObjectsOfType(type); return a.Length > 0 ? a[0] : null; }
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
         public static Object[] FindObjectsOfType(Type type)
         {
@@ -66,7 +63,6 @@ namespace UnityEngine
         }
     }
 
-    public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52, HideAndDontSave = 61 }
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public sealed class GameObject : Object
@@ -92,7 +88,6 @@ namespace UnityEngine
         public bool activeSelf { get { return selfActive; } }
         public bool activeInHierarchy { get { return selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-        public bool isStatic { get; set; }
         public void SetActive(bool value)
         {
             if (selfActive == value) return;
@@ -189,11 +184,6 @@ namespace UnityEngine
         }
 
         public static GameObject Find(string name) { return Engine.Find(name); }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
@@ -254,10 +244,6 @@ namespace UnityEngine
         public RequireComponent(Type t0, Type t1, Type t2) { m_Type0 = t0; m_Type1 = t1; m_Type2 = t2; }
     }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
 
     public class Transform : Component, IEnumerable
     {
@@ -291,8 +277,6 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int i) { return children[i]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.parent = null; }
-        public void SetAsLastSibling() { if (_parent != null) { _parent.children.Remove(this); _parent.children.Add(this); } }
         public Transform Find(string n)
         {
             Transform t = this;
@@ -303,7 +287,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string n) { return Find(n); }
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t._parent) if (t == p) return true; return false; }
 
         public Matrix4x4 localToWorldMatrix
@@ -339,29 +322,7 @@ namespace UnityEngine
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
         public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
-        public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-        public void Translate(Vector3 d) { Translate(d, Space.Self); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-        public void Translate(Vector3 d, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(d) : d; }
-        public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-        public void Rotate(Vector3 euler, Space relativeTo)
-        {
-            var q = Quaternion.Euler(euler);
-            if (relativeTo == Space.Self) localRotation = localRotation * q;
-            else rotation = q * rotation;
-        }
-        public void LookAt(Transform target) { LookAt(target.position); }
-        public void LookAt(Vector3 worldPosition)
-        {
-            var d = worldPosition - position;
-            if (d != Vector3.zero) rotation = Quaternion.LookRotation(d);
-        }
     }
-
-    public enum Space { World, Self }
 
     public delegate void SceneBuilder();
 
@@ -376,20 +337,11 @@ namespace UnityEngine
         static string pendingScene;
         static bool loading, quitting;
         static float fixedAccum;
-        public static string loadedLevelName { get; private set; } = "";
         public static bool QuitRequested { get; private set; }
         public static bool BuildingPrefab;
         public static event Action<string> SceneLoaded;
 
         public static void RegisterScene(string name, SceneBuilder builder) { scenes[name] = builder; }
-
-        /// <summary>Forgets every object and scene state, for a new run in the same process.</summary>
-        public static void Reset()
-        {
-            objects.Clear(); behaviours.Clear(); doomed.Clear(); scenes.Clear();
-            pendingScene = null; loading = quitting = false; QuitRequested = false; fixedAccum = 0;
-            Time.Reset(); Input.Clear();
-        }
 
         internal static void Register(GameObject go)
         {
@@ -620,8 +572,6 @@ namespace UnityEngine
         {
             foreach (var go in objects.Where(g => g.transform.parent == null && !g.keep).ToList()) DestroyNow(go);
             doomed.Clear();
-            loadedLevelName = scene;
-            Time.levelStart = Time.time;
             loading = true;
             try
             {
@@ -673,7 +623,6 @@ namespace UnityEngine
         public static float deltaTimeFrame = 1f / 60f;
         static float scaledFrame;
         internal static bool inFixed;
-        internal static float levelStart;
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
         public static float deltaTime { get { return inFixed ? fixedDeltaTime : scaledFrame; } }
@@ -681,15 +630,11 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time - levelStart; } }
-        public static float fixedTime { get { return time; } }
-        public static int frameCount { get; private set; }
         internal static void BeginFrame()
         {
             scaledFrame = deltaTimeFrame * timeScale;
-            time += scaledFrame; unscaledTime += deltaTimeFrame; frameCount++;
+            time += scaledFrame; unscaledTime += deltaTimeFrame;
         }
-        internal static void Reset() { time = unscaledTime = 0; frameCount = 0; timeScale = 1; fixedDeltaTime = 0.02f; levelStart = 0; }
     }
 
     public static class Screen
@@ -697,7 +642,6 @@ namespace UnityEngine
         public static int width { get; internal set; } = 640;
         public static int height { get; internal set; } = 960;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static float dpi { get { return 320f; } }
     }
     public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
@@ -707,11 +651,8 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static bool isEditor { get { return false; } }
-        public static string loadedLevelName { get { return Engine.loadedLevelName; } }
         public static void LoadLevel(string name) { Engine.RequestLoad(name); }
         public static void Quit() { Engine.Quit(); }
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-        public static int targetFrameRate { get; set; } = 60;
         public static string persistentDataPath
         {
             get
@@ -754,20 +695,15 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         static readonly List<Touch> touchList = new List<Touch>();
         static bool mouse, mouseDown, mouseUp;
         public static Vector3 mousePosition { get; private set; }
         public static int touchCount { get { return touchList.Count; } }
         public static Touch[] touches { get { return touchList.ToArray(); } }
-        public static bool multiTouchEnabled { get; set; }
-        public static Touch GetTouch(int i) { return touchList[i]; }
         public static bool GetKey(KeyCode k) { return held.Contains(k); }
         public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
-        public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
-        public static bool GetMouseButton(int b) { return b == 0 && mouse; }
         public static bool GetMouseButtonDown(int b) { return b == 0 && mouseDown; }
-        public static bool GetMouseButtonUp(int b) { return b == 0 && mouseUp; }
         public static bool GetButton(string n) { return n == "Fire1" && mouse; }
         public static bool GetButtonDown(string n) { return n == "Fire1" && mouseDown; }
         public static bool GetButtonUp(string n) { return n == "Fire1" && mouseUp; }
@@ -787,10 +723,9 @@ namespace UnityEngine
         public static void SetKey(KeyCode k) { held.Add(k); down.Add(k); }
         internal static void EndFrame()
         {
-            up.Clear(); up.UnionWith(held); held.Clear(); down.Clear();
+            held.Clear(); down.Clear();
             touchList.Clear(); mouse = mouseDown = mouseUp = false;
         }
-        internal static void Clear() { held.Clear(); down.Clear(); up.Clear(); touchList.Clear(); mouse = mouseDown = mouseUp = false; }
     }
 
     public enum EventType { MouseDown = 0, MouseUp = 1, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8, Used = 12 }

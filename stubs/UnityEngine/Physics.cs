@@ -1,4 +1,4 @@
-// Stand-in for Unity's physics components (Rigidbody, colliders, Collision, RaycastHit, Physics): they hold
+// Stand-in for Unity's physics components (Rigidbody, colliders, Collision, RaycastHit): they hold
 // their values and raycast with real math; nothing is simulated (player/ reports collisions with `hit`).
 using System;
 
@@ -19,10 +19,7 @@ namespace UnityEngine
         bool sleeping;
         public bool isKinematic { get; set; }
         public bool useGravity { get; set; } = true;
-        public bool detectCollisions { get; set; } = true;
         public float mass { get; set; } = 1f;
-        public float drag { get; set; }
-        public float angularDrag { get; set; } = 0.05f;
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
         public RigidbodyConstraints constraints { get; set; }
@@ -48,7 +45,6 @@ namespace UnityEngine
             angularVelocity += Change(torque, mode);
             sleeping = false;
         }
-        public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddTorque(new Vector3(x, y, z), mode); }
         Vector3 Change(Vector3 f, ForceMode mode)
         {
             float m = mass > 0 ? mass : 1f;
@@ -63,8 +59,6 @@ namespace UnityEngine
         public void MovePosition(Vector3 p) { transform.position = p; }
         public void MoveRotation(Quaternion r) { transform.rotation = r; }
         public void WakeUp() { sleeping = false; }
-        public void Sleep() { sleeping = true; }
-        public bool IsSleeping() { return sleeping; }
     }
 
     public struct RaycastHit
@@ -73,8 +67,6 @@ namespace UnityEngine
         public Vector3 normal { get; set; }
         public float distance { get; set; }
         public Collider collider { get; internal set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
     }
 
     public class Collision
@@ -82,9 +74,6 @@ namespace UnityEngine
         public Collision(Collider other, Vector3 relativeVelocity = default(Vector3)) { collider = other; this.relativeVelocity = relativeVelocity; }
         public Collider collider { get; private set; }
         public Vector3 relativeVelocity { get; private set; }
-        public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
     }
 
     public class Collider : Component
@@ -92,19 +81,6 @@ namespace UnityEngine
         bool _enabled = true;
         public bool enabled { get { return _enabled; } set { _enabled = value; } }
         public bool isTrigger { get; set; }
-        /// <summary>The Rigidbody on this object or the nearest parent, as Unity attaches it.</summary>
-        public Rigidbody attachedRigidbody
-        {
-            get
-            {
-                for (var t = transform; t != null; t = t.parent)
-                {
-                    var rb = (Rigidbody)t.gameObject.GetComponent(typeof(Rigidbody));
-                    if (rb != null) return rb;
-                }
-                return null;
-            }
-        }
 
         /// <summary>The ray's first hit on this collider within maxDistance; a ray starting inside misses, as in Unity.</summary>
         public virtual bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
@@ -229,22 +205,7 @@ namespace UnityEngine
 
     public class MeshCollider : Collider
     {
-        public bool convex { get; set; }
         /// <summary>No mesh data here: the ray is tested against the transform's unit box (local bounds -0.5..0.5).</summary>
         protected override bool Cast(Ray ray, out float dist, out Vector3 normal) { return CastLocalBox(ray, Vector3.zero, Vector3.one, out dist, out normal); }
-    }
-
-    public static class Physics
-    {
-        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
-        /// <summary>The nearest hit among the enabled colliders on active objects.</summary>
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
-        {
-            hitInfo = default(RaycastHit);
-            bool any = false;
-            foreach (Collider c in Object.FindObjectsOfType(typeof(Collider)))
-                if (c.Raycast(ray, out RaycastHit h, maxDistance) && (!any || h.distance < hitInfo.distance)) { hitInfo = h; any = true; }
-            return any;
-        }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the UnityScript runtime the converted scripts still use: UnityScript.Lang.Array (a growable
-// list of objects), UnityScript.Lang.UnityBuiltins (parseInt, parseFloat), and the namespaces Boo.Lang and
+// list of objects), UnityScript.Lang.UnityBuiltins (parseInt), and the namespaces Boo.Lang and
 // Boo.Lang.Runtime that files import (one placeholder type each: nothing else is used from them).
 using System;
 using System.Collections;
@@ -8,44 +8,13 @@ using System.Globalization;
 
 namespace UnityScript.Lang
 {
-    public class Array : IEnumerable
+    public class Array
     {
         readonly List<object> items = new List<object>();
 
         public Array() { }
         /// <summary>An array of the given length, every item null.</summary>
         public Array(int length) { for (int i = 0; i < length; i++) items.Add(null); }
-
-        public int length
-        {
-            get { return items.Count; }
-            set
-            {
-                if (value < items.Count) items.RemoveRange(value, items.Count - value);
-                else while (items.Count < value) items.Add(null);
-            }
-        }
-        public object this[int index] { get { return items[index]; } set { items[index] = value; } }
-
-        public void Add(object value) { items.Add(value); }
-        /// <summary>Adds at the end; the new length.</summary>
-        public int Push(object value) { items.Add(value); return items.Count; }
-        public object Pop()
-        {
-            if (items.Count == 0) return null;
-            var v = items[items.Count - 1];
-            items.RemoveAt(items.Count - 1);
-            return v;
-        }
-        public object Shift()
-        {
-            if (items.Count == 0) return null;
-            var v = items[0];
-            items.RemoveAt(0);
-            return v;
-        }
-        public void Clear() { items.Clear(); }
-        public void RemoveAt(int index) { items.RemoveAt(index); }
 
         /// <summary>
         /// A typed array of the same length: each item converted to the type, null items left at the type's
@@ -63,21 +32,11 @@ namespace UnityScript.Lang
             }
             return result;
         }
-
-        public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
-        public override string ToString() { return string.Join(",", items); }
     }
 
     public static class UnityBuiltins
     {
         public static int parseInt(string value) { return int.Parse(value, CultureInfo.InvariantCulture); }
-        public static int parseInt(float value) { return (int)value; }
-        public static int parseInt(double value) { return (int)value; }
-        public static int parseInt(int value) { return value; }
-        public static float parseFloat(string value) { return float.Parse(value, CultureInfo.InvariantCulture); }
-        public static float parseFloat(float value) { return value; }
-        public static float parseFloat(double value) { return (float)value; }
-        public static float parseFloat(int value) { return value; }
     }
 }
 
