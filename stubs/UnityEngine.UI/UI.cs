@@ -89,8 +89,8 @@ namespace UnityEngine.UI
         ButtonClickedEvent m_OnClick;
         public ButtonClickedEvent onClick
         {
-            get { return UnityEventBase.Owned(ref m_OnClick, this); }
-            set { m_OnClick = value; if (value != null) value.owner = this; }
+            get { return m_OnClick ?? (m_OnClick = new ButtonClickedEvent()); }
+            set { m_OnClick = value; }
         }
 
         /// <summary>A tap on the button, as the event system delivers it: onClick, if it can be pressed now.</summary>
@@ -127,8 +127,8 @@ namespace UnityEngine.UI
 
         public ToggleEvent onValueChanged
         {
-            get { return UnityEventBase.Owned(ref m_OnValueChanged, this); }
-            set { m_OnValueChanged = value; if (value != null) value.owner = this; }
+            get { return m_OnValueChanged ?? (m_OnValueChanged = new ToggleEvent()); }
+            set { m_OnValueChanged = value; }
         }
 
         public ToggleGroup group
@@ -192,8 +192,8 @@ namespace UnityEngine.UI
 
         public OnChangeEvent onValueChanged
         {
-            get { return UnityEventBase.Owned(ref m_OnValueChanged, this); }
-            set { m_OnValueChanged = value; if (value != null) value.owner = this; }
+            get { return m_OnValueChanged ?? (m_OnValueChanged = new OnChangeEvent()); }
+            set { m_OnValueChanged = value; }
         }
 
         /// <summary>Setting a new text calls onValueChanged with it, as Unity's setter does.</summary>
@@ -228,8 +228,8 @@ namespace UnityEngine.UI
 
         public DropdownEvent onValueChanged
         {
-            get { return UnityEventBase.Owned(ref m_OnValueChanged, this); }
-            set { m_OnValueChanged = value; if (value != null) value.owner = this; }
+            get { return m_OnValueChanged ?? (m_OnValueChanged = new DropdownEvent()); }
+            set { m_OnValueChanged = value; }
         }
 
         /// <summary>The chosen option's index; a new value shows its text in captionText and calls onValueChanged.</summary>

@@ -519,6 +519,7 @@ namespace UnityEngine
         static object Remap(object v, Dictionary<Object, Object> map)
         {
             if (v is Object o) return map.TryGetValue(o, out var n) ? n : o;
+            if (v is Events.UnityEventBase) return null;
             if (v is System.Array a && !(v is string))
             {
                 var c = (System.Array)a.Clone();
