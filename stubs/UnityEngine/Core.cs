@@ -678,11 +678,8 @@ namespace UnityEngine
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public enum KeyCode
@@ -714,7 +711,7 @@ namespace UnityEngine
         {
             touchList.Clear();
             var p = new Vector2(x, y);
-            touchList.Add(new Touch { position = p, phase = phase, tapCount = 1 });
+            touchList.Add(new Touch { position = p, phase = phase });
             mousePosition = new Vector3(x, y, 0);
             mouse = phase != TouchPhase.Ended && phase != TouchPhase.Canceled;
             mouseDown = phase == TouchPhase.Began;
