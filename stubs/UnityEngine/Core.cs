@@ -2,7 +2,6 @@
 // MonoBehaviour, Transform, scenes, Time, Screen, Input, Application, Debug). Plain: no rendering and no
 // physics simulation. Engine is what player/ drives: it registers scene builders and runs frames.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -32,7 +31,6 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t) { if (obj != null) Engine.QueueDestroy(obj, Time.time + t); }
         public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
         public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (obj != null) Engine.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -46,7 +44,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, position, rotation, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, null, null, parent); }
 
-        public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
         public static Object[] FindObjectsOfType(Type type)
         {
             var found = new List<Object>();
@@ -100,7 +97,6 @@ namespace UnityEngine
             foreach (Transform c in transform.children.ToArray()) c.gameObject.SetActiveRecursively(state);
             SetActive(state);
         }
-        public bool CompareTag(string t) { return tag == t; }
 
         public Component AddComponent(Type type)
         {
@@ -205,7 +201,6 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type) { return _go.GetComponentInChildren(type); }
         public T GetComponentInChildren<T>() { return _go.GetComponentInChildren<T>(); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return _go.GetComponentsInChildren(type, includeInactive); }
-        public bool CompareTag(string t) { return _go.tag == t; }
         public void SendMessage(string methodName) { _go.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { _go.SendMessage(methodName, value); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { _go.SendMessage(methodName, value, options); }
@@ -245,7 +240,7 @@ namespace UnityEngine
     }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform _parent;
@@ -274,9 +269,6 @@ namespace UnityEngine
         internal void SetParentRaw(Transform p) { _parent = p; }
         static float Div(float a, float b) { return b == 0 ? a : a / b; }
         public Transform root { get { var t = this; while (t._parent != null) t = t._parent; return t; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int i) { return children[i]; }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         public Transform Find(string n)
         {
             Transform t = this;
@@ -520,16 +512,10 @@ namespace UnityEngine
         {
             if (v is Object o) return map.TryGetValue(o, out var n) ? n : o;
             if (v is Events.UnityEventBase) return null;
-            if (v is System.Array a && !(v is string))
+            if (v is System.Array a)
             {
                 var c = (System.Array)a.Clone();
                 for (int i = 0; i < c.Length; i++) c.SetValue(Remap(c.GetValue(i), map), i);
-                return c;
-            }
-            if (v is IList l && v.GetType().IsGenericType)
-            {
-                var c = (IList)Activator.CreateInstance(v.GetType());
-                foreach (var e in l) c.Add(Remap(e, map));
                 return c;
             }
             return v;
@@ -630,7 +616,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get { return deltaTimeFrame; } }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
         internal static void BeginFrame()
         {
             scaledFrame = deltaTimeFrame * timeScale;
