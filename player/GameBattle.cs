@@ -78,7 +78,6 @@ public static partial class Scenes
     /// <summary>The coin shower prefab (jackpots, tsunami), shared by StageManage and FileManager.</summary>
     public static CoinShower CoinShowerPrefab()
     {
-        // Prefabs it refers to are made first: a prefab is not built inside another's build.
         Item_Medal porn = Medal("medal_porn"), knight = Medal("medal_knight"), bishop = Medal("medal_bishop"), hero = Medal("medal_hero");
         Item_Medal tower5 = Medal("tower5"), tower10 = Medal("tower10");
         var number = Asset("JackpotNumber", p => Add<NumberTex>(p)).GetComponent<NumberTex>();

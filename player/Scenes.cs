@@ -43,11 +43,7 @@ public static partial class Scenes
     /// <summary>A prefab asset: outside the scene until a script instantiates it.</summary>
     public static GameObject Prefab(string name, Action<GameObject> build = null)
     {
-        var go = Engine.Prefab(name);
-        Engine.BuildingPrefab = true;
-        try { build?.Invoke(go); }
-        finally { Engine.BuildingPrefab = false; }
-        return go;
+        return Engine.Prefab(name, build);
     }
 
     static void Logo()

@@ -330,7 +330,7 @@ namespace UnityEngine
         static bool loading, quitting;
         static float fixedAccum;
         public static bool QuitRequested { get; private set; }
-        public static bool BuildingPrefab;
+        static bool BuildingPrefab;
         public static event Action<string> SceneLoaded;
 
         public static void RegisterScene(string name, SceneBuilder builder) { scenes[name] = builder; }
@@ -347,11 +347,14 @@ namespace UnityEngine
             foreach (var c in go.components) if (c is MonoBehaviour m) behaviours.Remove(m);
             foreach (var t in go.transform.children) MakeAsset(t.gameObject);
         }
-        /// <summary>A GameObject outside the scene, as a prefab asset: no messages, not found, cloned by Instantiate.</summary>
-        public static GameObject Prefab(string name)
+        /// <summary>A GameObject outside the scene, as a prefab asset: no messages, not found, cloned by
+        /// Instantiate; what build makes meanwhile (its children, other prefabs) stays outside too.</summary>
+        public static GameObject Prefab(string name, Action<GameObject> build)
         {
+            bool was = BuildingPrefab;
             BuildingPrefab = true;
-            try { return new GameObject(name); } finally { BuildingPrefab = false; }
+            try { var go = new GameObject(name); build?.Invoke(go); return go; }
+            finally { BuildingPrefab = was; }
         }
 
         internal static IEnumerable<GameObject> SceneObjects() { return objects.Where(g => !g.destroyed).ToList(); }
