@@ -12,10 +12,11 @@ public static partial class Scenes
 
     static void GameCore()
     {
-        // The camera looks at the field from the player's side; shots go through it.
-        var camGo = Obj("Main Camera", null, new Vector3(0, 9, -10));
+        // The camera looks at the field from the player's side, at the resting pose that Tunami and
+        // TowerShake bring it back to; shots go through it.
+        var camGo = Obj("Main Camera", null, new Vector3(0, 6.54f, -8.7f));
         camGo.tag = "MainCamera";
-        camGo.transform.rotation = Quaternion.Euler(35, 0, 0);
+        camGo.transform.rotation = Quaternion.Euler(19, 0, 0);
         var cam = camGo.AddComponent<Camera>();
 
         Add<ProjManage>(Obj("ProjManage"));
@@ -128,15 +129,16 @@ public static partial class Scenes
     }
 
     /// <summary>ShootMedal: a tap's ray goes through the tap box over the field, then on to the back wall, a
-    /// side wall or the field's floor, where the medal is thrown to from 6 units before.</summary>
+    /// side wall or the field's floor, where the medal is thrown to from 6 units before. The box and walls
+    /// reach past the field's sides and back, where rays aimed at the prize lanes come down to them.</summary>
     static void Shooter(Camera cam)
     {
         var go = Obj("ShootMedal");
-        var box = Obj("tap_box", go, new Vector3(0, 3, 4));
-        box.AddComponent<BoxCollider>().size = new Vector3(8, 0.1f, 12);
+        var box = Obj("tap_box", go, new Vector3(0, 3, 5.5f));
+        box.AddComponent<BoxCollider>().size = new Vector3(13, 0.1f, 15);
         var walls = new Collider[4];
-        Vector3[] at = { new Vector3(0, 3, 10), new Vector3(-4, 3, 4), new Vector3(4, 3, 4), new Vector3(0, -0.05f, 4) };
-        Vector3[] size = { new Vector3(8, 6, 0.1f), new Vector3(0.1f, 6, 12), new Vector3(0.1f, 6, 12), new Vector3(8, 0.1f, 12) };
+        Vector3[] at = { new Vector3(0, 3, 13), new Vector3(-6.5f, 3, 5.5f), new Vector3(6.5f, 3, 5.5f), new Vector3(0, -0.05f, 5.5f) };
+        Vector3[] size = { new Vector3(13, 6, 0.1f), new Vector3(0.1f, 6, 15), new Vector3(0.1f, 6, 15), new Vector3(13, 0.1f, 15) };
         for (int i = 0; i < 4; i++)
         {
             var bc = Obj("shot_wall" + (i + 1), go, at[i]).AddComponent<BoxCollider>();

@@ -74,15 +74,19 @@ public class BattleJobs
     public void TsunamiFromStockThenFeverWaveWithEnemyTower()
     {
         using var p = new PlayerRun();
-        p.Game("frames 30\nquit\n");
+        p.Game(ShopJobs.Shot + "frames 30\nquit\n");
+        var rest = p.Lines("Origin:").Single();
         Battle(p, 216, 216, 1, (Hp, 1), (Stock, 1));
-        p.Game("frames 30\nscene\nframes 600\nscene\nhit GetMedal gold\nframes 1200\nscene\n");
+        p.Game("frames 30\nscene\nframes 600\nscene\n" + ShopJobs.Shot + "hit GetMedal gold\nframes 1200\nscene\n" + ShopJobs.Shot);
         var scenes = p.Lines("objects: ");
         Assert.Equal(1, Count(scenes[0], "Tunami(Clone)"));
         Assert.Equal(0, Count(scenes[1], "Tunami(Clone)"));
         Assert.Equal(Count(scenes[0], "gold") + 10, Count(scenes[1], "gold"));
         Assert.Equal(Count(scenes[1], "tower") + 1, Count(scenes[2], "tower"));
-        Assert.Equal(Count(scenes[1], "gold") + 10 - 1, Count(scenes[2], "gold"));
+        // The shower's ten and the shot's medal in, the one hit into the pocket out.
+        Assert.Equal(Count(scenes[1], "gold") + 10 + 1 - 1, Count(scenes[2], "gold"));
+        // The camera is back at its resting pose: the same field tap shoots along the same ray.
+        Assert.Equal(new[] { rest, rest }, p.Lines("Origin:"));
         InOrder(p, "sound power_of_sea", "sound tunami_1", "sound tunami_2", "coin shower : 5",
             "sound btl_youwin_call", "fever end", "sound tunami_1", "sound tunami_2", "coin shower : 5", "tunami end : 1", "next push");
     }

@@ -25,7 +25,7 @@ public class GameJobs
         var prize = Regex.Match(board, @"prize\d\d\(Clone\)").Value;
 
         // Shoot one, pocket a gold medal and the prize piece: coins, exp, a crew member and a prize change.
-        p.Game("frames 200\ntap 320 600\nframes 5\nhit GetMedal gold\nhit GetMedal " + prize + "\nframes 60\nshow\nscene\nquit\n");
+        p.Game("frames 200\ntap 320 480\nframes 5\nhit GetMedal gold\nhit GetMedal " + prize + "\nframes 60\nshow\nscene\nquit\n");
         var played = p.Lines("coins ")[0];
         Assert.Matches(@"^coins 60 .* exp 2/10 .* prizes (0,)*1", played);
         var table = Table(p.Lines("objects: ")[0]);

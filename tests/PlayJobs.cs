@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 
 public class PlayJobs
 {
-    const string Field = "tap 320 600\nframes 1\n";
+    const string Field = "tap 320 480\nframes 1\n";
 
     /// <summary>A saved game (new, then quit) whose table also holds the given items, as FileManager
     /// loads them: the save ends with the pusher, rapid fire, gift and orb lists, empty in a new game.</summary>

@@ -10,7 +10,7 @@ using Xunit;
 public class PrizeJobs
 {
     const string Maelstrom = "tap 66 568\n", PrizeButton = "tap 548 582\n", Back = "tap 560 928\n", Sell = "tap 320 208\n";
-    const string Field = "tap 400 700\n";
+    const string Field = "tap 400 560\n";
 
     static string Times(string lines, int n) { return string.Concat(Enumerable.Repeat(lines, n)); }
 

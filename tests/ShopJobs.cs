@@ -7,7 +7,7 @@ using Xunit;
 
 public class ShopJobs
 {
-    public const string StoreTap = "tap 550 670\nframes 20\n", HelpTap = "tap 600 260\nframes 2\n", Shot = "tap 320 600\nframes 1\n";
+    public const string StoreTap = "tap 550 670\nframes 20\n", HelpTap = "tap 600 260\nframes 2\n", Shot = "tap 320 480\nframes 1\n";
     public const string Open = "click /GameDebug/Canvas/debugBtn\n", Close = "click /GameDebug/Canvas/debugBack/close\n";
     public static string Shop(string path) { return "click /HelpUI/Canvas/ui50_shop/" + path + "\nframes 3\n"; }
     public static string Special(int i) { return Shop("null/mask_special/list/ui50_shop_" + (i == 0 ? "prizelist00" : "splist0" + (i - 1))); }
