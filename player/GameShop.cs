@@ -30,9 +30,8 @@ public static partial class Scenes
             help.helpUIEnPrefab = HelpPrefab("ui01_help_en");
         }).GetComponent<OnceHelp>();
 
-        var debug = DebugPanel();
+        DebugPanel();
         Add<BOT>(Obj("BOT"));
-        Add<TestGame>(Obj("TestGame")).GameDebug = debug;
     }
 
     /// <summary>NewStoreUI, made after StateSystem: its Back, which closes the store even while it is shut, then
@@ -103,14 +102,14 @@ public static partial class Scenes
     }
 
     /// <summary>GameDebug: the Debug button, and the panel it opens with its buttons, fields and dropdowns wired to DebugGame.</summary>
-    static GameObject DebugPanel()
+    static void DebugPanel()
     {
         var root = Obj("GameDebug");
         var canvas = UI("Canvas", root, typeof(Canvas));
         var d = Add<DebugGame>(root);
         d.debugBtn = Button(canvas, "debugBtn", "Debug", d.DebugOn);
-        // Beside the Debug button, not on the panel: it fades that button, whose label is found only while it is shown.
-        d.visibleBtn = Button(canvas, "visible", "ボタン\n表示", d.Visible);
+        // On the Debug button, not on the panel: it fades that button, whose label is found only while it is shown.
+        d.visibleBtn = Button(d.debugBtn, "visible", "ボタン\n表示", d.Visible);
         var back = d.debugBack = UI("debugBack", canvas, typeof(Image));
         Button(back, "close", "閉じる", d.DebugClose);
         Button(back, "coin50", "+50", d.OnCoin1);
@@ -145,7 +144,6 @@ public static partial class Scenes
         d.jackPodNum.GetComponent<InputField>().text = "100";
         Button(back, "jackPod", "ジャックポッド", d.JackPod);
         back.SetActive(false);
-        return root;
     }
 
     static GameObject Button(GameObject parent, string name, string label, UnityAction onClick)

@@ -49,7 +49,9 @@ public static partial class Scenes
     static void Logo()
     {
         Add<Logo>(Obj("Logo"));
-        Add<MedalSound>(Obj("MedalSound"));
+        var sound = Add<MedalSound>(Obj("MedalSound"));
+        // Each god's stage-start sound, in EnemyType order.
+        sound.stage_start_buf = Array.ConvertAll(gods, g => (AudioSource)Art.Blank(typeof(AudioSource), sound, "stage_start_" + g));
     }
 
     static void Title()
@@ -76,10 +78,7 @@ public static partial class Scenes
         var debug = Obj("TitleDebug");
         var debugCanvas = UI("Canvas", debug, typeof(Canvas));
         var dt = Add<DebugTitle>(debug);
-        dt.playName = UI("playName", debugCanvas, typeof(InputField)).GetComponent<InputField>();
         UI("DeleteSave", debugCanvas, typeof(Button)).GetComponent<Button>().onClick.AddListener(dt.DeleteSave);
-        UI("ReportSend", debugCanvas, typeof(Button)).GetComponent<Button>().onClick.AddListener(dt.ReportSend);
-        Add<TestTitle>(Obj("TestTitle")).TitleDebug = debug;
     }
 
     /// <summary>The help page: its close button first, then the bg that the scripts make a button of.</summary>

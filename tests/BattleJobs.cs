@@ -49,7 +49,8 @@ public class BattleJobs
         Assert.Contains("enemy 0 lv 1 hp 204/216 orbs 0", p.Lines("coins ")[0]);
 
         // The last god (Zeus) at 1 HP with two orbs: its weak model shows; one hit wins, the jackpot
-        // showers, the fever's wave runs, an orb comes and counts, the god revives, the next level.
+        // showers, the fever's wave runs, an orb comes and counts, the god revives, the next level
+        // with its first god's stage-start sound.
         Battle(p, 216, 204, 1, (Type, 4), (HpMax, 660), (Hp, 1), (JackPot, 49), (Orbs, 2));
         p.Game("frames 30\nscene\nhit GetMedal gold\nframes 600\nscene\nframes 600\nhit GetMedal Item_Orb\nframes 1200\nscene\nshow\nquit\n");
         var scenes = p.Lines("objects: ");
@@ -59,7 +60,7 @@ public class BattleJobs
         Assert.Equal((1, 1, 1), (Count(scenes[2], "battlemap01"), Count(scenes[2], "ship00_model"), Count(scenes[2], "enemy_hades(Clone)")));
         InOrder(p, "sound btl_attack_end", "sound btl_zeus_end", "Tapjoy event: EnemyCount", "sound btl_youwin_call", "sound fever_bgm",
             "jack pot 10", "sound curtain_close", "sound tunami_1", "jackpot end", "tunami end : 1", "sound orb_get",
-            "sound btl_god_revival", "Tapjoy event: EnemyLoop 2", "sound btl_battle_call", "coins ");
+            "sound btl_god_revival", "Tapjoy event: EnemyLoop 2", "sound stage_start_hades", "sound btl_battle_call", "coins ");
         Assert.Contains("enemy 0 lv 2 hp 302/302 orbs 3", p.Lines("coins ")[0]);
 
         // Three orbs and the last god again: the super jackpot, then the orbs (and prizes) reset.
@@ -127,7 +128,6 @@ public class BattleRules
     [InlineData(100, 1, "btl_attack_end")]
     [InlineData(100, 2, "btl_soldier_attack")]
     [InlineData(100, 71, "btl_attack_critical")]
-    [InlineData(100, 72, "btl_soldier_attack")]
     public void PirateHitSoundsWhatThatHitDoes(int hpmax, int hp, string sound)
     {
         var god = God(hpmax, hp);

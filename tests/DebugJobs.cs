@@ -15,7 +15,7 @@ public class DebugJobs
             + Panel("prize1") + Panel("prize2") + Panel("prize3") + Panel("prize4") + Panel("orb") + Panel("allReset")
             + "text /GameDebug/Canvas/debugBack/enemyHP 5\n" + Panel("enemyHPBtn") + "show\n"
             + "text /GameDebug/Canvas/debugBack/enemyBaseHP 7\n" + Panel("enemyBaseHPBtn") + "show\n"
-            + "text /GameDebug/Canvas/debugBack/jackPodNum 30\n" + Panel("jackPod") + Close + "click /GameDebug/Canvas/visible\nframes 1\nscene\nframes 60\nshow\n");
+            + "text /GameDebug/Canvas/debugBack/jackPodNum 30\n" + Panel("jackPod") + Close + "click /GameDebug/Canvas/debugBtn/visible\nframes 1\nscene\nframes 60\nshow\n");
         var scenes = p.Lines("objects: ");
         var shows = p.Lines("coins ");
         Assert.Contains(", debugBack,", scenes[0]);

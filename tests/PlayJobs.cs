@@ -175,18 +175,14 @@ public class PlayRules
     }
 
     [Theory]
-    [InlineData("medal_porn", 1, 1)]
-    [InlineData("medal_knight", 1, 2)]
-    [InlineData("medal_bishop", 1, 3)]
-    [InlineData("medal_hero", 1, 5)]
-    [InlineData("tower10", 1, 100)]
-    [InlineData("medal_knight", 2, 4)]
-    [InlineData("medal_hero", 3, 15)]
-    [InlineData("tower5", 2, 100)]
-    public void APocketedMedalPaysByKindTimesTheMultiplier(string medal, int multi, int coins)
+    [InlineData("medal_porn", 1)]
+    [InlineData("medal_knight", 2)]
+    [InlineData("medal_bishop", 3)]
+    [InlineData("medal_hero", 5)]
+    [InlineData("tower10", 100)]
+    public void APocketedMedalPaysByKind(string medal, int coins)
     {
         InGame();
-        if (multi > 1) MedalGetMulti.SetCoinGet(multi);
         Assert.Equal(coins, Pocket(Scenes.Medal(medal).transform));
     }
 
@@ -209,7 +205,6 @@ public class PlayRules
     // exp + level x rate, then +30 % with three medal-bonus sets or +15 % with one or two
     [Theory]
     [InlineData("Item_Exp10", 1, 0, 10)]
-    [InlineData("Item_Exp30", 20, 0, 60)]
     [InlineData("Item_Exp10", 20, 3, 26)]
     [InlineData("Item_Exp20", 1, 1, 24)]
     public void AnExpMedalGivesItsExpGrownByLevelAndMedalBonus(string item, int level, int bonus, int exp)

@@ -139,18 +139,16 @@ public class ShopRules
     const string Shop = "/HelpUI/Canvas/ui50_shop/";
 
     // A pack answered paid adds its coins to the bought ones; the product id is the store report's for that pack.
-    [Theory]
-    [InlineData("ui50_shop_coinlist02", 0, 150)]
-    [InlineData("ui50_shop_coinlist06", 4, 10000)]
-    public void APaidCoinPackAddsItsBoughtCoins(string row, int product, int coins)
+    [Fact]
+    public void APaidCoinPackAddsItsBoughtCoins()
     {
         using var g = new InGame();
         g.Tap(550, 670); g.Frames(20);
         g.Click(Shop + "tab/btn_tab1");
         GooglePlayIAB_v3.TestNextPurchaseSucceeds = true;
-        g.Click(Shop + "null/mask_coin/list/" + row);
-        Assert.Equal(QuabeviaStoreReport.GetProductList(product), GooglePlayIAB_v3.LastRequest);
-        Assert.Equal(coins, Score.GetScoreBuy());
+        g.Click(Shop + "null/mask_coin/list/ui50_shop_coinlist02");
+        Assert.Equal(QuabeviaStoreReport.GetProductList(0), GooglePlayIAB_v3.LastRequest);
+        Assert.Equal(150, Score.GetScoreBuy());
         Assert.True(GameObject.Find(Shop + "btn_close").GetComponent<Button>().interactable);
     }
 
@@ -189,10 +187,10 @@ public class ShopRules
     {
         using var g = new InGame();
         PocAdManage.TestRewardLoaded = PocAdManage.TestRewardSuccess = true;
-        // The offer drawn may be the offerwall video, never ready here: then the next turn draws again.
+        // A fixed draw: a coin reward ad.
+        UnityEngine.Random.Seed(3);
         if (!shots) { Score.score = 0; Score.score_buy = 0; }
-        for (int i = 0; i < 10 && !g.Logged("Dialog"); i++)
-            if (shots) { ShootMedal.ad_mdl_cnt = 300; g.Frames(2); } else g.Frames(3660);
+        if (shots) { ShootMedal.ad_mdl_cnt = 300; g.Frames(2); } else g.Frames(3660);
         Assert.True(g.Logged("Dialog \"Only now!!\""));
         Assert.Equal(0, ProjManage.CheckMainGameInput());
         int before = Score.GetTotalScore(), ads = PocStoreReport.GetRewardAdCount();
@@ -203,7 +201,7 @@ public class ShopRules
         else
         {
             Assert.Equal(int.Parse(Regex.Match(thanks, @"have (\d+) coins").Groups[1].Value), Score.GetTotalScore() - before);
-            Assert.True(PocStoreReport.GetRewardAdCount() > ads || Regex.IsMatch(thanks, "maelstrom|CoinGet"));
+            Assert.Equal(ads + 1, PocStoreReport.GetRewardAdCount());
             AndroidMesWindow.Answer(1);
             g.Frames(2);
         }

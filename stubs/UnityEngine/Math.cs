@@ -317,7 +317,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random rng = new System.Random(12345);
+        static System.Random rng = new System.Random(12345);
+        /// <summary>Starts the draws again from a seed, so a test sees one fixed draw.</summary>
+        public static void Seed(int seed) { rng = new System.Random(seed); }
         public static float value => (float)(rng.Next() / (double)(int.MaxValue - 1));
         public static float Range(float min, float max) => min + (max - min) * value;
         public static int Range(int min, int max)
