@@ -11,30 +11,27 @@ public class PocAdManage
     /// <summary>Test hook: a video shown while loaded is watched to the end (IsRewardSuccess) when this is true.</summary>
     public static bool TestRewardSuccess;
 
-    static bool bannersShown = true, removed, rewardEnd, rewardSuccess;
+    static bool removed, rewardEnd, rewardSuccess;
 
-    /// <summary>Back to a fresh start: banners shown, not removed, no video, hooks off.</summary>
+    /// <summary>Back to a fresh start: banners not removed, no video, hooks off.</summary>
     public static void TestReset()
     {
         TestRewardLoaded = TestRewardSuccess = false;
-        bannersShown = true; removed = rewardEnd = rewardSuccess = false;
+        removed = rewardEnd = rewardSuccess = false;
     }
 
     public static void RemoveAd()
     {
         removed = true;
-        bannersShown = false;
         Debug.Log("Ads: banners removed");
     }
     public static void AllAdHide()
     {
-        bannersShown = false;
         Debug.Log("Ads: banners hidden");
     }
     public static void AllAdShow()
     {
         if (removed) { Debug.Log("Ads: banners removed, none shown"); return; }
-        bannersShown = true;
         Debug.Log("Ads: banners shown");
     }
 

@@ -53,7 +53,7 @@ public class GooglePlayIAB_v3
     /// <summary>No product info is known: empty title and description.</summary>
     public static Prime31.GoogleSkuInfo GetSkuInfo(string productId)
     {
-        return new Prime31.GoogleSkuInfo { productId = productId, title = string.Empty, description = string.Empty, price = string.Empty };
+        return new Prime31.GoogleSkuInfo { title = string.Empty, description = string.Empty };
     }
 }
 
@@ -61,9 +61,7 @@ namespace Prime31
 {
     public class GoogleSkuInfo
     {
-        public string productId { get; set; }
         public string title { get; set; }
         public string description { get; set; }
-        public string price { get; set; }
     }
 }

@@ -26,8 +26,8 @@ namespace UnityEngine.UI
 {
     public abstract class Graphic : UIBehaviour
     {
-        Color m_Color = Color.white;
-        public virtual Color color { get { return m_Color; } set { m_Color = value; } }
+        Color tint = Color.white;
+        public virtual Color color { get { return tint; } set { tint = value; } }
     }
 
     public abstract class MaskableGraphic : Graphic
@@ -36,8 +36,8 @@ namespace UnityEngine.UI
 
     public class Text : MaskableGraphic
     {
-        string m_Text = string.Empty;
-        public virtual string text { get { return m_Text; } set { m_Text = value ?? string.Empty; } }
+        string shown = string.Empty;
+        public virtual string text { get { return shown; } set { shown = value ?? string.Empty; } }
     }
 
     public class Image : MaskableGraphic
@@ -49,29 +49,27 @@ namespace UnityEngine.UI
     public struct ColorBlock
     {
         public Color normalColor { get; set; }
-
-        public static ColorBlock defaultColorBlock { get { return new ColorBlock { normalColor = new Color(1f, 1f, 1f, 1f) }; } }
     }
 
     public class Selectable : UIBehaviour
     {
-        bool m_Interactable = true;
-        ColorBlock m_Colors = ColorBlock.defaultColorBlock;
+        bool pressable = true;
+        ColorBlock look = new ColorBlock { normalColor = Color.white };
 
-        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-        public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; } }
-        public virtual bool IsInteractable() { return m_Interactable; }
+        public bool interactable { get { return pressable; } set { pressable = value; } }
+        public ColorBlock colors { get { return look; } set { look = value; } }
+        public virtual bool IsInteractable() { return pressable; }
     }
 
     public class Button : Selectable
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
 
-        ButtonClickedEvent m_OnClick;
+        ButtonClickedEvent clicked;
         public ButtonClickedEvent onClick
         {
-            get { return m_OnClick ?? (m_OnClick = new ButtonClickedEvent()); }
-            set { m_OnClick = value; }
+            get { return clicked ?? (clicked = new ButtonClickedEvent()); }
+            set { clicked = value; }
         }
 
         /// <summary>A tap on the button, as the event system delivers it: onClick, if it can be pressed now.</summary>
@@ -82,79 +80,79 @@ namespace UnityEngine.UI
         }
     }
 
+    /// <summary>Toggles of one group: one on turns the others off, and the last one on stays on.</summary>
     public class ToggleGroup : UIBehaviour
     {
-        public bool allowSwitchOff;
-        [NonSerialized] List<Toggle> m_Toggles = new List<Toggle>();
+        [NonSerialized] List<Toggle> members = new List<Toggle>();
 
-        internal void Register(Toggle t) { if (!m_Toggles.Contains(t)) m_Toggles.Add(t); }
-        internal void Unregister(Toggle t) { m_Toggles.Remove(t); }
+        internal void Register(Toggle t) { if (!members.Contains(t)) members.Add(t); }
+        internal void Unregister(Toggle t) { members.Remove(t); }
         /// <summary>A toggle of the group went on: the others go off.</summary>
         public void NotifyToggleOn(Toggle toggle)
         {
-            foreach (var t in m_Toggles.ToArray())
+            foreach (var t in members.ToArray())
                 if (!ReferenceEquals(t, toggle) && t != null) t.isOn = false;
         }
-        public bool AnyTogglesOn() { return m_Toggles.Exists(t => t != null && t.isOn); }
+        public bool AnyTogglesOn() { return members.Exists(t => t != null && t.isOn); }
     }
 
     public class Toggle : Selectable
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
 
-        bool m_IsOn;
-        ToggleGroup m_Group;
-        ToggleEvent m_OnValueChanged;
+        bool on;
+        ToggleGroup joined;
+        ToggleEvent changed;
 
         public ToggleEvent onValueChanged
         {
-            get { return m_OnValueChanged ?? (m_OnValueChanged = new ToggleEvent()); }
-            set { m_OnValueChanged = value; }
+            get { return changed ?? (changed = new ToggleEvent()); }
+            set { changed = value; }
         }
 
         public ToggleGroup group
         {
-            get { return m_Group; }
+            get { return joined; }
             set
             {
-                if ((object)m_Group != null) m_Group.Unregister(this);
-                m_Group = value;
+                if ((object)joined != null) joined.Unregister(this);
+                joined = value;
                 if ((object)value != null)
                 {
                     value.Register(this);
-                    if (m_IsOn && IsActive()) value.NotifyToggleOn(this);
+                    if (on && IsActive()) value.NotifyToggleOn(this);
                 }
             }
         }
 
-        /// <summary>Setting a new value calls onValueChanged with it; in a group that must keep one on, the last one stays on.</summary>
+        /// <summary>Setting a new value calls onValueChanged with it; in a group, the last one on stays on.</summary>
         public bool isOn
         {
-            get { return m_IsOn; }
+            get { return on; }
             set
             {
-                if (m_IsOn == value) return;
-                m_IsOn = value;
-                if (m_Group != null && IsActive())
+                if (on == value) return;
+                on = value;
+                if (joined != null && IsActive())
                 {
-                    if (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff))
+                    if (on || !joined.AnyTogglesOn())
                     {
-                        m_IsOn = true;
-                        m_Group.NotifyToggleOn(this);
+                        on = true;
+                        joined.NotifyToggleOn(this);
                     }
                 }
-                onValueChanged.Invoke(m_IsOn);
+                onValueChanged.Invoke(on);
             }
         }
 
-        // As Unity: a toggle joins its group while enabled, and one that is on turns the others off.
+        // A toggle joins its group while enabled, and one that is on turns the others off.
         void OnEnable()
         {
-            if ((object)m_Group == null) return;
-            m_Group.Register(this);
-            if (m_IsOn) m_Group.NotifyToggleOn(this);
+            if ((object)joined == null) return;
+            joined.Register(this);
+            if (on) joined.NotifyToggleOn(this);
         }
-        void OnDisable() { if ((object)m_Group != null) m_Group.Unregister(this); }
+        void OnDisable() { if ((object)joined != null) joined.Unregister(this); }
 
         /// <summary>A tap on the toggle, as the event system delivers it: flips isOn, if it can be pressed now.</summary>
         public void Press()
@@ -166,78 +164,23 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        [Serializable] public class OnChangeEvent : UnityEvent<string> { }
-
-        string m_Text = string.Empty;
-        OnChangeEvent m_OnValueChanged;
-
-        public OnChangeEvent onValueChanged
-        {
-            get { return m_OnValueChanged ?? (m_OnValueChanged = new OnChangeEvent()); }
-            set { m_OnValueChanged = value; }
-        }
-
-        /// <summary>Setting a new text calls onValueChanged with it, as Unity's setter does.</summary>
-        public string text
-        {
-            get { return m_Text; }
-            set
-            {
-                value = value ?? string.Empty;
-                if (m_Text == value) return;
-                m_Text = value;
-                onValueChanged.Invoke(m_Text);
-            }
-        }
+        string typed = string.Empty;
+        public string text { get { return typed; } set { typed = value ?? string.Empty; } }
     }
 
     public class Dropdown : Selectable
     {
-        [Serializable] public class DropdownEvent : UnityEvent<int> { }
-
-        [Serializable]
-        public class OptionData
-        {
-            public string text;
-            public OptionData(string text) { this.text = text; }
-        }
-
         public Text captionText;
-        List<OptionData> m_Options = new List<OptionData>();
-        int m_Value;
-        DropdownEvent m_OnValueChanged;
+        List<string> options = new List<string>();
 
-        public DropdownEvent onValueChanged
-        {
-            get { return m_OnValueChanged ?? (m_OnValueChanged = new DropdownEvent()); }
-            set { m_OnValueChanged = value; }
-        }
+        /// <summary>The chosen option's index: the first, as nothing chooses another.</summary>
+        public int value { get; private set; }
 
-        /// <summary>The chosen option's index; a new value shows its text in captionText and calls onValueChanged.</summary>
-        public int value
-        {
-            get { return m_Value; }
-            set
-            {
-                // As Unity: with no options the value stays.
-                if (m_Options.Count == 0) return;
-                int v = Mathf.Clamp(value, 0, m_Options.Count - 1);
-                if (v == m_Value) return;
-                m_Value = v;
-                RefreshShownValue();
-                onValueChanged.Invoke(m_Value);
-            }
-        }
-
-        public void RefreshShownValue()
-        {
-            if (captionText != null && m_Value >= 0 && m_Value < m_Options.Count)
-                captionText.text = m_Options[m_Value].text ?? string.Empty;
-        }
+        /// <summary>Adds the options; captionText shows the chosen one's text.</summary>
         public void AddOptions(List<string> texts)
         {
-            foreach (var t in texts) m_Options.Add(new OptionData(t));
-            RefreshShownValue();
+            options.AddRange(texts);
+            if (captionText != null && value < options.Count) captionText.text = options[value] ?? string.Empty;
         }
     }
 }

@@ -1,13 +1,11 @@
-// Stand-in for UnityEngine's animation and particles (Animator, Animation, AnimationState, AnimationClip, ParticleSystem, old ParticleEmitter/ParticleAnimator): plain, moves nothing, but runs states for their clip length in game time.
+// Stand-in for UnityEngine's animation and particles (Animator, Animation, AnimationState, ParticleSystem, old ParticleEmitter/ParticleAnimator): plain, moves nothing, but runs an Animator's states for their blank clip's length (1 s) in game time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
-    public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum AnimatorUpdateMode { Normal = 0, UnscaledTime = 2 }
 
     public struct AnimatorStateInfo
     {
@@ -20,17 +18,13 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Plays one state on the base layer. From its creation it is in defaultState (unnamed: hashes 0); Play
-    /// starts a state by name or hash. Every state runs for its clip's length (clipLength, 1 s for blank
-    /// clips), measured in Time.time times speed (Time.unscaledTime with UnscaledTime).
+    /// Plays one state on the base layer. From its creation it is in an unnamed state (hashes 0); Play
+    /// starts a state by name or hash. Every state runs for its blank clip's length, 1 s, measured in
+    /// Time.time times speed (Time.unscaledTime with UnscaledTime).
     /// </summary>
     public class Animator : Behaviour
     {
         const string BaseLayer = "Base Layer.";
-        static readonly Dictionary<int, string> names = new Dictionary<int, string>();
-        public string defaultState = "";
-        public float clipLength = 1f;
-        Dictionary<string, float> lengths = new Dictionary<string, float>();
         float _speed = 1f;
         AnimatorUpdateMode _mode;
         [NonSerialized] string state;
@@ -38,8 +32,8 @@ namespace UnityEngine
         [NonSerialized] float baseElapsed, since, bornScaled = Time.time, bornUnscaled = Time.unscaledTime;
         [NonSerialized] bool begun;
 
-        /// <summary>Unity's hash of a state or parameter name (CRC-32 of the string).</summary>
-        public static int StringToHash(string name)
+        /// <summary>The hash of a state name (CRC-32 of the string).</summary>
+        static int Hash(string name)
         {
             uint crc = 0xFFFFFFFF;
             foreach (byte b in System.Text.Encoding.UTF8.GetBytes(name ?? ""))
@@ -47,9 +41,7 @@ namespace UnityEngine
                 crc ^= b;
                 for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
             }
-            int h = (int)~crc;
-            lock (names) names[h] = name;
-            return h;
+            return (int)~crc;
         }
 
         float Clock { get { return _mode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledTime : Time.time; } }
@@ -58,52 +50,40 @@ namespace UnityEngine
         public float speed { get { return _speed; } set { Begin(); Rebase(); _speed = value; } }
         public AnimatorUpdateMode updateMode { get { return _mode; } set { Begin(); Rebase(); _mode = value; since = Clock; } }
 
-        static string Short(string n) { return n != null && n.StartsWith(BaseLayer) ? n.Substring(BaseLayer.Length) : n; }
         void Begin()
         {
             if (begun) return;
             begun = true;
             since = _mode == AnimatorUpdateMode.UnscaledTime ? bornUnscaled : bornScaled;
-            SetState(defaultState);
+            SetState("");
         }
         void SetState(string n)
         {
-            state = Short(n);
+            state = n;
             if (string.IsNullOrEmpty(state)) { fullHash = shortHash = 0; state = ""; }
-            else { shortHash = StringToHash(state); fullHash = StringToHash(BaseLayer + state); }
+            else { shortHash = Hash(state); fullHash = Hash(BaseLayer + state); }
         }
-        float Length
-        {
-            get { float l; return state != null && lengths.TryGetValue(state, out l) && l > 0 ? l : (clipLength > 0 ? clipLength : 1f); }
-        }
+        const float Length = 1f;
 
-        public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
-        /// <summary>As in Unity: without a normalizedTime, playing the state already on leaves it running.</summary>
-        public void Play(string stateName, int layer, float normalizedTime)
+        /// <summary>As in Unity: playing the state already on leaves it running.</summary>
+        public void Play(string stateName)
         {
             Begin();
-            if (float.IsNegativeInfinity(normalizedTime) && Short(stateName) == state) return;
+            if (stateName == state) return;
             SetState(stateName);
-            Restart(normalizedTime);
+            Restart(0f);
         }
+        /// <summary>Plays the state of that hash from normalizedTime.</summary>
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
             Begin();
-            bool same = stateNameHash == fullHash || stateNameHash == shortHash;
-            if (float.IsNegativeInfinity(normalizedTime) && same) return;
-            if (!same)
-            {
-                string n;
-                lock (names) names.TryGetValue(stateNameHash, out n);
-                if (n != null) SetState(n);
-                else { state = null; fullHash = shortHash = stateNameHash; }
-            }
+            if (stateNameHash != fullHash && stateNameHash != shortHash) { state = null; fullHash = shortHash = stateNameHash; }
             Restart(normalizedTime);
         }
         void Restart(float normalizedTime)
         {
             since = Clock;
-            baseElapsed = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime * Length;
+            baseElapsed = normalizedTime * Length;
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -114,90 +94,27 @@ namespace UnityEngine
         }
     }
 
-    public class AnimationClip : Object
-    {
-        public float length = 1f;
-        public WrapMode wrapMode;
-        public AnimationClip(string name, float length = 1f) { this.name = name; this.length = length; }
-    }
-
-    /// <summary>One clip's state in an Animation: its time runs in Time.time times speed while enabled.</summary>
+    /// <summary>One clip's state in an Animation: it holds its speed.</summary>
     public class AnimationState
     {
-        float baseTime, since, _speed = 1f;
-        bool _enabled;
-        public string name { get; internal set; }
-        public AnimationClip clip { get; internal set; }
-        public WrapMode wrapMode;
-        internal AnimationState(Animation owner, AnimationClip clip, string name)
-        {
-            this.clip = clip; this.name = name;
-            wrapMode = clip.wrapMode != WrapMode.Default ? clip.wrapMode : owner.wrapMode;
-        }
-        public float length { get { return clip.length > 0 ? clip.length : 1f; } }
-        bool Clamps { get { return wrapMode == WrapMode.Default || wrapMode == WrapMode.Once; } }
-        /// <summary>A Once/Default clip stops at its end and rewinds, as in Unity.</summary>
-        void Settle()
-        {
-            if (_enabled && Clamps && _speed >= 0 && baseTime + (Time.time - since) * _speed >= length) { _enabled = false; baseTime = 0f; }
-        }
-        public float time
-        {
-            get { Settle(); return _enabled ? baseTime + (Time.time - since) * _speed : baseTime; }
-            set { Settle(); baseTime = value; since = Time.time; }
-        }
-        public float speed { get { return _speed; } set { time = time; _speed = value; } }
-        internal void Start() { baseTime = 0f; since = Time.time; _enabled = true; }
-        internal void Halt() { _enabled = false; baseTime = 0f; }
+        public float speed = 1f;
     }
 
-    /// <summary>
-    /// The old Animation component. Play() plays clip (a blank 1 s clip when none is set); Play(name) plays the
-    /// state of that name, a blank 1 s clip when it has none.
-    /// </summary>
+    /// <summary>The old Animation component: Play() plays its one blank clip; nothing moves.</summary>
     public class Animation : Behaviour, IEnumerable
     {
-        public AnimationClip clip;
-        public WrapMode wrapMode;
-        List<AnimationClip> clips = new List<AnimationClip>();
-        List<string> clipNames = new List<string>();
         [NonSerialized] List<AnimationState> states;
 
-        List<AnimationState> States
-        {
-            get
-            {
-                if (states != null) return states;
-                states = new List<AnimationState>();
-                if (clip != null) states.Add(new AnimationState(this, clip, clip.name));
-                for (int i = 0; i < clips.Count; i++)
-                    if (clips[i] != null && states.All(s => s.name != clipNames[i])) states.Add(new AnimationState(this, clips[i], clipNames[i]));
-                return states;
-            }
-        }
-        public AnimationState this[string name] { get { return States.FirstOrDefault(s => s.name == name); } }
-        public IEnumerator GetEnumerator() { return States.ToList().GetEnumerator(); }
+        List<AnimationState> States { get { return states ?? (states = new List<AnimationState>()); } }
+        public IEnumerator GetEnumerator() { return States.GetEnumerator(); }
 
         public bool Play()
         {
-            if (clip == null) clip = new AnimationClip("") { wrapMode = wrapMode };
-            return Play(clip.name);
-        }
-        public bool Play(string animation)
-        {
             if (!isActiveAndEnabled) return false;
-            var st = this[animation];
-            if (st == null)
-            {
-                var c = clip != null && clip.name == animation ? clip : new AnimationClip(animation);
-                st = new AnimationState(this, c, animation);
-                States.Add(st);
-            }
-            foreach (var s in States) if (s != st) s.Halt();
-            st.Start();
+            if (States.Count == 0) States.Add(new AnimationState());
             return true;
         }
-        public void Stop() { foreach (var s in States) s.Halt(); }
+        public void Stop() { }
     }
 
     /// <summary>Holds its duration (1 s); plays nothing.</summary>

@@ -24,25 +24,21 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return o != null; }
         public override bool Equals(object o) { return o is Object ob ? this == ob : (o == null && destroyed); }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public int GetInstanceID() { return base.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (obj != null) Engine.QueueDestroy(obj, Time.time + t); }
         public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-        public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject.keep = true;
         }
 
-        public static Object Instantiate(Object original) { return Engine.Clone(original, null, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Engine.Clone(original, null, null, parent); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, position, rotation, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, null, null, parent); }
+        public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, position, rotation); }
 
         public static Object[] FindObjectsOfType(Type type)
         {
@@ -70,7 +66,6 @@ namespace UnityEngine
         public int layer;
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -82,7 +77,6 @@ namespace UnityEngine
         public GameObject(string name, params Type[] types) : this(name) { foreach (var t in types) AddComponent(t); }
 
         public GameObject gameObject { get { return this; } }
-        public bool activeSelf { get { return selfActive; } }
         public bool activeInHierarchy { get { return selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public void SetActive(bool value)
@@ -105,8 +99,7 @@ namespace UnityEngine
             c.gameObject = this;
             components.Add(c);
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (rt != null && GetComponent(rt) == null) AddComponent(rt);
+                if (GetComponent(req.needed) == null) AddComponent(req.needed);
             Engine.Added(c);
             return c;
         }
@@ -154,18 +147,6 @@ namespace UnityEngine
             return null;
         }
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            var list = new List<Component>();
-            Collect(this, type, includeInactive, list);
-            return list.ToArray();
-        }
-        static void Collect(GameObject go, Type type, bool inactive, List<Component> list)
-        {
-            if (!inactive && !go.activeInHierarchy) return;
-            list.AddRange(go.GetComponents(type));
-            foreach (var t in go.transform.children) Collect(t.gameObject, type, inactive, list);
-        }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -176,7 +157,7 @@ namespace UnityEngine
             foreach (var c in components.ToArray())
                 if (c is MonoBehaviour m && !c.destroyed) any |= Engine.Call(m, methodName, value, true);
             if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+                Debug.LogError("SendMessage " + methodName + ": no script on " + name + " takes it");
         }
 
         public static GameObject Find(string name) { return Engine.Find(name); }
@@ -200,7 +181,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return _go.GetComponents<T>(); }
         public Component GetComponentInChildren(Type type) { return _go.GetComponentInChildren(type); }
         public T GetComponentInChildren<T>() { return _go.GetComponentInChildren<T>(); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return _go.GetComponentsInChildren(type, includeInactive); }
         public void SendMessage(string methodName) { _go.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { _go.SendMessage(methodName, value); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { _go.SendMessage(methodName, value, options); }
@@ -233,10 +213,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
-        public RequireComponent(Type t) { m_Type0 = t; }
-        public RequireComponent(Type t0, Type t1) { m_Type0 = t0; m_Type1 = t1; }
-        public RequireComponent(Type t0, Type t1, Type t2) { m_Type0 = t0; m_Type1 = t1; m_Type2 = t2; }
+        public readonly Type needed;
+        public RequireComponent(Type t) { needed = t; }
     }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 
@@ -249,7 +227,6 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
 
         public Transform parent { get { return _parent; } set { SetParent(value, true); } }
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (_parent == p) return;
@@ -279,7 +256,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t._parent) if (t == p) return true; return false; }
 
         public Matrix4x4 localToWorldMatrix
         {
@@ -313,7 +289,6 @@ namespace UnityEngine
         public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
     }
 
     public delegate void SceneBuilder();
@@ -447,7 +422,7 @@ namespace UnityEngine
             return null;
         }
 
-        internal static Object Clone(Object original, Vector3? pos, Quaternion? rot, Transform parent)
+        internal static Object Clone(Object original, Vector3? pos, Quaternion? rot)
         {
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
             if (src == null) return original;
@@ -460,7 +435,6 @@ namespace UnityEngine
             copy.name = src.name + "(Clone)";
             foreach (var pair in map.ToList())
                 if (pair.Key is Component c && (!(c is Transform) || c.GetType() != typeof(Transform))) CopyFields(c, (Component)pair.Value, map);
-            if (parent != null) copy.transform.SetParent(parent, false);
             if (pos.HasValue) copy.transform.position = pos.Value;
             if (rot.HasValue) copy.transform.rotation = rot.Value;
             if (!loading && copy.activeInHierarchy)
@@ -632,14 +606,13 @@ namespace UnityEngine
         public static int height { get; internal set; } = 960;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+    public static class SleepTimeout { public const int SystemSetting = -2; }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
     public static class Application
     {
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
         public static void LoadLevel(string name) { Engine.RequestLoad(name); }
         public static void Quit() { Engine.Quit(); }
         public static string persistentDataPath
@@ -659,11 +632,10 @@ namespace UnityEngine
     {
         public static Action<string> Sink = s => Console.WriteLine(s);
         public static void Log(object message) { Sink(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { Log(message); }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
     public struct Touch
     {
         public Vector2 position { get; set; }
@@ -701,7 +673,7 @@ namespace UnityEngine
             var p = new Vector2(x, y);
             touchList.Add(new Touch { position = p, phase = phase });
             mousePosition = new Vector3(x, y, 0);
-            mouse = phase != TouchPhase.Ended && phase != TouchPhase.Canceled;
+            mouse = phase != TouchPhase.Ended;
             mouseDown = phase == TouchPhase.Began;
             mouseUp = phase == TouchPhase.Ended;
         }
@@ -714,7 +686,7 @@ namespace UnityEngine
         }
     }
 
-    public enum EventType { MouseDown = 0, MouseUp = 1, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8, Used = 12 }
+    public enum EventType { Repaint = 7 }
     public class Event
     {
         public static Event current { get; internal set; }

@@ -14,13 +14,13 @@ namespace UnityEngine
 
     public struct Vector3 : IEquatable<Vector3>
     {
-        public const float kEpsilon = 1e-5f;
+        const float tiny = 1e-5f;
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public float this[int i]
         {
-            get { switch (i) { case 0: return x; case 1: return y; case 2: return z; default: throw new IndexOutOfRangeException("Invalid Vector3 index!"); } }
-            set { switch (i) { case 0: x = value; break; case 1: y = value; break; case 2: z = value; break; default: throw new IndexOutOfRangeException("Invalid Vector3 index!"); } }
+            get { switch (i) { case 0: return x; case 1: return y; case 2: return z; default: throw new IndexOutOfRangeException("a vector has three parts: 0, 1 and 2"); } }
+            set { switch (i) { case 0: x = value; break; case 1: y = value; break; case 2: z = value; break; default: throw new IndexOutOfRangeException("a vector has three parts: 0, 1 and 2"); } }
         }
         public static Vector3 zero => new Vector3(0f, 0f, 0f);
         public static Vector3 one => new Vector3(1f, 1f, 1f);
@@ -31,7 +31,7 @@ namespace UnityEngine
         public float sqrMagnitude => x * x + y * y + z * z;
         public Vector3 normalized => Normalize(this);
         public void Normalize() { this = Normalize(this); }
-        public static Vector3 Normalize(Vector3 v) { float m = v.magnitude; return m > kEpsilon ? v / m : zero; }
+        public static Vector3 Normalize(Vector3 v) { float m = v.magnitude; return m > tiny ? v / m : zero; }
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
         public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
@@ -201,7 +201,7 @@ namespace UnityEngine
                     case 4: return m01; case 5: return m11; case 6: return m21; case 7: return m31;
                     case 8: return m02; case 9: return m12; case 10: return m22; case 11: return m32;
                     case 12: return m03; case 13: return m13; case 14: return m23; case 15: return m33;
-                    default: throw new IndexOutOfRangeException("Invalid matrix index!");
+                    default: throw new IndexOutOfRangeException("a matrix has sixteen cells: 0 to 15");
                 }
             }
             set
@@ -212,7 +212,7 @@ namespace UnityEngine
                     case 4: m01 = value; break; case 5: m11 = value; break; case 6: m21 = value; break; case 7: m31 = value; break;
                     case 8: m02 = value; break; case 9: m12 = value; break; case 10: m22 = value; break; case 11: m32 = value; break;
                     case 12: m03 = value; break; case 13: m13 = value; break; case 14: m23 = value; break; case 15: m33 = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid matrix index!");
+                    default: throw new IndexOutOfRangeException("a matrix has sixteen cells: 0 to 15");
                 }
             }
         }
@@ -305,14 +305,13 @@ namespace UnityEngine
 
     public struct Rect
     {
-        float m_X, m_Y, m_Width, m_Height;
-        public Rect(float x, float y, float width, float height) { m_X = x; m_Y = y; m_Width = width; m_Height = height; }
-        public float x { get => m_X; set => m_X = value; }
-        public float y { get => m_Y; set => m_Y = value; }
-        public float width { get => m_Width; set => m_Width = value; }
-        public float height { get => m_Height; set => m_Height = value; }
-        public float xMax { get => Math.Max(m_X, m_X + m_Width); set => m_Width = value - m_X; }
-        public float yMax { get => Math.Max(m_Y, m_Y + m_Height); set => m_Height = value - m_Y; }
+        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public float x { get; set; }
+        public float y { get; set; }
+        public float width { get; set; }
+        public float height { get; set; }
+        public float xMax { get => Math.Max(x, x + width); set => width = value - x; }
+        public float yMax { get => Math.Max(y, y + height); set => height = value - y; }
     }
 
     public static class Random
@@ -332,11 +331,11 @@ namespace UnityEngine
 
     public struct Ray
     {
-        Vector3 m_Origin, m_Direction;
-        public Ray(Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
-        public Vector3 origin { get => m_Origin; set => m_Origin = value; }
-        public Vector3 direction { get => m_Direction; set => m_Direction = value.normalized; }
-        public Vector3 GetPoint(float distance) => m_Origin + m_Direction * distance;
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "Origin: {0}, Dir: {1}", m_Origin, m_Direction);
+        Vector3 from, way;
+        public Ray(Vector3 origin, Vector3 direction) { from = origin; way = direction.normalized; }
+        public Vector3 origin { get => from; set => from = value; }
+        public Vector3 direction { get => way; set => way = value.normalized; }
+        public Vector3 GetPoint(float distance) => from + way * distance;
+        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "Origin: {0}, Dir: {1}", from, way);
     }
 }

@@ -45,8 +45,8 @@ namespace UnityEngine
         public Texture texture;
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+    public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, MiddleCenter = 4 }
+    public enum ScaleMode { StretchToFill }
 
     [Serializable]
     public class GUIStyleState

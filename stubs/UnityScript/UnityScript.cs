@@ -1,37 +1,21 @@
-// Stand-in for the UnityScript runtime the converted scripts still use: UnityScript.Lang.Array (a growable
-// list of objects), UnityScript.Lang.UnityBuiltins (parseInt), and the namespaces Boo.Lang and
+// Stand-in for the UnityScript runtime the converted scripts still use: UnityScript.Lang.Array (empty, or
+// made with a length, every item null), UnityScript.Lang.UnityBuiltins (parseInt), and the namespaces Boo.Lang and
 // Boo.Lang.Runtime that files import (one placeholder type each: nothing else is used from them).
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Globalization;
 
 namespace UnityScript.Lang
 {
     public class Array
     {
-        readonly List<object> items = new List<object>();
+        readonly int length;
 
         public Array() { }
         /// <summary>An array of the given length, every item null.</summary>
-        public Array(int length) { for (int i = 0; i < length; i++) items.Add(null); }
+        public Array(int length) { this.length = length; }
 
-        /// <summary>
-        /// A typed array of the same length: each item converted to the type, null items left at the type's
-        /// default (0, false, null, a zero struct).
-        /// </summary>
-        public System.Array ToBuiltin(Type type)
-        {
-            var result = System.Array.CreateInstance(type, items.Count);
-            for (int i = 0; i < items.Count; i++)
-            {
-                var v = items[i];
-                if (v == null) continue;
-                if (type.IsInstanceOfType(v)) result.SetValue(v, i);
-                else result.SetValue(Convert.ChangeType(v, type, CultureInfo.InvariantCulture), i);
-            }
-            return result;
-        }
+        /// <summary>A typed array of the same length, every item at the type's default (0, false, null, a zero struct).</summary>
+        public System.Array ToBuiltin(Type type) { return System.Array.CreateInstance(type, length); }
     }
 
     public static class UnityBuiltins
