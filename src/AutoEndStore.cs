@@ -74,9 +74,8 @@ public class AutoEndStore : MonoBehaviour
 		}
 		else
 		{
-			// A second instance destroys the registered one, not itself, while instance keeps its
-			// old value.
-			Destroy(instance);
+			// A second instance destroys itself, and instance keeps the registered one.
+			Destroy(this);
 		}
 	}
 
@@ -236,9 +235,9 @@ public class AutoEndStore : MonoBehaviour
 
 	    if(choisenum == 0 && maxcoinchoise > 0 && mincoinchoise >0) {
 				    
-		    // Random.Range(0,1) with ints always returns 0, so this branch always clears
-		    // mincoinchoise and returns 0.
-		    choisenum = Random.Range(0,1);
+		    // Random.Range(0,2) with ints gives 0 or 1, so this branch returns 0 or 7 and clears
+		    // the matching counter.
+		    choisenum = Random.Range(0,2);
 		    choisenum*= 7;
 		    if(0 == choisenum) mincoinchoise = 0;
 		    else maxcoinchoise = 0;

@@ -117,6 +117,7 @@ public class BattleBack : MonoBehaviour
                 break;
             // Holds until the curtain has fully closed, so the revival effects play behind it.
             case 1: if (GameUI.IsMakuClose()) {
+                    wait_tim = 0;
                     state++;
                 }
                 break;
@@ -170,8 +171,8 @@ public class BattleBack : MonoBehaviour
                 if (wait_tim >= 0.2f) {
                     GameUI.MakuOpen();
                     MedalSound.CuratinOpenSe();
-                    // wait_tim is not reset on this path, unlike state 11's entry. The next
-                    // sequence relies on states 2 and 10 clearing it.
+                    // wait_tim is not reset on this path; states 1 and 10 clear it when the next
+                    // sequence's curtain has closed.
                     state = 0;
                 }
                 break;

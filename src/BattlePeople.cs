@@ -93,9 +93,9 @@ public	class	BattlePeople	:	MonoBehaviour {
 
    GUI.depth = 5;
     // Drawing happens only on Repaint events, while put_flg is 1, ProjManage.CheckMainGameInput()
-    // is nonzero and this unit's CheckDead() reports state 10.
+    // is nonzero and this unit's CheckDead() does not report state 10.
     if(Event.current.type == EventType.Repaint && put_flg == 1 &&  ProjManage.CheckMainGameInput() != 0){
-     if( CheckDead() != 0 ) DrawFunc();
+     if( CheckDead() == 0 ) DrawFunc();
 	}
 	
   }

@@ -89,8 +89,7 @@ public class BonusNumber : MonoBehaviour
       if (!((float)(base_y - next_y) > 0.1f)) state++;
       break;
     case 1:
-      // Destroy receives the NumberTex component, not its GameObject.
-      Destroy(numtex);
+      Destroy(numtex.gameObject);
       Destroy(this.gameObject);
       break;
     default:

@@ -30,7 +30,7 @@ public class CoinShower : MonoBehaviour
 	float se_wait;
 	public NumberTex jackpot_num;
 	NumberTex jackpot_prefab;
-	int jack_countup;
+	float jack_countup;
 	float wait;
 	Vector3 coin_tbl1 = new Vector3(6.0f,10.0f,5.0f);
 	Vector3 coin_tbl2 = new Vector3(5.0f,10.0f,5.0f);
@@ -84,7 +84,7 @@ public class CoinShower : MonoBehaviour
 			jackpot_prefab.SetPutFlg(1);
 			// Count-up runs at 500 per second regardless of frame rate, so a 1000-medal super
 			// jackpot shows its full total after about 2 seconds.
-			jack_countup += (int)(500*Time.deltaTime);
+			jack_countup += 500*Time.deltaTime;
 			// The display is clamped to medal_shower so the count never overshoots the real total
 			// before the 1 second hold in state 2.
 			if( jack_countup >= medal_shower ){
@@ -92,7 +92,7 @@ public class CoinShower : MonoBehaviour
 				wait = 0;
 				state++;
 			}
-			jackpot_prefab.SetNumber(jack_countup);
+			jackpot_prefab.SetNumber((int)jack_countup);
 			break;
 		case 2:
 			wait += Time.deltaTime;
@@ -204,7 +204,7 @@ public class CoinShower : MonoBehaviour
 		if( medal_shower <= 0 ){
 			if( jackpot_flg >= 1 )
 				StageManage.JackPotEnd();
-			Destroy(jackpot_prefab);
+			Destroy(jackpot_prefab.gameObject);
 			Destroy(gameObject);
 		}
 	}

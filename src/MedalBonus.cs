@@ -65,8 +65,7 @@ public class MedalBonus : MonoBehaviour
 		//位置セット
 		sx = (int)(base_x * DeviceInfo.ResolutionWidth);
 		
-		// The y position is scaled by ResolutionWidth, not ResolutionHeight.
-		sy = (int)(124 * DeviceInfo.ResolutionWidth);
+		sy = (int)(124 * DeviceInfo.ResolutionHeight);
 
 		sx2 = sx;
 		sy2 = sy;

@@ -103,8 +103,8 @@ public class MoreBtn : MonoBehaviour
 	  if (present_flg == 1)
 	  {
 	    iOSMesWindow.MessageClr ();
-	    if (DeviceInfo.Language () == 0)AndroidMesWindow.SetMessage ("ありがとうございます！", "15コインゲットしました！");
-	    else AndroidMesWindow.SetMessage ("Thank you!", "You'll have 15 coins!");
+	    if (DeviceInfo.Language () == 0)iOSMesWindow.SetMessage ("ありがとうございます！", "15コインゲットしました！");
+	    else iOSMesWindow.SetMessage ("Thank you!", "You'll have 15 coins!");
 	    state++;
 	  }
 	  else state = 2;

@@ -31,7 +31,7 @@ public class OnceHelp : MonoBehaviour
 
   public virtual void  Update(){
 		tim++;
-		if (Input.GetKey (KeyCode.Escape)) HelpClose ();
+		if (help_flg && Input.GetKey (KeyCode.Escape)) HelpClose ();
 	}
 
 	public virtual void  BtnOn(){
@@ -67,10 +67,9 @@ public class OnceHelp : MonoBehaviour
 	public virtual void  HelpClose(){
 		help_flg = false;
 		if (snd_out != null) snd_out.Play ();
-        // Ads are shown again here even when they were never hidden because ads were removed.
         Time.timeScale = 1.0f;
         Destroy (helpUI);
-    PocAdManage.AllAdShow();
+    if (ProjManage.removeAds == 0) PocAdManage.AllAdShow();
 	}
 
 	//help中はＴｒｕｅを返し、off状態ならばFalseを返す

@@ -78,15 +78,15 @@ public class PlayReport : MonoBehaviour
     private string filePath()
     {
         string text = null;
-        // Format hhmmssff uses a 12-hour clock, so 1 AM and 1 PM give the same digits. Example:
-        // report2024010301052233.csv.
-        text = String.Concat(String.Concat(String.Concat(Application.persistentDataPath, "/report"), System.DateTime.Now.ToString("yyyyMMddhhmmssff")), ".csv");
+        // Format HHmmssff uses a 24-hour clock, so 1 AM and 1 PM give different digits. Example:
+        // report2024010313052233.csv.
+        text = String.Concat(String.Concat(String.Concat(Application.persistentDataPath, "/report"), System.DateTime.Now.ToString("yyyyMMddHHmmssff")), ".csv");
         return text;
     }
     private string allRepFilePath()
     {
         string text = null;
-        text = String.Concat(String.Concat(String.Concat(Application.persistentDataPath, "/all"), System.DateTime.Now.ToString("yyyyMMddhhmmssff")), ".csv");
+        text = String.Concat(String.Concat(String.Concat(Application.persistentDataPath, "/all"), System.DateTime.Now.ToString("yyyyMMddHHmmssff")), ".csv");
         return text;
     }
     public virtual void Main()

@@ -92,9 +92,9 @@ public class PrizeBtn : MonoBehaviour
 				// rate.
 				this.tim = 0.25f;
 				// Shifts the button 4 scaled pixels left and down as press feedback. Both moves
-				// use the width scale, and PushWait undoes exactly this offset.
-				this.sx = (int)((float)this.sx - 4f * DeviceInfo.ResolutionWidth);
-				this.sy = (int)((float)this.sy + 4f * DeviceInfo.ResolutionWidth);
+				// use the width scale in whole pixels, and PushWait undoes exactly this offset.
+				this.sx = this.sx - (int)(4f * DeviceInfo.ResolutionWidth);
+				this.sy = this.sy + (int)(4f * DeviceInfo.ResolutionWidth);
 			}
 		}
 	}
@@ -104,8 +104,8 @@ public class PrizeBtn : MonoBehaviour
 		if (!((float)this.tim > 0f))
 		{
 			this.push_flg = 1;
-			this.sx = (int)((float)this.sx + 4f * DeviceInfo.ResolutionWidth);
-			this.sy = (int)((float)this.sy - 4f * DeviceInfo.ResolutionWidth);
+			this.sx = this.sx + (int)(4f * DeviceInfo.ResolutionWidth);
+			this.sy = this.sy - (int)(4f * DeviceInfo.ResolutionWidth);
 			// The window opens only after the press animation ends, not on the click itself.
 			PrizeCollectWindow.Show();
 			this.state = 3;

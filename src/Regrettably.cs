@@ -45,7 +45,7 @@ public class Regrettably : MonoBehaviour
 		
 		
 		sy = (int)(Screen.height * 0.25f);
-		sy = (int)(sy + 16*DeviceInfo.ResolutionWidth);
+		sy = (int)(sy + 16*DeviceInfo.ResolutionHeight);
 		
 		base_y = sy;
 		

@@ -119,7 +119,8 @@ public class ShootMedal : MonoBehaviour
                 rapid_time = 0;
                 rapid_flag = false;
             }
-        }else{
+        }
+        if (!rapid_flag){
             if (shot_num <= 0){
                 fl = 1;
             }

@@ -88,10 +88,10 @@ public class StoreBtn : MonoBehaviour
 			{
 				MedalSound.ButtonMain();
 				this.state = 2;
-				// Press offset uses the width scale for both axes; the restore step in PushWait
-				// must use identical values.
-				this.sx = (int)((float)this.sx - 4f * DeviceInfo.ResolutionWidth);
-				this.sy = (int)((float)this.sy + 4f * DeviceInfo.ResolutionWidth);
+				// Press offset uses the width scale for both axes, in whole pixels; the restore
+				// step in PushWait must use identical values.
+				this.sx = this.sx - (int)(4f * DeviceInfo.ResolutionWidth);
+				this.sy = this.sy + (int)(4f * DeviceInfo.ResolutionWidth);
 				this.tim = 0.25f;
 			}
 		}
@@ -103,8 +103,8 @@ public class StoreBtn : MonoBehaviour
 		{
 			this.push_flg = 1;
 			this.state = 3;
-			this.sx = (int)((float)this.sx + 4f * DeviceInfo.ResolutionWidth);
-			this.sy = (int)((float)this.sy - 4f * DeviceInfo.ResolutionWidth);
+			this.sx = this.sx + (int)(4f * DeviceInfo.ResolutionWidth);
+			this.sy = this.sy - (int)(4f * DeviceInfo.ResolutionWidth);
 			// The store opens after the offset is restored and state moves to 3.
 			NewStoreUI.Open();
 		}

@@ -319,18 +319,18 @@ public class StoreItem: MonoBehaviour {
 			break;
 		case 21:
 			if (PocAdManage.IsRewardEnd ()) {
-				// Coins and reports are granted only for a successful view. On any ending,
-				// purchase_flg is cleared and the row returns to idle.
+				// Coins and reports are granted only for a successful view. On any ending, the
+				// music and ads come back, purchase_flg is cleared and the row returns to idle.
 				if (PocAdManage.IsRewardSuccess ()) {
 					PocAdManage.ReqReward ();
 					PocStoreReport.AddBuyItem ("proc_rewardad");
 					PocStoreReport.AddRewardAd ();
-					MedalSound.BGMPlayReq ();
 					// The grant uses AdsCoin, the same value shown on the row.
 					Score.score += AdsCoin ();
-					PocAdManage.AllAdShow ();
 					AutoEndStore.ShopReset ();
 				}
+				MedalSound.BGMPlayReq ();
+				PocAdManage.AllAdShow ();
 				purchase_flg = 0;
 				state = 0;
 			}

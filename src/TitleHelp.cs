@@ -30,7 +30,7 @@ public class TitleHelp : MonoBehaviour
 
 	public virtual void  Update(){
 		tim++;
-		if (Input.GetKey (KeyCode.Escape)) HelpClose ();
+		if (help_flg && Input.GetKey (KeyCode.Escape)) HelpClose ();
 	}
 
 	//help中はＴｒｕｅを返し、off状態ならばFalseを返す
@@ -64,7 +64,9 @@ public class TitleHelp : MonoBehaviour
 	}
   //ゲーム画面はDestroyしない
 	public virtual void  HelpClose(){
-		// Only the overlay is destroyed; help_flg stays true after closing.
+		// Only the overlay is destroyed; the title gets its input back.
+		help_flg = false;
+		ProjManage.SetTitleInput();
 		snd_out.Play ();
     Destroy (helpUI);
   }

@@ -88,8 +88,7 @@ public class TouchManager : MonoBehaviour
     int k;
     k = default(int);
     k = 0;
-    // Steps by 2, so only even-indexed touches are counted for movement and stored.
-    for (; k < Input.touchCount; k += 2)
+    for (; k < Input.touchCount; k++)
     {
       Touch t;
       t = default(Touch);

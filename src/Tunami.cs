@@ -349,8 +349,8 @@ public class Tunami : MonoBehaviour
 			
 		case 12:
 		BattleManage.FeverTunamiEnd();
-		// Going back to state 6 brings the camera back and then finishes through state 7.
-		state=6;
+		// The camera came back in state 11, so the wave ends here.
+		GameObject.Destroy(gameObject);
 		break;
 		}
 		

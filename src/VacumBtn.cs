@@ -92,6 +92,16 @@ public class VacumBtn : MonoBehaviour
 		}
 	}
 	/// <summary>
+	/// The tap is read every rendered frame, since a press holds only for the frame it came in.
+	/// </summary>
+	public virtual void Update()
+	{
+		if (this.state == 1)
+		{
+			this.PushBtn();
+		}
+	}
+	/// <summary>
 	/// Runs in FixedUpdate, so every count (tim, rottim) is in physics steps, not rendered frames.
 	/// </summary>
 	public virtual void FixedUpdate()
@@ -105,10 +115,6 @@ public class VacumBtn : MonoBehaviour
 			this.sy = this.base_sy;
 			this.push_flg = 0;
 			this.hide = 1;
-		}
-		else if (num == 1)
-		{
-			this.PushBtn();
 		}
 		else if (num == 2)
 		{

@@ -90,6 +90,9 @@ public class BattleJobs
         Assert.Equal(new[] { rest, rest }, p.Lines("Origin:"));
         InOrder(p, "sound power_of_sea", "sound tunami_1", "sound tunami_2", "coin shower : 5",
             "sound btl_youwin_call", "fever end", "sound tunami_1", "sound tunami_2", "coin shower : 5", "tunami end : 1", "next push");
+        // The last fever wave ends once, and each finished shower takes its number display with it.
+        Assert.Single(p.Lines("enmy tunami"));
+        Assert.Equal(0, Count(scenes[2], "JackpotNumber(Clone)"));
     }
 }
 

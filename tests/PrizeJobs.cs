@@ -84,7 +84,8 @@ public class PrizeJobs
     public void TheMaelstromRunsThirtySecondsWithItsParticlesAndResumes()
     {
         using var p = new PlayerRun();
-        p.Game("show\n" + Maelstrom + "frames 60\nshow\nscene\nframes 600\nquit\n");
+        // The tap comes on a frame with no physics step (one frame in six at 60 frames a second).
+        p.Game("show\nframes 5\n" + Maelstrom + "frames 60\nshow\nscene\nframes 600\nquit\n");
         var shows = p.Lines("coins ");
         Assert.Contains("vacuum 1 state 1", shows[0]);
         Assert.Contains("vacuum 0 state 3", shows[1]);

@@ -73,6 +73,16 @@ public class ShopJobs
     }
 
     [Fact]
+    public void BackHeldClosesTheHelpOnceThenSavesAndQuits()
+    {
+        using var p = new PlayerRun();
+        p.Game("frames 30\n" + HelpTap + "key Escape\nkey Escape\n");
+        Assert.Single(p.Lines("sound snd_out"));
+        Assert.Equal(new[] { "Ads: banners hidden", "Ads: banners shown" }, p.Lines("Ads: banners"));
+        Assert.Contains("quit save", p.Output);
+    }
+
+    [Fact]
     public void MusicStartsSwitchesToFeverAndBackAndEffectsPlay()
     {
         using var p = new PlayerRun();
@@ -230,6 +240,17 @@ public class ShopRules
         Assert.Equal(40, Score.GetScoreBuy());
         Assert.False(PocTapjoy.GetPointsSuccess());
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "dk93kdkd09mm")));
+    }
+
+    // A second AutoEndStore removes itself; the one the store and ad logic reach stays.
+    [Fact]
+    public void ASecondAutoEndStoreRemovesItselfNotTheFirst()
+    {
+        using var g = new InGame();
+        var second = new GameObject("AutoEndStore2").AddComponent<AutoEndStore>();
+        g.Frames(1);
+        Assert.True(second == null);
+        Assert.True(GameObject.Find("AutoEndStore").GetComponent<AutoEndStore>() != null);
     }
 
     [Theory]

@@ -35,12 +35,14 @@ public class TitleJobs
     public void HelpOpensByLanguageAndCloses(string lang, string page, string close)
     {
         using var p = new PlayerRun();
-        p.Title("click /TitleUI/Canvas/ui00_title/LB\nscene\n" + close + "\nframes 1\nscene\n", lang);
+        p.Title("click /TitleUI/Canvas/ui00_title/LB\nscene\n" + close + "\nframes 1\nscene\nkey Escape\nframes 2\n", lang);
         var scenes = p.Lines("objects: ");
         Assert.Contains(page, scenes[0]);
         Assert.DoesNotContain(page, scenes[1]);
         Assert.Contains("sound snd_in", p.Output);
-        Assert.Contains("sound snd_out", p.Output);
+        // Closed once; the title takes its input back, so the next Back quits.
+        Assert.Single(p.Lines("sound snd_out"));
+        Assert.Contains("quit", p.Lines("quit"));
     }
 
     static void WriteSave(PlayerRun p, int year, int coin)
