@@ -1,4 +1,4 @@
-// Jobs 15-16: battle, fever, tsunami and towers, through player/; and the rules they rest on, in-process.
+// Battle, fever, tsunami and towers, through player/; and the rules they rest on, in-process.
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 23-24: the debug panel and the auto-play bot, through player/; the bot's aim, in-process.
+// The debug panel and the auto-play bot, through player/; the bot's aim, in-process.
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;

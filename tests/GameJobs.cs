@@ -1,4 +1,4 @@
-// Jobs 6-8: new game and resume, save, coin refill, through player/; and the refill rule, in-process.
+// New game and resume, save, coin refill, through player/; and the refill rule, in-process.
 using System.Text.RegularExpressions;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs 9-12 and 18: shooting, the pocket and the side, pocket items, exp and level up, the coin
+// Shooting, the pocket and the side, pocket items, exp and level up, the coin
 // multiplier, through player/; and the rules they rest on, in-process.
 using System.Text.RegularExpressions;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 13, 14 and 17: moving prizes, the prize collection and the maelstrom, through player/; the set
+// Moving prizes, the prize collection and the maelstrom, through player/; the set
 // effects in-process. Screen points (640x960, origin bottom-left) follow the 320x480 layout the scripts
 // draw in, doubled: the maelstrom button (1,164 64x64), the prize button (right edge, 157 down), the back
 // button (top right), the sell button (centred, 3/4 down); in the collection window each type's row comes

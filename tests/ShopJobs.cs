@@ -1,4 +1,4 @@
-// Jobs 19-22: store, video offers, in-game help, sound and music, through player/; and, in-process, what only
+// Store, video offers, in-game help, sound and music, through player/; and, in-process, what only
 // a test's own call may set (a purchase that succeeds, an ad that loads, offerwall points, bgm_off).
 using System.Text.RegularExpressions;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 1-5: the logo and title scenes, through player/.
+// The logo and title scenes, through player/.
 using Xunit;
 
 public class TitleJobs
