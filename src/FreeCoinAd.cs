@@ -20,7 +20,7 @@ public class FreeCoinAd : MonoBehaviour
   {
     size_x = 128;
     size_y = 128;
-    icon_coin_uv = new Rect((float)0, (float)0.625f, (float)0.125f, (float)0.125f);
+    icon_coin_uv = new Rect(0, 0.625f, 0.125f, 0.125f);
   }
 
   public virtual void Start()
@@ -62,8 +62,8 @@ public class FreeCoinAd : MonoBehaviour
     if (UnityEngine.Event.current.type == UnityEngine.EventType.Repaint && ProjManage.CheckMainGameInput() != 0)
     {
       Rect icon_coin_pos;
-      icon_coin_pos = new Rect((float)sx, (float)sy, (float)size_x, (float)size_y);
-      Graphics.DrawTexture(icon_coin_pos, btnTex, icon_coin_uv, 0, 0, 0, 0, (Material)null);
+      icon_coin_pos = new Rect(sx, sy, size_x, size_y);
+      Graphics.DrawTexture(icon_coin_pos, btnTex, icon_coin_uv, 0, 0, 0, 0, null);
     }
   }
 
@@ -75,7 +75,7 @@ public class FreeCoinAd : MonoBehaviour
       mpos = default(Vector3);
       mpos = Input.mousePosition;
       // Flips mouse y to top-left GUI coordinates to match the drawn rect.
-      mpos.y = (float)((float)Screen.height - mpos.y);
+      mpos.y = Screen.height - mpos.y;
       int x0;
       int x1;
       int y0;
@@ -84,7 +84,7 @@ public class FreeCoinAd : MonoBehaviour
       x1 = x0 + (size_x - t_offx);
       y0 = sy + t_offy;
       y1 = y0 + (size_y - t_offy * 2);
-      if (!((float)x0 > mpos.x) && !((float)x1 < mpos.x) && !((float)y0 > mpos.y) && !((float)y1 < mpos.y))
+      if (!(x0 > mpos.x) && !(x1 < mpos.x) && !(y0 > mpos.y) && !(y1 < mpos.y))
       {
         Debug.Log("ad touch");
         MedalSound.ButtonMain();

@@ -308,7 +308,7 @@ public class GetMedal : MonoBehaviour
             // second-table item, 7..11 a normal item again, and 12 or more a prize, which restarts
             // the count.
             if (GetMedal.item_create_cnt < 6) {
-                r = int.Parse(Random.Range(0, 100) + "");
+                r = Random.Range(0, 100);
                 for (i = 0; i < item_rate.Length; i++) {
                     if (r <= item_rate[i]) {
                         break;
@@ -320,20 +320,20 @@ public class GetMedal : MonoBehaviour
                     i = this.item_max - 1;
                 }
 
-                clone = Instantiate(this.item_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0)) as Transform;
+                clone = Instantiate(this.item_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0));
 
                 clone.localEulerAngles = new Vector3(270, 0, 0);
             } else if (GetMedal.item_create_cnt < 7) {
-                i = int.Parse(Random.Range(0, this.item2_max) + "");
+                i = Random.Range(0, this.item2_max);
                 if (i >= this.item2_max) {
                     i = this.item2_max - 1;
                 }
 
-                clone = Instantiate(this.item2_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0)) as Transform;
+                clone = Instantiate(this.item2_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0));
 
                 clone.localEulerAngles = new Vector3(90, 0, 0);
             } else if (GetMedal.item_create_cnt < 12) {
-                r = int.Parse(Random.Range(0, 100) + "");
+                r = Random.Range(0, 100);
                 for (i = 0; i < item_rate.Length; i++) {
                     if (r <= item_rate[i]) {
                         break;
@@ -344,18 +344,18 @@ public class GetMedal : MonoBehaviour
                     i = this.item_max - 1;
                 }
 
-                clone = Instantiate(this.item_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0)) as Transform;
+                clone = Instantiate(this.item_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0));
 
                 clone.localEulerAngles = new Vector3(270, 0, 0);
             } else {
                 GetMedal.item_create_cnt = 0;
 
-                i = int.Parse(Random.Range(0, this.prize_max) + "");
+                i = Random.Range(0, this.prize_max);
                 if (i >= this.prize_max) {
                     i = this.prize_max - 1;
                 }
 
-                clone = Instantiate(this.prize_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0)) as Transform;
+                clone = Instantiate(this.prize_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0));
 
                 clone.localEulerAngles = new Vector3(270, 0, 0);
             }
@@ -420,28 +420,28 @@ public class GetMedal : MonoBehaviour
         case 1:
             this.DestroyPopObj();
 
-            this.pop_obj1 = GameObject.Instantiate(this.popup[0], Vector3.zero, Quaternion.identity) as Transform;
+            this.pop_obj1 = GameObject.Instantiate(this.popup[0], Vector3.zero, Quaternion.identity);
 
-            this.pop_obj2 = GameObject.Instantiate(this.popup[1], Vector3.zero, Quaternion.identity) as Transform;
+            this.pop_obj2 = GameObject.Instantiate(this.popup[1], Vector3.zero, Quaternion.identity);
             break;
         case 2:
             this.DestroyPopObj();
 
-            this.pop_obj1 = GameObject.Instantiate(this.popup[0], Vector3.zero, Quaternion.identity) as Transform;
+            this.pop_obj1 = GameObject.Instantiate(this.popup[0], Vector3.zero, Quaternion.identity);
 
-            this.pop_obj2 = GameObject.Instantiate(this.popup[2], Vector3.zero, Quaternion.identity) as Transform;
+            this.pop_obj2 = GameObject.Instantiate(this.popup[2], Vector3.zero, Quaternion.identity);
             break;
         case 3:
             this.DestroyPopObj();
 
-            this.pop_obj1 = GameObject.Instantiate(this.popup[0], Vector3.zero, Quaternion.identity) as Transform;
+            this.pop_obj1 = GameObject.Instantiate(this.popup[0], Vector3.zero, Quaternion.identity);
 
-            this.pop_obj2 = GameObject.Instantiate(this.popup[3], Vector3.zero, Quaternion.identity) as Transform;
+            this.pop_obj2 = GameObject.Instantiate(this.popup[3], Vector3.zero, Quaternion.identity);
             break;
         case 4:
             this.DestroyPopObj();
 
-            this.pop_obj1 = GameObject.Instantiate(this.popup[4], Vector3.zero, Quaternion.identity) as Transform;
+            this.pop_obj1 = GameObject.Instantiate(this.popup[4], Vector3.zero, Quaternion.identity);
             break;
         default:
             break;

@@ -20,17 +20,17 @@ public class MedalGet : MonoBehaviour
 
 	public virtual void Start()
 	{
-		medalget = (CommonObject.GetTexture() as UnityEngine.Texture);
+		medalget = CommonObject.GetTexture();
 		MedalGetFlg = 0;
 		NowState = 0;
-		size_x = (int)((float)size_x * DeviceInfo.ResolutionWidth);
-		size_y = (int)((float)size_y * DeviceInfo.ResolutionHeight);
-		sx = (int)((float)UnityEngine.Screen.width / (float)2);
-		sx = (int)((float)sx - (float)((float)size_x / (float)2));
-		sy = (int)((float)UnityEngine.Screen.height / (float)2);
+		size_x = (int)(size_x * DeviceInfo.ResolutionWidth);
+		size_y = (int)(size_y * DeviceInfo.ResolutionHeight);
+		sx = (int)(UnityEngine.Screen.width / 2f);
+		sx = (int)(sx - size_x / 2f);
+		sy = (int)(UnityEngine.Screen.height / 2f);
 		// Adding half the height puts the banner's top edge below screen centre, not centred on
 		// it.
-		sy = (int)((float)sy + (float)((float)size_y / (float)2));
+		sy = (int)(sy + size_y / 2f);
 		Play();
 	}
 
@@ -38,7 +38,7 @@ public class MedalGet : MonoBehaviour
 	{
 		if ((UnityEngine.Event.current.type == UnityEngine.EventType.Repaint) && MedalGetFlg == 1)
 			{
-				UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect((float)sx, (float)sy, (float)size_x, (float)size_y), medalget, new UnityEngine.Rect(uv_sx, uv_sy, uv_sizex, uv_sizey), 0, 0, 0, 0);
+				UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect(sx, sy, size_x, size_y), medalget, new UnityEngine.Rect(uv_sx, uv_sy, uv_sizex, uv_sizey), 0, 0, 0, 0);
 			};
 	}
 
@@ -54,7 +54,7 @@ public class MedalGet : MonoBehaviour
 			// Starts moving upward; adding 0.15 per frame turns it around after 20 frames, and it
 			// lands back on base_y after about 40.
 			jump_yvec = -3f;
-			jump_y = (float)((float)UnityEngine.Screen.height / (float)2);
+			jump_y = UnityEngine.Screen.height / 2f;
 			jump_y = jump_y + (110 * DeviceInfo.ResolutionHeight);
 			base_y = (int)jump_y;
 			sy = (int)jump_y;

@@ -19,7 +19,7 @@ public class MoreBtn : MonoBehaviour
   public virtual void  Start (){
 		moreBtn = GameObject.Find ("/TitleUI/Canvas/ui00_title/RB").GetComponent (typeof(Button)) as Button;
     moreBtn.onClick.AddListener(BtnOn);
-		balloon = moreBtn.transform.Find ("balloon").gameObject as GameObject;
+		balloon = moreBtn.transform.Find ("balloon").gameObject;
 		state = 0;
 		iOSMesWindow.Initialize ();
 		TitleStateSystem.TitleLoad ();
@@ -92,7 +92,7 @@ public class MoreBtn : MonoBehaviour
 			// the left.
 			more_pos.x = more_pos.x - 2.5f;
 			if (!(more_pos.x + more_pos.width >= 0)) {
-        more_pos.x = (float)Screen.width;
+        more_pos.x = Screen.width;
 			}
 		}
 

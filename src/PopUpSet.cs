@@ -15,7 +15,7 @@ public class PopUpSet : MonoBehaviour
 
 	public virtual void Update()
 	{
-		time = (float)((float)time - UnityEngine.Time.deltaTime);
+		time = time - UnityEngine.Time.deltaTime;
 		if (time <= 0)
 			{
 				Instantiate((pop2 as UnityEngine.Object), UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity);

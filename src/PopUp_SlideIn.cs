@@ -33,18 +33,18 @@ public class PopUp_SlideIn : MonoBehaviour
 
 	public virtual void Start()
 	{
-		mat = (CommonObject.GetMaterial() as UnityEngine.Material);
-		tex = (CommonObject.GetTexture() as UnityEngine.Texture);
-		size.x = ((float)UnityEngine.Screen.width * scl_x);
-		size.y = (size.x * (((float)uv.height) / ((float)uv.width)));
+		mat = CommonObject.GetMaterial();
+		tex = CommonObject.GetTexture();
+		size.x = (UnityEngine.Screen.width * scl_x);
+		size.y = (size.x * (uv.height / uv.width));
 		uv = Util.ConvLT2LB(uv, tex);
 		after_image = ((PopUp_AfterImage)this.GetComponent(typeof(PopUp_AfterImage)));
 		after_image.Use(true);
 		state = 0;
-		pos_y = (pos_y * (float)UnityEngine.Screen.height);
+		pos_y = (pos_y * UnityEngine.Screen.height);
 		if (right_flag)
 			{
-				pos_x = (float)UnityEngine.Screen.width;
+				pos_x = UnityEngine.Screen.width;
 				// Sliding from the right flips the direction; the exit reuses the negated value so
 				// it leaves the way it came.
 				start_spd = -start_spd;
@@ -57,7 +57,7 @@ public class PopUp_SlideIn : MonoBehaviour
 				target_in_x = 0;
 				target_out_x = pos_x;
 			};
-		speed = (System.Single)start_spd;
+		speed = start_spd;
 	}
 
 	public virtual void OnGUI()
@@ -87,7 +87,7 @@ public class PopUp_SlideIn : MonoBehaviour
 			if (speed * (target_in_x - pos_x) < 0)
 				{
 					state++;
-					pos_x = (System.Single)target_in_x;
+					pos_x = target_in_x;
 					sec = 0.2f;
 				};
 			break;
@@ -115,7 +115,7 @@ public class PopUp_SlideIn : MonoBehaviour
 			if (sec <= 0)
 				{
 					state++;
-					speed = (System.Single)(-start_spd);
+					speed = -start_spd;
 					after_image.Use(true);
 				};
 			break;
@@ -125,7 +125,7 @@ public class PopUp_SlideIn : MonoBehaviour
 			if (speed * (target_out_x - pos_x) < 0)
 				{
 					state++;
-					pos_x = (System.Single)target_out_x;
+					pos_x = target_out_x;
 					sec = 1f;
 				};
 			break;

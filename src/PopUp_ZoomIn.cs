@@ -36,17 +36,17 @@ public class PopUp_ZoomIn : MonoBehaviour
 
 	public virtual void Start()
 	{
-		mat_add = (CommonObject.GetMaterialAdditive() as UnityEngine.Material);
-		mat = (CommonObject.GetMaterial() as UnityEngine.Material);
-		tex = (CommonObject.GetTexture() as UnityEngine.Texture);
-		target_scl.x = ((float)UnityEngine.Screen.width * scl_x);
-		target_scl.y = (target_scl.x * (((float)uv.height) / ((float)uv.width)));
+		mat_add = CommonObject.GetMaterialAdditive();
+		mat = CommonObject.GetMaterial();
+		tex = CommonObject.GetTexture();
+		target_scl.x = (UnityEngine.Screen.width * scl_x);
+		target_scl.y = (target_scl.x * (uv.height / uv.width));
 		uv = Util.ConvLT2LB(uv, tex);
 		after_image = ((PopUp_AfterImage)this.GetComponent(typeof(PopUp_AfterImage)));
 		after_image.Use(true);
 		state = 0;
-		pos_x = (pos_x * (float)UnityEngine.Screen.width);
-		pos_y = (pos_y * (float)UnityEngine.Screen.height);
+		pos_x = (pos_x * UnityEngine.Screen.width);
+		pos_y = (pos_y * UnityEngine.Screen.height);
 		sec = 0;
 		color.r = color.g = color.b = color.a = 1f;
 	}
@@ -80,14 +80,14 @@ public class PopUp_ZoomIn : MonoBehaviour
 		switch (state) {
 		case 0:
 			// Uses deltaTime, so the timing holds regardless of frame rate.
-			sec = (float)((float)sec + UnityEngine.Time.deltaTime);
+			sec = sec + UnityEngine.Time.deltaTime;
 			// A quartic ease-in from 0 to target_size over time_max; for example, 0.375 s gives
 			// 1/16 of full size.
-			scale = (float)((float)((float)((float)((float)sec * (float)sec) * (float)sec) * (float)sec) / (float)((float)((float)((float)((float)time_max * (float)time_max) * (float)time_max) * (float)time_max))) * target_size;
+			scale = sec * sec * sec * sec / (time_max * time_max * time_max * time_max) * target_size;
 			if (sec > time_max)
 				{
 					state++;
-					scale = (System.Single)target_size;
+					scale = target_size;
 					// Reuses sec as a 1 s hold countdown before fading.
 					sec = 1;
 					// The trail stops once the zoom lands.
@@ -95,7 +95,7 @@ public class PopUp_ZoomIn : MonoBehaviour
 				};
 			break;
 		case 1:
-			sec = (float)((float)sec - UnityEngine.Time.deltaTime);
+			sec = sec - UnityEngine.Time.deltaTime;
 			if (sec <= 0)
 				{
 					state++;
@@ -104,16 +104,16 @@ public class PopUp_ZoomIn : MonoBehaviour
 				};
 			break;
 		case 2:
-			sec = (float)((float)sec + UnityEngine.Time.deltaTime);
+			sec = sec + UnityEngine.Time.deltaTime;
 			// The fade reaches 0.5 at 0.375 s; alpha is applied only below that, so it drops from
 			// half to zero.
 			alpha = 1 - sec / time_max;
 			if (alpha < 0.5f)
 				{
-					color.a = (System.Single)alpha;
+					color.a = alpha;
 				};
 			// Expands to about double the size by the time it is destroyed.
-			scale = (float)((float)target_size + (float)sec * (float)sec * (float)sec * (float)sec / (float)((float)((float)((float)((float)time_max * (float)time_max) * (float)time_max) * (float)time_max))) * target_size;
+			scale = (target_size + sec * sec * sec * sec / (time_max * time_max * time_max * time_max)) * target_size;
 			// The object is destroyed only after alpha turns negative, at 0.75 s into the fade.
 			if (color.a < 0)
 				{

@@ -54,10 +54,10 @@ public class VacumBtn : MonoBehaviour
 	{
 		this.VacumTex = CommonObject.GetTexture();
 		this.mat = CommonObject.GetMaterial();
-		this.sx = (int)((float)this.sx * DeviceInfo.ResolutionWidth);
-		this.sy = (int)((float)this.sy * DeviceInfo.ResolutionHeight);
-		this.size_x = (int)((float)this.size_x * DeviceInfo.ResolutionWidth);
-		this.size_y = (int)((float)this.size_y * DeviceInfo.ResolutionHeight);
+		this.sx = (int)(this.sx * DeviceInfo.ResolutionWidth);
+		this.sy = (int)(this.sy * DeviceInfo.ResolutionHeight);
+		this.size_x = (int)(this.size_x * DeviceInfo.ResolutionWidth);
+		this.size_y = (int)(this.size_y * DeviceInfo.ResolutionHeight);
 		this.base_sx = this.sx;
 		this.base_sy = this.sy;
 		this.base_sizex = this.size_x;
@@ -76,7 +76,7 @@ public class VacumBtn : MonoBehaviour
 		}
 		else
 		{
-			if (!((float)VacumBtn.vcm_time <= 0f))
+			if (!(VacumBtn.vcm_time <= 0f))
 			{
 				// Resumes a power-up that was running, with the saved remaining frames, and scales
 				// against the full 30-second length.
@@ -88,7 +88,7 @@ public class VacumBtn : MonoBehaviour
 	{
 		if (UnityEngine.Event.current.type.Equals(UnityEngine.EventType.Repaint) && this.hide == 0 && ProjManage.CheckMainGameInput() != 0)
 		{
-			Graphics.DrawTexture(new Rect((float)this.sx, (float)this.sy, (float)this.size_x, (float)this.size_y), this.VacumTex, new Rect(this.uv_sx, this.uv_sy, this.uv_sizex, this.uv_sizey), 0, 0, 0, 0, this.mat);
+			Graphics.DrawTexture(new Rect(this.sx, this.sy, this.size_x, this.size_y), this.VacumTex, new Rect(this.uv_sx, this.uv_sy, this.uv_sizex, this.uv_sizey), 0, 0, 0, 0, this.mat);
 		}
 	}
 	/// <summary>
@@ -132,20 +132,20 @@ public class VacumBtn : MonoBehaviour
 		{
 			Vector3 vector = new Vector3();
 			vector = UnityEngine.Input.mousePosition;
-			vector.y = (float)Screen.height - vector.y;
-			if (!((float)this.sx > vector.x) && !((float)(this.sx + this.size_x) < vector.x) && !((float)this.sy > vector.y) && !((float)(this.sy + this.size_y) < vector.y))
+			vector.y = Screen.height - vector.y;
+			if (!(this.sx > vector.x) && !(this.sx + this.size_x < vector.x) && !(this.sy > vector.y) && !(this.sy + this.size_y < vector.y))
 			{
 				this.state = 2;
 				this.VacumOn = 1;
 				this.tim = (int)num;
 				// Halves the icon and re-centres it on the base rectangle. A 64 px button becomes
 				// 32 px, offset by 16.
-				this.size_x = (int)((float)this.size_x - (float)this.size_x / 2f);
-				this.size_y = (int)((float)this.size_y - (float)this.size_y / 2f);
+				this.size_x = (int)(this.size_x - this.size_x / 2f);
+				this.size_y = (int)(this.size_y - this.size_y / 2f);
 				this.sx = this.base_sx;
-				this.sx = (int)((float)this.sx + ((float)this.base_sizex - (float)this.size_x) / 2f);
+				this.sx = (int)(this.sx + ((float)this.base_sizex - this.size_x) / 2f);
 				this.sy = this.base_sy;
-				this.sy = (int)((float)this.sy + ((float)this.base_sizey - (float)this.size_y) / 2f);
+				this.sy = (int)(this.sy + ((float)this.base_sizey - this.size_y) / 2f);
 				// Clearing the flag consumes the grant, so Start will not offer it again.
 				VacumBtn.vcm_flg = false;
 				PocTapjoy.VacumeUse();
@@ -155,8 +155,8 @@ public class VacumBtn : MonoBehaviour
 	public virtual void PushWait()
 	{
 		// Shows feedback for 10 fixed steps, then state goes from 2 to 3 and the countdown begins.
-		this.tim = (int)((float)this.tim - 1f);
-		if (!((float)this.tim > 0f))
+		this.tim = (int)(this.tim - 1f);
+		if (!(this.tim > 0f))
 		{
 			PopUpManage2.CreatePopUp(4);
 			MedalSound.VacumStart();
@@ -177,19 +177,19 @@ public class VacumBtn : MonoBehaviour
 		this.rottim -= 1f;
 		// When time runs out the state drops to 0, which hides the button and restores its base
 		// rect on the next step.
-		if (!((float)this.rottim > 0f))
+		if (!(this.rottim > 0f))
 		{
 			this.VacumOn = 0;
 			this.state = 0;
 		}
 		// The icon scales with the remaining fraction rottim/setrottim, and re-centres on the base
 		// rect. At half time, 64 px draws as 32 px.
-		this.size_x = (int)((float)this.base_sizex * ((float)this.rottim / (float)this.setrottim));
-		this.size_y = (int)((float)this.base_sizey * ((float)this.rottim / (float)this.setrottim));
+		this.size_x = (int)(this.base_sizex * (this.rottim / this.setrottim));
+		this.size_y = (int)(this.base_sizey * (this.rottim / this.setrottim));
 		this.sx = this.base_sx;
-		this.sx = (int)((float)this.sx + ((float)this.base_sizex - (float)this.size_x) / 2f);
+		this.sx = (int)(this.sx + ((float)this.base_sizex - this.size_x) / 2f);
 		this.sy = this.base_sy;
-		this.sy = (int)((float)this.sy + ((float)this.base_sizey - (float)this.size_y) / 2f);
+		this.sy = (int)(this.sy + ((float)this.base_sizey - this.size_y) / 2f);
 	}
 	/// <summary>
 	/// Arms the button for a tap. frame is the active length in fixed steps, and it is also the
@@ -261,7 +261,7 @@ public class VacumBtn : MonoBehaviour
 		{
 			return 0f;
 		}
-		return (float)VacumBtn.MyObj.rottim;
+		return VacumBtn.MyObj.rottim;
 	}
 	public static void SetVacumFlag(bool flg)
 	{
@@ -277,8 +277,8 @@ public class VacumBtn : MonoBehaviour
 	public virtual Vector3 GetBtnCenter()
 	{
 		Vector3 vector = new Vector3();
-		vector.x = (float)this.sx + (float)this.size_x * 0.5f;
-		vector.y = (float)this.sy + (float)this.size_y * 0.5f;
+		vector.x = this.sx + this.size_x * 0.5f;
+		vector.y = this.sy + this.size_y * 0.5f;
 		vector.y = Screen.height - vector.y;
 		return vector;
 	}
