@@ -60,7 +60,7 @@ public class PrizeCollectWindow : MonoBehaviour
 		// Language 0 gets the Japanese strings; any other value gets English. Entry order must
 		// match prize type indexes.
 		if ( DeviceInfo.Language () != 0 ) {
-			bonus_text = (String[]) new UnityScript.Lang.Array( text_num ).ToBuiltin(typeof(String));
+			bonus_text = new String[ text_num ];
 			bonus_text[ i ++ ] = "\nThe number of Gift of Coin is increased.";
 			bonus_text[ i ++ ] = "The duration of the Power of Lightning\n effect is extended. ";
 			bonus_text[ i ++ ] = "The duration of the Power of the Earth\n  effect is extended. ";
@@ -69,7 +69,7 @@ public class PrizeCollectWindow : MonoBehaviour
 			bonus_text[ i ++ ] = "The amount of coins necessary\n to sink an item is decreased.";
 			bonus_text[ i ++ ] = "The time necessary for automatic\n coin recovery is decreased. ";
 
-			sell_text = (String[]) new UnityScript.Lang.Array( text_num ).ToBuiltin(typeof(String));
+			sell_text = new String[ text_num ];
 			i = 0;
 			sell_text[ i ++ ] = "Sell Helm for 12 Coins.";
 			sell_text[ i ++ ] = "Sell Bracelet for 11 Coins.";
@@ -80,7 +80,7 @@ public class PrizeCollectWindow : MonoBehaviour
 			sell_text[ i ++ ] = "Sell Boots for 6 Coins.";
 		}
 		else {
-			bonus_text = (String[]) new UnityScript.Lang.Array( text_num ).ToBuiltin(typeof(String));
+			bonus_text = new String[ text_num ];
 			bonus_text[ i ++ ] = "\nGift of Coinの数が\n増えます。";
 			bonus_text[ i ++ ] = "\nPower of Lightningの\n効果時間を延長します。 ";
 			bonus_text[ i ++ ] = "\nPower of the Earthの\n効果時間を延長します。 ";
@@ -89,7 +89,7 @@ public class PrizeCollectWindow : MonoBehaviour
 			bonus_text[ i ++ ] = "\nアイテムを落とすのに\n必要なメダル数が減ります。";
 			bonus_text[ i ++ ] = "\nコインの自然回復に\n必要な時間が減ります。 ";
 			
-			sell_text = (String[]) new UnityScript.Lang.Array( text_num ).ToBuiltin(typeof(String));
+			sell_text = new String[ text_num ];
 			i = 0;
 			sell_text[ i ++ ] = "カブトは 12コイン で売れます。";
 			sell_text[ i ++ ] = "ブレスレットは 11コイン で売れます。";
