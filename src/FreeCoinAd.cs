@@ -72,7 +72,6 @@ public class FreeCoinAd : MonoBehaviour
     if (Input.GetButtonDown("Fire1") && ProjManage.CheckMainGameInput() != 0)
     {
       Vector3 mpos;
-      mpos = default(Vector3);
       mpos = Input.mousePosition;
       // Flips mouse y to top-left GUI coordinates to match the drawn rect.
       mpos.y = Screen.height - mpos.y;

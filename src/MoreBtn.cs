@@ -74,16 +74,16 @@ public class MoreBtn : MonoBehaviour
 
 	//日付が変わっていたら1を返す
 	public virtual int CheckTime () {
-		int flag = 0;
+		int new_day = 0;
 		System.DateTime ot = new System.DateTime (TitleStateSystem.more_year, TitleStateSystem.more_month,
 			                    TitleStateSystem.more_day, TitleStateSystem.more_hour, TitleStateSystem.more_minute, 0);
 		System.DateTime ct = System.DateTime.Now;
 
 		// Compares calendar day only, not 24 hours; claiming at 23:59 makes the bonus available
 		// again at 00:00.
-		if (ct.Year > ot.Year || (ct.Year == ot.Year && ct.DayOfYear > ot.DayOfYear)) flag = 1;
+		if (ct.Year > ot.Year || (ct.Year == ot.Year && ct.DayOfYear > ot.DayOfYear)) new_day = 1;
 
-		return flag;
+		return new_day;
 	}
 
 	public virtual void  MoreMove () {

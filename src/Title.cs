@@ -40,10 +40,8 @@ public class Title : MonoBehaviour
                     pushflg = 1;
                 else
                     pushflg = 0;
-                int num = 0;
-                num = ProjManage.CheckTitleInput();
                 // Escape quits only while the title input check reports nonzero.
-                if (num != 0 && Input.GetKey(KeyCode.Escape)) { Screen.sleepTimeout = -2; Application.Quit(); }
+                if (ProjManage.CheckTitleInput() != 0 && Input.GetKey(KeyCode.Escape)) { Screen.sleepTimeout = -2; Application.Quit(); }
                 break;
             case 1:
                 // The scene load fires on the first frame after start is pressed, because OnStart

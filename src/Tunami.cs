@@ -74,12 +74,12 @@ public class Tunami : MonoBehaviour
 		
 		cam_tim=0;
 	
-		GameObject obj;
-		obj = GameObject.Find("Main Camera");
+		GameObject cam_obj;
+		cam_obj = GameObject.Find("Main Camera");
 		
-		if(obj != null)
+		if(cam_obj != null)
 		{
-			cam = obj.GetComponent(typeof(Camera)) as Camera;
+			cam = cam_obj.GetComponent(typeof(Camera)) as Camera;
 			if (cam != null)
 			{
 				// Only x and y are kept as the shake centre; Shake and CameraStop never touch z.
@@ -376,10 +376,8 @@ public class Tunami : MonoBehaviour
 	{
 		tunamiAnim.Play();
 		
-		AnimationState anim;
-		foreach ( AnimationState animA in tunamiAnim)
+		foreach ( AnimationState anim in tunamiAnim)
 		{
-			anim=animA;
 			anim.speed=0.5f;
 		}
 		MedalSound.Tunami2();
@@ -449,12 +447,12 @@ public class Tunami : MonoBehaviour
 	
 	public void TunamiSetZpos()
 	{
-		Transform obj;
-		obj=transform.Find("tsunami_01/tunami2");
+		Transform tunami2;
+		tunami2=transform.Find("tsunami_01/tunami2");
 		
 		// The collision front sits 15 units behind the animated child; for example a child at z 40
 		// gives z_pow 25.
-		z_pow=obj.transform.position.z-15;
+		z_pow=tunami2.transform.position.z-15;
 	}
 	
 	/// <summary>

@@ -106,8 +106,8 @@ public class VacumBtn : MonoBehaviour
 	/// </summary>
 	public virtual void FixedUpdate()
 	{
-		int num = this.state;
-		if (num == 0)
+		int cur_state = this.state;
+		if (cur_state == 0)
 		{
 			this.size_x = this.base_sizex;
 			this.size_y = this.base_sizey;
@@ -116,28 +116,27 @@ public class VacumBtn : MonoBehaviour
 			this.push_flg = 0;
 			this.hide = 1;
 		}
-		else if (num == 2)
+		else if (cur_state == 2)
 		{
 			this.PushWait();
 		}
-		else if (num == 3)
+		else if (cur_state == 3)
 		{
 			this.Rot();
 		}
 	}
 	public virtual void PushBtn()
 	{
-		float num = 10f;
+		float push_wait = 10f;
 		if (UnityEngine.Input.GetButtonDown("Fire1") && !DebugGame.IsDebug())
 		{
-			Vector3 vector = new Vector3();
-			vector = UnityEngine.Input.mousePosition;
-			vector.y = Screen.height - vector.y;
-			if (!(this.sx > vector.x) && !(this.sx + this.size_x < vector.x) && !(this.sy > vector.y) && !(this.sy + this.size_y < vector.y))
+			Vector3 mouse_pos = UnityEngine.Input.mousePosition;
+			mouse_pos.y = Screen.height - mouse_pos.y;
+			if (!(this.sx > mouse_pos.x) && !(this.sx + this.size_x < mouse_pos.x) && !(this.sy > mouse_pos.y) && !(this.sy + this.size_y < mouse_pos.y))
 			{
 				this.state = 2;
 				this.VacumOn = 1;
-				this.tim = (int)num;
+				this.tim = (int)push_wait;
 				// Halves the icon and re-centres it on the base rectangle. A 64 px button becomes
 				// 32 px, offset by 16.
 				this.size_x = (int)(this.size_x - this.size_x / 2f);
@@ -165,8 +164,7 @@ public class VacumBtn : MonoBehaviour
 			this.size_y = this.base_sizey;
 			this.sx = this.base_sx;
 			this.sy = this.base_sy;
-			int num = this.state;
-			this.state = num + 1;
+			this.state++;
 		}
 	}
 	public virtual void Rot()
@@ -276,11 +274,11 @@ public class VacumBtn : MonoBehaviour
 	}
 	public virtual Vector3 GetBtnCenter()
 	{
-		Vector3 vector = new Vector3();
-		vector.x = this.sx + this.size_x * 0.5f;
-		vector.y = this.sy + this.size_y * 0.5f;
-		vector.y = Screen.height - vector.y;
-		return vector;
+		Vector3 center = new Vector3();
+		center.x = this.sx + this.size_x * 0.5f;
+		center.y = this.sy + this.size_y * 0.5f;
+		center.y = Screen.height - center.y;
+		return center;
 	}
 	public virtual void Main()
 	{
