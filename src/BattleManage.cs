@@ -1,6 +1,4 @@
-using System;
 using UnityEngine;
-using UnityEngine.UI;
 
 [System.Serializable]
 public class BattleManage : MonoBehaviour

@@ -3,8 +3,6 @@ using UnityEngine;
 using System;
 
 
-using UnityEngine.UI;
-
 public class FileManager : MonoBehaviour
 {
 
