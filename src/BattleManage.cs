@@ -339,7 +339,7 @@ public class BattleManage : MonoBehaviour
 			}
 
 			SuperJackPotNum++;
-			PocTapjoy.JackpodCount((int)SuperJackPotNum);
+			PocTapjoy.JackpodCount(SuperJackPotNum);
 
 			Debug.Log("jack pot " + jp);
 
@@ -514,7 +514,7 @@ public class BattleManage : MonoBehaviour
 		EnemyDeadCount++;
 		EnemyDead = 1;
 
-		PocTapjoy.EventEnemyCount((int)EnemyDeadCount);
+		PocTapjoy.EventEnemyCount(EnemyDeadCount);
 	}
 
 	public static int CheckAtkArea(float x)

@@ -268,7 +268,7 @@ public class CoinShower : MonoBehaviour
 		float set_point;
 		// Tables are flat (value, weight) pairs. Weights are summed until they reach a roll in
 		// 0-100, so each table's weights should total 100.
-		cnt = (int)(table.Length/2);
+		cnt = table.Length/2;
 		set_point = UnityEngine.Random.value*100.0f;
 		for( int i = 0; i < cnt;i++ ){
 			work += table[i*2+1];

@@ -566,7 +566,7 @@ public class FileManager : MonoBehaviour
     {
         getint = jsStream.FileLoadInt();
  
-        people_wait_tmp = new UnityScript.Lang.Array(PeopleManage.GetWaitNumMax()).ToBuiltin(typeof(int)) as int[];
+        people_wait_tmp = new int[PeopleManage.GetWaitNumMax()];
 
         int i = 0;
         for (i = 0; i < PeopleManage.GetWaitNumMax(); i++)
@@ -602,14 +602,14 @@ public class FileManager : MonoBehaviour
             }
             else
             {
-                jsStream.FileSaveFloat((float)0);
-                jsStream.FileSaveFloat((float)0);
-                jsStream.FileSaveFloat((float)0);
-                jsStream.FileSaveFloat((float)0);
-                jsStream.FileSaveInt((int)0);
-                jsStream.FileSaveInt((int)0);
-                jsStream.FileSaveInt((int)0);
-                jsStream.FileSaveInt((int)0);
+                jsStream.FileSaveFloat(0f);
+                jsStream.FileSaveFloat(0f);
+                jsStream.FileSaveFloat(0f);
+                jsStream.FileSaveFloat(0f);
+                jsStream.FileSaveInt(0);
+                jsStream.FileSaveInt(0);
+                jsStream.FileSaveInt(0);
+                jsStream.FileSaveInt(0);
             }
         }
     }
@@ -619,18 +619,18 @@ public class FileManager : MonoBehaviour
         getint = jsStream.FileLoadInt();
         Debug.Log("people num : " + getint);
 
-        people_tmp = new UnityScript.Lang.Array(PeopleManage.GetPutNumMax()).ToBuiltin(typeof(int)) as int[];
+        people_tmp = new int[PeopleManage.GetPutNumMax()];
 
-        people_xpos = new UnityScript.Lang.Array(PeopleManage.GetPutNumMax()).ToBuiltin(typeof(float)) as float[];
-        people_ypos = new UnityScript.Lang.Array(PeopleManage.GetPutNumMax()).ToBuiltin(typeof(float)) as float[];
+        people_xpos = new float[PeopleManage.GetPutNumMax()];
+        people_ypos = new float[PeopleManage.GetPutNumMax()];
 
-        people_xvec = new UnityScript.Lang.Array(PeopleManage.GetPutNumMax()).ToBuiltin(typeof(float)) as float[];
-        people_yvec = new UnityScript.Lang.Array(PeopleManage.GetPutNumMax()).ToBuiltin(typeof(float)) as float[];
+        people_xvec = new float[PeopleManage.GetPutNumMax()];
+        people_yvec = new float[PeopleManage.GetPutNumMax()];
 
-        people_state = new UnityScript.Lang.Array(PeopleManage.GetPutNumMax()).ToBuiltin(typeof(int)) as int[];
-        people_substate = new UnityScript.Lang.Array(PeopleManage.GetPutNumMax()).ToBuiltin(typeof(int)) as int[];
-        people_anmtim = new UnityScript.Lang.Array(PeopleManage.GetPutNumMax()).ToBuiltin(typeof(int)) as int[];
-        people_tim = new UnityScript.Lang.Array(PeopleManage.GetPutNumMax()).ToBuiltin(typeof(int)) as int[];
+        people_state = new int[PeopleManage.GetPutNumMax()];
+        people_substate = new int[PeopleManage.GetPutNumMax()];
+        people_anmtim = new int[PeopleManage.GetPutNumMax()];
+        people_tim = new int[PeopleManage.GetPutNumMax()];
 
         int i = 0;
         for (i = 0; i < PeopleManage.GetPutNumMax(); i++)

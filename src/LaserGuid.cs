@@ -18,11 +18,11 @@ public class LaserGuid : MonoBehaviour
   public virtual void Start()
   {
     int i;
-    laser_point = (Transform[])(object)new UnityScript.Lang.Array(max).ToBuiltin(typeof(Transform));
+    laser_point = new Transform[max];
     laser_point[0] = laser;
     for (i = 1; i < max; i++)
     {
-      laser_point[i] = (Transform)(object)UnityEngine.Object.Instantiate((UnityEngine.Object)laser, ((Component)this).transform.position, ((Component)this).transform.rotation);
+      laser_point[i] = (Transform)UnityEngine.Object.Instantiate((UnityEngine.Object)laser, transform.position, transform.rotation);
     }
   }
 
@@ -32,7 +32,7 @@ public class LaserGuid : MonoBehaviour
     i = default(int);
     // Point 0 sits on this object; each later point moves 80% of the way toward the one before it
     // every physics step, so the trail lags and bunches.
-    laser_point[0].transform.position = ((Component)this).transform.position;
+    laser_point[0].transform.position = transform.position;
     for (i = 1; i < max; i++)
     {
       Vector3 prePos;
@@ -40,20 +40,20 @@ public class LaserGuid : MonoBehaviour
       Vector3 vec;
       vec = prePos - laser_point[i].transform.position;
       float x;
-      x = (float)(laser_point[i].transform.position.x + vec.x * 0.8f);
+      x = laser_point[i].transform.position.x + vec.x * 0.8f;
       Vector3 pos0;
       pos0 = laser_point[i].transform.position;
       pos0.x = x;
       laser_point[i].transform.position = pos0;
       float y;
-      y = (float)(laser_point[i].transform.position.y + vec.y * 0.8f);
+      y = laser_point[i].transform.position.y + vec.y * 0.8f;
       Vector3 pos1;
       pos1 = laser_point[i].transform.position;
       pos1.y = y;
       laser_point[i].transform.position = pos1;
       float z;
       // Depth is pinned to this object's z, so the trail stays on one plane.
-      z = (float)(((Component)this).transform.position.z);
+      z = transform.position.z;
       Vector3 pos2;
       pos2 = laser_point[i].transform.position;
       pos2.z = z;
@@ -70,7 +70,7 @@ public class LaserGuid : MonoBehaviour
     i = default(int);
     for (i = 0; i < max; i++)
     {
-      laser_point[i].transform.position = ((Component)this).transform.position;
+      laser_point[i].transform.position = transform.position;
     }
   }
 

@@ -7,7 +7,7 @@ public class PopUpManage2 : MonoBehaviour
 	public PopUpManage2() {}
 	public virtual void Awake()
 	{
-		MyObj = (PopUpManage2)(gameObject.GetComponent (typeof(PopUpManage2)) as PopUpManage2);
+		MyObj = gameObject.GetComponent (typeof(PopUpManage2)) as PopUpManage2;
 		// Create accepts indices 0..12, so the table must hold exactly 13 entries.
 		if (popup_tbl.Length != 13)
 			{

@@ -38,10 +38,10 @@ public class PrizeBtn : MonoBehaviour
 		this.state = 1;
 		this.hide = 0;
 		this.tim = 0f;
-		this.size_x = (int)((float)this.size_x * DeviceInfo.ResolutionWidth);
-		this.size_y = (int)((float)this.size_y * DeviceInfo.ResolutionHeight);
-		this.t_offx = (int)((float)this.t_offx * DeviceInfo.ResolutionWidth);
-		this.t_offy = (int)((float)this.t_offy * DeviceInfo.ResolutionHeight);
+		this.size_x = (int)(this.size_x * DeviceInfo.ResolutionWidth);
+		this.size_y = (int)(this.size_y * DeviceInfo.ResolutionHeight);
+		this.t_offx = (int)(this.t_offx * DeviceInfo.ResolutionWidth);
+		this.t_offy = (int)(this.t_offy * DeviceInfo.ResolutionHeight);
 		this.sy = (int)(157f * DeviceInfo.ResolutionHeight);
 		// Anchored to the right edge, so the button's right side lines up with the screen edge.
 		this.sx = Screen.width - this.size_x;
@@ -53,7 +53,7 @@ public class PrizeBtn : MonoBehaviour
 		// PushBtn.
 		if (UnityEngine.Event.current.type.Equals(UnityEngine.EventType.Repaint) && ProjManage.CheckMainGameInput() != 0)
 		{
-			Graphics.DrawTexture(new Rect((float)this.sx, (float)this.sy, (float)this.size_x, (float)this.size_y), this.myFreeTex, new Rect(this.uv_sx, this.uv_sy, this.uv_sizex, this.uv_sizey), 0, 0, 0, 0, this.myMat);
+			Graphics.DrawTexture(new Rect(this.sx, this.sy, this.size_x, this.size_y), this.myFreeTex, new Rect(this.uv_sx, this.uv_sy, this.uv_sizex, this.uv_sizey), 0, 0, 0, 0, this.myMat);
 		}
 	}
 	public virtual void Update()
@@ -100,7 +100,7 @@ public class PrizeBtn : MonoBehaviour
 	public virtual void PushWait()
 	{
 		this.tim -= UnityEngine.Time.deltaTime;
-		if (!((float)this.tim > 0f))
+		if (!(this.tim > 0f))
 		{
 			this.push_flg = 1;
 			this.sx = this.sx + (int)(4f * DeviceInfo.ResolutionWidth);

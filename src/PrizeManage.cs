@@ -72,8 +72,8 @@ public class PrizeManage : MonoBehaviour
 	public static void ItemAllReset ()
 	{
 		int i, j;
-		for ( i = 0 ; i < 7 ; i ++ ) {
-			for ( j = 0 ; j < 6 ; j ++ ) SetPrize( i, j, 0 );
+		for ( i = 0 ; i < prize_type ; i ++ ) {
+			for ( j = 0 ; j < prize_val ; j ++ ) SetPrize( i, j, 0 );
 		}
 	}
 	
@@ -162,7 +162,7 @@ public class PrizeManage : MonoBehaviour
 	{
 		// Set count 0, 1 to 2, 3 or more gives 3, 4 or 5 gifts.
 		gift_num = CheckPrizeEffectNum( 0 );
-		if ( gift_num >= 3 )
+		if ( gift_num >= prize_level_max )
 			gift_num = 5;
 		else if ( gift_num >= 1 )
 			gift_num = 4;

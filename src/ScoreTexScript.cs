@@ -24,7 +24,7 @@ public class ScoreTexScript : MonoBehaviour
 		size_x = (int)(size_x*DeviceInfo.ResolutionWidth);
 		size_y = (int)(size_y*DeviceInfo.ResolutionHeight);
 		sy = (int)(sy*DeviceInfo.ResolutionHeight);
-		sx = (int)(0);
+		sx = 0;
 		
 		// 16*8.3125 puts the number at y=133 units before scaling, which lines it up with the coin
 		// badge at y=140.

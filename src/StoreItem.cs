@@ -29,8 +29,8 @@ public class StoreItem: MonoBehaviour {
 	private Rect icon_boots_uv = new Rect((float)2 / 8, (float)10 / 32, (float)2 / 8, (float)5 / 32);
 
 	private Rect coin50_uv = new Rect(0, (float)2 / 8, (float)1 / 8, (float)1 / 16);
-	private Rect coin350_uv = new Rect((float)1 / 8, (float)2 / 8, (float)1.5F / 8, (float)1 / 16);
-	private Rect coin800_uv = new Rect((float)2.5F / 8, (float)2 / 8, (float)1.5F / 8, (float)1 / 16);
+	private Rect coin350_uv = new Rect((float)1 / 8, (float)2 / 8, 1.5F / 8, (float)1 / 16);
+	private Rect coin800_uv = new Rect(2.5F / 8, (float)2 / 8, 1.5F / 8, (float)1 / 16);
 	private Rect coin1800_uv = new Rect((float)4 / 8, (float)2 / 8, (float)2 / 8, (float)1 / 16);
 	private Rect coin4000_uv = new Rect((float)6 / 8, (float)2 / 8, (float)2 / 8, (float)1 / 16);
 

@@ -23,8 +23,8 @@ public class TouchManager : MonoBehaviour
   {
     // Singleton: the first instance keeps itself and any later duplicate destroys its whole
     // GameObject.
-    if ((UnityEngine.Object)instance == (UnityEngine.Object)null) instance = (TouchManager)(object)((Component)this).gameObject.GetComponent(typeof(TouchManager));
-    else UnityEngine.Object.DestroyObject((UnityEngine.Object)((Component)this).gameObject);
+    if (instance == null) instance = (TouchManager)gameObject.GetComponent(typeof(TouchManager));
+    else UnityEngine.Object.DestroyObject(gameObject);
   }
 
   public virtual void Start()
@@ -32,12 +32,12 @@ public class TouchManager : MonoBehaviour
     touchcount = 0;
     touchTrg = 0;
     touchRel = 0;
-    touchPos = (Vector3[])(object)new UnityScript.Lang.Array(touchMax).ToBuiltin(typeof(Vector3));
+    touchPos = new Vector3[touchMax];
     int i;
     i = 0;
     for (; i < touchMax; i++)
     {
-      touchPos[i] = new Vector3((float)0, (float)0, (float)0);
+      touchPos[i] = new Vector3(0f, 0f, 0f);
     }
   }
 
@@ -80,9 +80,9 @@ public class TouchManager : MonoBehaviour
     for (; i < touchMax; i++)
     {
       // Slots are cleared each frame, so an unused slot reads as (0,0,0).
-      touchPos[i].x = (float)0;
-      touchPos[i].y = (float)0;
-      touchPos[i].z = (float)0;
+      touchPos[i].x = 0f;
+      touchPos[i].y = 0f;
+      touchPos[i].z = 0f;
     }
 
     int k;
