@@ -215,12 +215,12 @@ public class CoinShower : MonoBehaviour
 	public virtual Vector3 GetCoinPos()
 	{
 		Vector3 pos = new Vector3(0,0,0);
-		int num;
+		int slot;
 		// Odd totals add 6, which selects the left-side slots 6-11; even totals stay on the right
 		// side at 0-5. Example: 7 gives 7%6=1, plus 6 gives 7, which is coin_tbl8.
-		num = medal_shower%6;
-		if(( medal_shower & 0x01 ) != 0 )	num+=6;
-		switch( num ){
+		slot = medal_shower%6;
+		if(( medal_shower & 0x01 ) != 0 )	slot+=6;
+		switch( slot ){
 		case 0:
 			pos = coin_tbl1;
 			break;

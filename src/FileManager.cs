@@ -1023,12 +1023,12 @@ public class FileManager : MonoBehaviour
             int type = 0;
             type = jsStream.FileLoadInt();
 
-            int num2 = 0;
-            num2 = jsStream.FileLoadInt();
+            int medal_num = 0;
+            medal_num = jsStream.FileLoadInt();
 
             //wartype
-            int badflg = 0;
-            badflg = jsStream.FileLoadInt();
+            int wartype = 0;
+            wartype = jsStream.FileLoadInt();
 
             //bigmedal
             int bigmedal = 0;
@@ -1049,11 +1049,11 @@ public class FileManager : MonoBehaviour
             }
             else
             {
-                switch (num2)
+                switch (medal_num)
                 {
                     case 0:
                     case 1:
-                        switch (badflg)
+                        switch (wartype)
                         {
                             case 1:
                                 prefab = (Transform)Instantiate(mprefab, pos, Quaternion.identity);
@@ -1099,8 +1099,8 @@ public class FileManager : MonoBehaviour
 
             Item_Medal medal = (Item_Medal)prefab.GetComponent(typeof(Item_Medal));
             medal.type = type;
-            medal.num = num2;
-            medal.wartype = badflg;
+            medal.num = medal_num;
+            medal.wartype = wartype;
             medal.bigmedalnum = bigmedal;
 
 

@@ -58,16 +58,16 @@ public class PrizeBtn : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		int num = this.state;
-		if (num == 1)
+		int cur_state = this.state;
+		if (cur_state == 1)
 		{
 			this.PushBtn();
 		}
-		else if (num == 2)
+		else if (cur_state == 2)
 		{
 			this.PushWait();
 		}
-		else if (num == 3)
+		else if (cur_state == 3)
 		{
 			this.BtnClear();
 		}
@@ -76,14 +76,14 @@ public class PrizeBtn : MonoBehaviour
 	{
 		if (UnityEngine.Input.GetButtonDown("Fire1") && ProjManage.CheckMainGameInput() != 0 && !DebugGame.IsDebug())
 		{
-			Vector3 vector = new Vector3();
-			vector = UnityEngine.Input.mousePosition;
-			vector.y = (float)Screen.height - vector.y;
-			int num = this.sx + this.t_offx;
-			int num2 = this.sy + this.t_offy;
+			Vector3 touch_pos = new Vector3();
+			touch_pos = UnityEngine.Input.mousePosition;
+			touch_pos.y = Screen.height - touch_pos.y;
+			int hit_x = this.sx + this.t_offx;
+			int hit_y = this.sy + this.t_offy;
 			// The hit area is inset: t_offx is cut from the left, and t_offy from both top and
 			// bottom. With a 128x64 button and offsets 36 and 16, the hit box is 92x32.
-			if (!((float)num > vector.x) && !((float)(num + (this.size_x - this.t_offx)) < vector.x) && !((float)num2 > vector.y) && !((float)(num2 + (this.size_y - this.t_offy * 2)) < vector.y))
+			if (!(hit_x > touch_pos.x) && !((hit_x + (this.size_x - this.t_offx)) < touch_pos.x) && !(hit_y > touch_pos.y) && !((hit_y + (this.size_y - this.t_offy * 2)) < touch_pos.y))
 			{
 				MedalSound.ButtonMain();
 				this.state = 2;

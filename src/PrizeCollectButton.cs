@@ -72,13 +72,13 @@ public class PrizeCollectButton : MonoBehaviour
 		// Mouse y is bottom-up, GUI rects are top-down, so it is flipped before the hit test.
 		p.y = Screen.height - p.y;
 
-		bool flag = true;
+		bool in_area = true;
 		// While a text panel is open, clicks on the panel strip must not reselect a badge.
-		if ( PrizeCollectWindow.CheckShowTextWindow() ) flag = PrizeCollectWindow.CheckSelectArea( p.y );
+		if ( PrizeCollectWindow.CheckShowTextWindow() ) in_area = PrizeCollectWindow.CheckSelectArea( p.y );
 		if ( ButtonClick.CheckClick() ) {
 			// The hit area stretches 40% of the screen width left and 15% right of the box, so the
 			// whole row is tappable.
-			if ( flag && ! ( p.x < screen.x - Screen.width * 0.4f ) && ! ( p.x > screen.x + screen.width + Screen.width * 0.15f ) && ! ( p.y < screen.y ) && ! ( p.y > screen.y + screen.height ) ) {
+			if ( in_area && ! ( p.x < screen.x - Screen.width * 0.4f ) && ! ( p.x > screen.x + screen.width + Screen.width * 0.15f ) && ! ( p.y < screen.y ) && ! ( p.y > screen.y + screen.height ) ) {
 				PrizeCollectWindow.SetBonusText( type );
 				PrizeSellButton.SetFlag( false );
 			}

@@ -57,10 +57,10 @@ public class PrizeNumText : MonoBehaviour
 		rect = new Rect ( ( pos.x - s ) * Screen.width, ( pos.y - s ) * Screen.height, s * 2 * Screen.width, s * 2 * Screen.height );
 		
 		Vector3 p = Input.mousePosition;
-		bool flag = true;
-		if ( PrizeCollectWindow.CheckShowTextWindow() ) flag = PrizeCollectWindow.CheckSelectArea( Screen.height - p.y );
+		bool in_area = true;
+		if ( PrizeCollectWindow.CheckShowTextWindow() ) in_area = PrizeCollectWindow.CheckSelectArea( Screen.height - p.y );
 		if ( ButtonClick.CheckClick() ) {
-			if ( flag && ! ( p.x < rect.x ) && ! ( p.x > rect.x + rect.width ) && ! ( p.y < rect.y ) && ! ( p.y > rect.y + rect.height ) ) {
+			if ( in_area && ! ( p.x < rect.x ) && ! ( p.x > rect.x + rect.width ) && ! ( p.y < rect.y ) && ! ( p.y > rect.y + rect.height ) ) {
 				PrizeCollectWindow.SetSellText( type, value );
 				// The sell button shows only if there is at least one piece to sell.
 				if ( PrizeManage.GetPrize( type, value ) > 0 ) PrizeSellButton.SetFlag( true );

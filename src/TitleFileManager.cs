@@ -65,9 +65,9 @@ public class TitleFileManager : MonoBehaviour
             jsStream.StreamSeekBegin(0);
             getint = -1;
             TitleStateSystem.save_flg = jsStream.StreamLoadInt();
-            int num = 0;
+            int save_ver = 0;
             // The int at offset 4 is read only to advance the stream and is otherwise discarded.
-            num = jsStream.StreamLoadInt();
+            save_ver = jsStream.StreamLoadInt();
             // A save flag of -1 means the fields below are left at their current values.
             if (TitleStateSystem.save_flg != -1)
             {

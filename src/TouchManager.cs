@@ -104,18 +104,18 @@ public class TouchManager : MonoBehaviour
   }
 
   public static bool  ButtonDown () {
-		bool flag;
+		bool pressed;
 		if (Application.platform == RuntimePlatform.Android ||
 			Application.platform == RuntimePlatform.IPhonePlayer) {
 			// On mobile a press is any new touch this frame; elsewhere it is the left mouse button
 			// going down.
 			if (getInstance ().touchTrg > 0) {
-				flag = true;
-			} else flag = false;
+				pressed = true;
+			} else pressed = false;
 		} else {
-			flag = Input.GetMouseButtonDown (0);
+			pressed = Input.GetMouseButtonDown (0);
 		} 
-    return flag;
+    return pressed;
 	}
 
   public static Vector3 GetPosition()

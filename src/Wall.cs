@@ -76,17 +76,17 @@ using UnityEngine;
 			//床1(上がってくる)
 			dif = (target1.y - wall1.transform.position.y) * 0.05f;
 			if(dif > move_max){ dif = move_max; }
-			float z = wall1.transform.position.y + dif;
+			float y1 = wall1.transform.position.y + dif;
 			Vector3 pos = wall1.transform.position;
-			pos.y = z;			
+			pos.y = y1;			
 			wall1.transform.position = pos;
 					
 			//床2(上がってくる)
 			dif = (target2.y - wall2.transform.position.y) * 0.05f;
 			if(dif > move_max){ dif = move_max; }
-			float y = wall2.transform.position.y + dif;
+			float y2 = wall2.transform.position.y + dif;
 			Vector3 pos2 = wall2.transform.position;
-			pos2.y = y;			
+			pos2.y = y2;			
 			wall2.transform.position = pos2;		
 			
 		}else{
@@ -95,17 +95,17 @@ using UnityEngine;
 			// Going down the difference is negative, so the cap never applies and only the 5%
 			// easing limits the speed.
 			if(dif > move_max){ dif = move_max; }
-			float z = wall1.transform.position.y + dif;
+			float y1 = wall1.transform.position.y + dif;
 			Vector3 pos = wall1.transform.position;
-			pos.y = z;			
+			pos.y = y1;			
 			wall1.transform.position = pos;
 			
 			//床2(下がってくる)
 			dif = (def_pos2.y - wall2.transform.position.y) * 0.05f;
 			if(dif > move_max){ dif = move_max; }
-			float y = wall2.transform.position.y + dif;
+			float y2 = wall2.transform.position.y + dif;
 			Vector3 pos2 = wall2.transform.position;
-			pos2.y = y;			
+			pos2.y = y2;			
 			wall2.transform.position = pos2;
 			
 			//ほぼ完全に降りたら床を消す
