@@ -31,10 +31,10 @@ public class Bonus : MonoBehaviour
     sy = 30;
     size_x = 128;
     size_y = 16;
-    uv_sx = (float)0.5f;
-    uv_sy = (float)0.1875f;
-    uv_sizex = (float)0.5f;
-    uv_sizey = (float)0.0625f;
+    uv_sx = 0.5f;
+    uv_sy = 0.1875f;
+    uv_sizex = 0.5f;
+    uv_sizey = 0.0625f;
     base_x = -20;
   }
 

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 [System.Serializable]
 public class CycloneEffect : MonoBehaviour
@@ -17,7 +16,7 @@ public class CycloneEffect : MonoBehaviour
 			this.time += UnityEngine.Time.deltaTime;
 			// Spawns one particle every cnt_sec seconds of active time. Subtracting the interval
 			// keeps leftover time, so the spawn rate stays even.
-			if (!((float)this.time <= this.cnt_sec))
+			if (!(this.time <= this.cnt_sec))
 			{
 				this.time -= this.cnt_sec;
 				// Random spawn box of x from -6 to 6, y from 1 to 6, at z 7.

@@ -25,7 +25,7 @@ public class EffectMain : MonoBehaviour
   {
     // Publishes this instance to the static helpers below, so every effect call fails until this
     // Start has run.
-    effMain = (EffectMain)(object)((Component)this).gameObject.GetComponent("EffectMain");
+    effMain = (EffectMain)gameObject.GetComponent("EffectMain");
   }
 
   public virtual void Update()
@@ -38,18 +38,18 @@ public class EffectMain : MonoBehaviour
   /// </summary>
   public static void AtkEffect(Vector3 pos)
   {
-    if ((UnityEngine.Object)effMain != (UnityEngine.Object)null)
+    if (effMain != null)
     {
-      GameObject a = (GameObject)(object)UnityEngine.Object.Instantiate((UnityEngine.Object)effMain.atk, pos, Quaternion.identity);
+      GameObject a = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)effMain.atk, pos, Quaternion.identity);
       a.AddComponent(typeof(EffectObj));
     }
   }
 
   public static void SplashEffect(Vector3 pos)
   {
-    if ((UnityEngine.Object)effMain != (UnityEngine.Object)null)
+    if (effMain != null)
     {
-      GameObject a = (GameObject)(object)UnityEngine.Object.Instantiate((UnityEngine.Object)effMain.splash, pos, Quaternion.identity);
+      GameObject a = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)effMain.splash, pos, Quaternion.identity);
       a.AddComponent(typeof(EffectObj));
     }
   }

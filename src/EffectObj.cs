@@ -8,10 +8,10 @@ public class EffectObj : MonoBehaviour
 
   public virtual void Start()
   {
-    particle = (ParticleSystem)(object)((Component)this).gameObject.GetComponent(typeof(ParticleSystem));
+    particle = (ParticleSystem)gameObject.GetComponent(typeof(ParticleSystem));
     // Lifetime equals one run of the particle system; the object must carry a ParticleSystem or
     // Start throws.
-    UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject, particle.duration);
+    UnityEngine.Object.Destroy(gameObject, particle.duration);
   }
 
   public virtual void Update()

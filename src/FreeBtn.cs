@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 [System.Serializable]
 public class FreeBtn : MonoBehaviour
@@ -28,8 +27,8 @@ public class FreeBtn : MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		GUITexture gUITexture = (GUITexture)base.gameObject.GetComponent(typeof(GUITexture));
-		this.myFreeTex = gUITexture.texture;
+		GUITexture guiTexture = (GUITexture)base.gameObject.GetComponent(typeof(GUITexture));
+		this.myFreeTex = guiTexture.texture;
 		this.push_flg = 0;
 		this.state = 1;
 		this.hide = 0;
@@ -48,16 +47,16 @@ public class FreeBtn : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		int num = this.state;
-		if (num == 1)
+		int cur_state = this.state;
+		if (cur_state == 1)
 		{
 			this.PushBtn();
 		}
-		else if (num == 2)
+		else if (cur_state == 2)
 		{
 			this.PushWait();
 		}
-		else if (num == 3)
+		else if (cur_state == 3)
 		{
 			this.BtnClear();
 		}
@@ -66,12 +65,12 @@ public class FreeBtn : MonoBehaviour
 	{
 		if (UnityEngine.Input.GetButtonDown("Fire1"))
 		{
-			Vector3 vector = new Vector3();
-			vector = UnityEngine.Input.mousePosition;
-			vector.y = (float)Screen.height - vector.y;
+			Vector3 mouse_pos = new Vector3();
+			mouse_pos = UnityEngine.Input.mousePosition;
+			mouse_pos.y = (float)Screen.height - mouse_pos.y;
 			// Hit test in GUI space, where y grows downward, so mouse y is flipped first; the
 			// edges count as inside.
-			if (!((float)this.sx > vector.x) && !((float)(this.sx + this.size_x) < vector.x) && !((float)this.sy > vector.y) && !((float)(this.sy + this.size_y) < vector.y))
+			if (!((float)this.sx > mouse_pos.x) && !((float)(this.sx + this.size_x) < mouse_pos.x) && !((float)this.sy > mouse_pos.y) && !((float)(this.sy + this.size_y) < mouse_pos.y))
 			{
 				this.state = 2;
 				this.tim = 30f;
@@ -84,7 +83,7 @@ public class FreeBtn : MonoBehaviour
 		// ends.
 		this.uv_sy = 0.5f;
 		this.tim -= 1f;
-		if (!((float)this.tim > 0f))
+		if (!(this.tim > 0f))
 		{
 			// push_flg stays 1 for exactly one Update, because state 3 clears it on the next call.
 			this.push_flg = 1;

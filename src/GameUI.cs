@@ -121,19 +121,19 @@ public class GameUI : MonoBehaviour
 	void	Start()
 	{
 		GameObject battle_cmr = GameObject.Find("Battle_Camera");
-		Canvas c = (Canvas)GameObject.Find("/GameUI/Canvas").GetComponent(typeof(Canvas));
-		c.worldCamera = battle_cmr.GetComponent<Camera>();
+		Canvas canvas = (Canvas)GameObject.Find("/GameUI/Canvas").GetComponent(typeof(Canvas));
+		canvas.worldCamera = battle_cmr.GetComponent<Camera>();
 
 		topui = GameObject.Find("/GameUI/Canvas/ui10_gametop");
 		topuiAnim = (Animator)topui.GetComponent(typeof(Animator));
 
-		expui = (GameObject)GameObject.Find("/GameUI/Canvas/ui11_exp");
-		gauge = (GameObject)GameObject.Find("/GameUI/Canvas/ui11_exp/gauge");
+		expui = GameObject.Find("/GameUI/Canvas/ui11_exp");
+		gauge = GameObject.Find("/GameUI/Canvas/ui11_exp/gauge");
 		lvtext = (Text)GameObject.Find("/GameUI/Canvas/ui11_exp/Text").GetComponent(typeof(Text));
 		itemicon = (Image)GameObject.Find("/GameUI/Canvas/ui11_exp/icon").GetComponent(typeof(Image));
 
 		//JackpotThreaten
-		jackpot_count		 = (GameObject)GameObject.Find("/GameUI/Canvas/ui10_gametop/crown");
+		jackpot_count		 = GameObject.Find("/GameUI/Canvas/ui10_gametop/crown");
 		jackpot_count_text	 = (Text)GameObject.Find("/GameUI/Canvas/ui10_gametop/crown/Text").GetComponent(typeof(Text));
 		jackpot_count_anim	 = (Animator)jackpot_count.GetComponent(typeof(Animator));
 		jackpot_num = 0;
@@ -307,8 +307,7 @@ public class GameUI : MonoBehaviour
 		if( lv_idx != lvupitem_old )
 		{
 			//演出表示
-			Sprite texture = lvupsprite[ lv_idx % lvupsprite.Length ];
-			itemicon.sprite = texture;
+			itemicon.sprite = lvupsprite[ lv_idx % lvupsprite.Length ];
 
 			lvupitem_old = lv_idx;
 		}

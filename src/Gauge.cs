@@ -71,7 +71,7 @@ public class Gauge : MonoBehaviour
 		bar_now *= bar_max;
 		bar_now *= DeviceInfo.ResolutionWidth;
 
-		g_size_x = (int)Mathf.FloorToInt(bar_now);
+		g_size_x = Mathf.FloorToInt(bar_now);
 	}
 
 	void	Update()
@@ -140,7 +140,7 @@ public class Gauge : MonoBehaviour
 				anm_req = 0;
 			}
 
-			g_size_x = (int)Mathf.FloorToInt(bar_now);
+			g_size_x = Mathf.FloorToInt(bar_now);
 		}
 	}
 	

@@ -10,12 +10,12 @@ public class LevelUpBonusIcon : MonoBehaviour
 	/// </summary>
 	public virtual void Setup()
 	{
-		mat = (CommonObject.GetMaterial() as UnityEngine.Material);
-		tex = (CommonObject.GetTexture() as UnityEngine.Texture);
+		mat = CommonObject.GetMaterial();
+		tex = CommonObject.GetTexture();
 		uv = Util.ConvLT2LB(uv, tex);
 		state = -1;
 		draw_flag = false;
-		rect.x = ((float)0.5f * (float)UnityEngine.Screen.width);
+		rect.x = (0.5f * (float)UnityEngine.Screen.width);
 		rect.x = (rect.x + ((float)82 * DeviceInfo.ResolutionWidth));
 		rect.y = (94 * DeviceInfo.ResolutionHeight);
 		def_y = rect.y;
@@ -43,10 +43,10 @@ public class LevelUpBonusIcon : MonoBehaviour
 		case 0:
 			// Moves a quarter of the remaining distance each fixed step, so the drop slows as it
 			// nears def_y.
-			rect.y = (rect.y + (((float)def_y - (float)rect.y) * 0.25f));
+			rect.y = (rect.y + ((def_y - rect.y) * 0.25f));
 			// The 0.1 tolerance ends the approach, which would otherwise never reach def_y
 			// exactly.
-			if (rect.y >= ((float)def_y - 0.1f))
+			if (rect.y >= (def_y - 0.1f))
 				{
 					rect.y = def_y;
 					state = -1;
@@ -57,10 +57,9 @@ public class LevelUpBonusIcon : MonoBehaviour
 
 	public virtual void SetDrawFlag(bool flg)
 	{
-		System.Boolean show = true;
 		// Only a hidden-to-shown change restarts the drop; calling it again while visible does not
 		// reset the position.
-		if (flg == show && !draw_flag)
+		if (flg && !draw_flag)
 			{
 				rect.y = (def_y - rect.height);
 				state = 0;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Random = UnityEngine.Random;
 /// <summary>
 /// Pushes the object forward along z by a fixed amount each physics step.
 /// </summary>
@@ -18,7 +17,6 @@ public class MoveMedal : MonoBehaviour
         // speed is added per FixedUpdate, not scaled by time, so the rate in units per second
         // depends on the fixed timestep.
         z += this.speed;
-        Vector3 v;
-        this.transform.position = v = new Vector3 (this.transform.position.x, this.transform.position.y, z);
+        this.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, z);
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class PopUp_AfterImage : MonoBehaviour
@@ -15,11 +14,11 @@ public class PopUp_AfterImage : MonoBehaviour
 
 	public virtual void Start()
 	{
-		mat = (CommonObject.GetMaterialAdditive() as UnityEngine.Material);
-		tex = (CommonObject.GetTexture() as UnityEngine.Texture);
-		prev_pos = ((new UnityScript.Lang.Array(prev_max).ToBuiltin(typeof(UnityEngine.Rect))) as UnityEngine.Rect[]);
-		prev_uv = ((new UnityScript.Lang.Array(prev_max).ToBuiltin(typeof(UnityEngine.Rect))) as UnityEngine.Rect[]);
-		prev_color = ((new UnityScript.Lang.Array(prev_max).ToBuiltin(typeof(UnityEngine.Color))) as UnityEngine.Color[]);
+		mat = CommonObject.GetMaterialAdditive();
+		tex = CommonObject.GetTexture();
+		prev_pos = new UnityEngine.Rect[prev_max];
+		prev_uv = new UnityEngine.Rect[prev_max];
+		prev_color = new UnityEngine.Color[prev_max];
 		// New slots start fully transparent so nothing is drawn before the first capture.
 		for(int i = 0; i < prev_max; i++) prev_color[i].a = (System.Single)0;
 	}
@@ -37,7 +36,7 @@ public class PopUp_AfterImage : MonoBehaviour
 		UnityEngine.GUI.depth = 1;
 		if ((UnityEngine.Event.current.type == UnityEngine.EventType.Repaint))
 			{
-				for(int i = 0; i < prev_max; i++) if ((float)prev_color[i].a > 0) UnityEngine.Graphics.DrawTexture(prev_pos[i], tex, prev_uv[i], 0, 0, 0, 0, (UnityEngine.Color)prev_color[i], mat);
+				for(int i = 0; i < prev_max; i++) if (prev_color[i].a > 0) UnityEngine.Graphics.DrawTexture(prev_pos[i], tex, prev_uv[i], 0, 0, 0, 0, prev_color[i], mat);
 			};
 	}
 
@@ -47,7 +46,7 @@ public class PopUp_AfterImage : MonoBehaviour
 			{
 				// While in use, a snapshot of the owner's last drawn rect is taken every 0.15 s
 				// into a ring buffer of prev_max slots.
-				prev_sec = (float)prev_sec - UnityEngine.Time.deltaTime;
+				prev_sec = prev_sec - UnityEngine.Time.deltaTime;
 				if (prev_sec < 0)
 					{
 						prev_sec = 0.15f;
@@ -57,12 +56,12 @@ public class PopUp_AfterImage : MonoBehaviour
 						prev_pos[prev_idx].height = pos.height;
 						prev_uv[prev_idx] = uv;
 						prev_color[prev_idx] = UnityEngine.Color.white;
-						prev_idx = ((int)prev_idx + 1) % prev_max;
+						prev_idx = (prev_idx + 1) % prev_max;
 					};
 			};
 		// Fading continues even when not in use, so the trail dies out on its own; at 0.1 per
 		// frame a snapshot lasts about 10 frames.
-		for(int i = 0; i < prev_max; i++) prev_color[i].a = (float)prev_color[i].a - 0.1f;
+		for(int i = 0; i < prev_max; i++) prev_color[i].a = prev_color[i].a - 0.1f;
 	}
 
 	public virtual void SetParam(UnityEngine.Rect p, UnityEngine.Rect v)

@@ -38,14 +38,14 @@ public class PopUp_FastImpact : MonoBehaviour
 	{
 		// Overrides the serialized scl_x, so the inspector value has no effect on size.
 		scl_x = 0.075f;
-		mat = (CommonObject.GetMaterial() as UnityEngine.Material);
-		tex = (CommonObject.GetTexture() as UnityEngine.Texture);
+		mat = CommonObject.GetMaterial();
+		tex = CommonObject.GetTexture();
 		rect.x = (pos.x * (float)UnityEngine.Screen.width);
 		rect.y = (pos.y * (float)UnityEngine.Screen.height);
 		rect.width = ((float)UnityEngine.Screen.width * scl_x);
 		// Height keeps the source aspect ratio; for example, a 0.2 by 0.05 uv at width 100 px
 		// gives 25 px.
-		rect.height = (rect.width * (((float)uv.height) / ((float)uv.width)));
+		rect.height = (rect.width * (uv.height / uv.width));
 		rect.x = (rect.x - (rect.width * 0.5f));
 		rect.y = (rect.y - (rect.height * 0.5f));
 		next_y = rect.y;
@@ -67,10 +67,10 @@ public class PopUp_FastImpact : MonoBehaviour
 		UnityEngine.GUI.depth = 0;
 		if ((UnityEngine.Event.current.type == UnityEngine.EventType.Repaint))
 			{
-				UnityEngine.Rect ll = rect;
-				ll.x = (ll.x + vib_ofs.x);
-				ll.y = (ll.y + vib_ofs.y);
-				UnityEngine.Graphics.DrawTexture(ll, tex, uv, 0, 0, 0, 0, mat);
+				UnityEngine.Rect draw_rect = rect;
+				draw_rect.x = (draw_rect.x + vib_ofs.x);
+				draw_rect.y = (draw_rect.y + vib_ofs.y);
+				UnityEngine.Graphics.DrawTexture(draw_rect, tex, uv, 0, 0, 0, 0, mat);
 			};
 	}
 
@@ -79,12 +79,12 @@ public class PopUp_FastImpact : MonoBehaviour
 		switch (state) {
 		case 0:
 			rect.y = (rect.y + ((next_y - rect.y) / 5));
-			vib_ofs.x = (System.Single)UnityEngine.Random.Range(-vib_num, vib_num);
-			vib_ofs.y = (System.Single)UnityEngine.Random.Range(-vib_num, vib_num);
+			vib_ofs.x = UnityEngine.Random.Range(-vib_num, vib_num);
+			vib_ofs.y = UnityEngine.Random.Range(-vib_num, vib_num);
 			// Shake amplitude decays by 20% per frame; after 0.5 s the offset is zeroed
 			// regardless.
 			vib_num *= 0.8f;
-			sec = (float)((float)sec - UnityEngine.Time.deltaTime);
+			sec = (sec - UnityEngine.Time.deltaTime);
 			if (sec <= 0)
 				{
 					vib_ofs = UnityEngine.Vector2.zero;
@@ -94,7 +94,7 @@ public class PopUp_FastImpact : MonoBehaviour
 			break;
 		// Holds still for another 0.5 s, then destroys itself.
 		case 1:
-			sec = (float)((float)sec - UnityEngine.Time.deltaTime);
+			sec = (sec - UnityEngine.Time.deltaTime);
 			if (sec <= 0)
 				{
 					UnityEngine.Object.Destroy(gameObject);

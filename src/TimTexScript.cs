@@ -21,7 +21,7 @@ public class TimTexScript : MonoBehaviour
 		size_x = (int)(size_x*DeviceInfo.ResolutionWidth);
 		size_y = (int)(size_y*DeviceInfo.ResolutionHeight);
 		sy = (int)(sy*DeviceInfo.ResolutionHeight);
-		sx = (int)(0);
+		sx = 0;
 		
 	}
 	
