@@ -1,4 +1,4 @@
-using UnityEngine;using Boo.Lang.Runtime;using UnityScript.Lang;
+using UnityEngine;
 using System;
 
 public class Exp : MonoBehaviour

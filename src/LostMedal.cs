@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Random = UnityEngine.Random;
 /// <summary>
 /// Kill zone for coins that fall out; each one is reported, destroyed and counted.
 /// </summary>

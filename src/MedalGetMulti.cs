@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Random = UnityEngine.Random;
 /// <summary>
 /// Timed coin multiplier: state 0 is off, 1 blinks slowly, 2 blinks fast as the end nears, then
 /// everything resets to x1.

@@ -150,7 +150,7 @@ public class Item_Medal : MonoBehaviour
 			{
 			    Score.ScoreCount(bigmedalnum * 10 * MedalGetMulti.GetCoinGet());
 				Score.TowerCount(type);
-			    Exp.ExpCount((int)(bigmedalnum * 10 * MedalGetMulti.GetCoinGet()));
+			    Exp.ExpCount(bigmedalnum * 10 * MedalGetMulti.GetCoinGet());
 
 			    MedalSound.CoinGet();
 
@@ -462,7 +462,7 @@ public class Item_common : MonoBehaviour
     public virtual void Start()
     {
         tunamiflg = 0;
-        GameObject go_medal = (GameObject)Instantiate(medal);
+        GameObject go_medal = Instantiate(medal);
         go_medal.transform.parent = this.transform;
         go_medal.transform.localPosition = new Vector3(0,0,0);
         go_medal.transform.localScale = new Vector3(1, 1, 1);

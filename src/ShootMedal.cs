@@ -85,7 +85,7 @@ public class ShootMedal : MonoBehaviour
         // seconds. Example: frames at 10.0 and 10.2 take 0.2 off every waiting slot.
         float ex_time = time;
         time = Time.time;
-        int fl = 0;
+        int no_shot = 0;
         int get_medal_hit = -1;
         shot_num = 0;
 		int coin_num = Score.GetTotalScore();
@@ -122,24 +122,24 @@ public class ShootMedal : MonoBehaviour
         }
         if (!rapid_flag){
             if (shot_num <= 0){
-                fl = 1;
+                no_shot = 1;
             }
         }
 		
 		// With no score left, only rapid mode may still fire.
 		if(Score.GetTotalScore() <= 0 && !rapid_flag) return true;
 		
-        Ray a = new Ray();
+        Ray ray = new Ray();
         // Clickでの発射
         if (BOT.Use())
         {
-            a = shotcamera.ScreenPointToRay(BOT.GetShootPos());
+            ray = shotcamera.ScreenPointToRay(BOT.GetShootPos());
         }
         else
         {
             if (TouchManager.ButtonDown())
             {
-                a = shotcamera.ScreenPointToRay(TouchManager.GetPosition());
+                ray = shotcamera.ScreenPointToRay(TouchManager.GetPosition());
             }
             else
             {
@@ -147,7 +147,7 @@ public class ShootMedal : MonoBehaviour
             }
         }
 
-        RaycastHit c = new RaycastHit();
+        RaycastHit hit = new RaycastHit();
         if (!BOT.Use())
         {
             if (!TouchManager.ButtonDown())
@@ -158,26 +158,26 @@ public class ShootMedal : MonoBehaviour
 
         // This check comes after the touch checks, so a tap with no ready slot does nothing at
         // all.
-        if (fl == 1) return true;
+        if (no_shot == 1) return true;
         
         // The ray must first go through the tap box. It then starts at the hit point and is tested
         // against the four walls in order; the first wall it hits wins.
-        if (box.Raycast(a, out c, 100.0f))
+        if (box.Raycast(ray, out hit, 100.0f))
         {
-            Debug.Log(a);
-            a.origin = c.point;
+            Debug.Log(ray);
+            ray.origin = hit.point;
 
             bool get = false;
-            if (wall1.Raycast(a, out c, 10000.0f))
+            if (wall1.Raycast(ray, out hit, 10000.0f))
             {
                 get = true;
-            }else if (wall2.Raycast(a, out c, 10000.0f))
+            }else if (wall2.Raycast(ray, out hit, 10000.0f))
             {
                 get = true;
-            }else if (wall3.Raycast(a, out c, 10000.0f))
+            }else if (wall3.Raycast(ray, out hit, 10000.0f))
             {
                 get = true;
-            }else if (wall4.Raycast(a, out c, 10000.0f))
+            }else if (wall4.Raycast(ray, out hit, 10000.0f))
             {
                 get = true;
             }
@@ -191,29 +191,29 @@ public class ShootMedal : MonoBehaviour
                     tap_flag = true;
                 }
 
-                a.direction.Normalize();
+                ray.direction.Normalize();
                 // The medal is spawned 6 units back along the normalized ray from the wall hit
                 // point.
-                a.origin -= (a.direction * 6.0f);
+                ray.origin -= (ray.direction * 6.0f);
 
                 // Rapid shots cost no score and set no slot wait. Only normal shots use a slot and
                 // take one point.
                 if (rapid_flag)
                 {
                     Item_Medal mdl = null;
-                    mdl = (Item_Medal)Instantiate(shot_medal, a.origin, Quaternion.identity);
-                    mdl.MedalThrow(a.direction);
+                    mdl = Instantiate(shot_medal, ray.origin, Quaternion.identity);
+                    mdl.MedalThrow(ray.direction);
                     LightningEffect effect = null;
-                    effect = (LightningEffect)Instantiate(lightning_eff, a.origin, Quaternion.LookRotation(a.direction, Vector3.up));
-                    effect.SetDirection(a.direction);
+                    effect = Instantiate(lightning_eff, ray.origin, Quaternion.LookRotation(ray.direction, Vector3.up));
+                    effect.SetDirection(ray.direction);
                     MedalSound.PowerOfLighting();
                 }
                 else
                 {
 
                     Item_Medal mdl = null;
-                    mdl = (Item_Medal)Instantiate(shot_medal, a.origin, Quaternion.identity);
-                    mdl.MedalThrow(a.direction);
+                    mdl = Instantiate(shot_medal, ray.origin, Quaternion.identity);
+                    mdl.MedalThrow(ray.direction);
                     MedalSound.CoinShoot();
 
                     SetCoinWaitTim(get_medal_hit);
@@ -252,7 +252,7 @@ public class ShootMedal : MonoBehaviour
     {
         PopUpManage2.CreatePopUp(6);
         ChargeRapidTime ins = null;
-        ins = (ChargeRapidTime)Instantiate(deray, Vector3.zero, Quaternion.identity);
+        ins = Instantiate(deray, Vector3.zero, Quaternion.identity);
         ins.gameObject.SetActive(true);
         
     }
