@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text;
 using UnityEngine;
 
 /// <summary>
@@ -23,21 +22,15 @@ public class JSStream : MonoBehaviour
     }
     public virtual void FileDelete()
     {
-        string text = null;
-        text = FilePath();
-        File.Delete(text);
+        File.Delete(FilePath());
     }
     public virtual string FilePath()
     {
-        string text = null;
-        text = String.Concat(Application.persistentDataPath, "/dk93kdkd09mm");
-        return text;
+        return String.Concat(Application.persistentDataPath, "/dk93kdkd09mm");
     }
     public virtual bool FileExists()
     {
-        string text = null;
-        text = FilePath();
-        return File.Exists(text);
+        return File.Exists(FilePath());
     }
     /// <summary>
     /// Returns true at once if a reader is already open, so repeated calls reuse it instead of
@@ -46,18 +39,12 @@ public class JSStream : MonoBehaviour
     public virtual bool MedalFileLoadStart()
     {
         if (binRead != null) return true;
-        string text = null;
-        text = FilePath();
-        bool result = FileLoadStart(text);
-        return result;
+        return FileLoadStart(FilePath());
     }
     public virtual bool MedalFileSaveStart()
     {
         if (binWrite != null) return true;
-        string text = null;
-        text = FilePath();
-        bool result = FileSaveStart(text);
-        return result;
+        return FileSaveStart(FilePath());
     }
     /// <summary>
     /// The load and save seek starts share binStream, so whichever mode opened first wins until
@@ -66,46 +53,40 @@ public class JSStream : MonoBehaviour
     public virtual bool MedalFileSeekLoadStart()
     {
         if (binStream != null) return true;
-        string text = null;
-        text = FilePath();
-        bool result = FileSeekLoadStart(text);
-        return result;
+        return FileSeekLoadStart(FilePath());
     }
     public virtual bool MedalFileSeekSaveStart()
     {
         if (binStream != null) return true;
-        string text = null;
-        text = FilePath();
-        bool result = FileSeekSaveStart(text);
-        return result;
+        return FileSeekSaveStart(FilePath());
     }
     public virtual bool FileLoadStart(string filename)
     {
         binRead = FileLoad(filename);
-        int num = 0;
-        if (!(binRead == null)) num = 1;
-        return num != 0;
+        int opened = 0;
+        if (!(binRead == null)) opened = 1;
+        return opened != 0;
     }
     public virtual bool FileSaveStart(string filename)
     {
         binWrite = FileSave(filename);
-        int num = 0;
-        if (!(binWrite == null)) num = 1;
-        return num != 0;
+        int opened = 0;
+        if (!(binWrite == null)) opened = 1;
+        return opened != 0;
     }
     public virtual bool FileSeekLoadStart(string filename)
     {
         binStream = FileSeekLoad(filename);
-        int num = 0;
-        if (!(binStream == null)) num = 1;
-        return num != 0;
+        int opened = 0;
+        if (!(binStream == null)) opened = 1;
+        return opened != 0;
     }
     public virtual bool FileSeekSaveStart(string filename)
     {
         binStream = FileSeekSave(filename);
-        int num = 0;
-        if (!(binStream == null)) num = 1;
-        return num != 0;
+        int opened = 0;
+        if (!(binStream == null)) opened = 1;
+        return opened != 0;
     }
     /// <summary>
     /// Throws if no reader is open; callers must pair this with a successful load start.
@@ -124,27 +105,27 @@ public class JSStream : MonoBehaviour
     }
     public virtual void FileSaveByte(byte data)
     {
-        binWrite.Write((byte)data);
+        binWrite.Write(data);
         return;
     }
     public virtual void FileSaveInt(int data)
     {
-        binWrite.Write((int)data);
+        binWrite.Write(data);
         return;
     }
     public virtual void FileSaveFloat(float data)
     {
-        binWrite.Write((float)data);
+        binWrite.Write(data);
         return;
     }
     public virtual void FileSaveDouble(double data)
     {
-        binWrite.Write((double)data);
+        binWrite.Write(data);
         return;
     }
     public virtual void FileSaveString(string data)
     {
-        binWrite.Write((string)data);
+        binWrite.Write(data);
         return;
     }
     public virtual byte FileLoadByte()
@@ -198,21 +179,20 @@ public class JSStream : MonoBehaviour
     /// </summary>
     public virtual int StreamLoadInt()
     {
-        byte[] array = new byte[4];
-        if (!(binStream == null)) binStream.Read(array, 0, 4);
-        return BitConverter.ToInt32(array, 0);
+        byte[] bytes = new byte[4];
+        if (!(binStream == null)) binStream.Read(bytes, 0, 4);
+        return BitConverter.ToInt32(bytes, 0);
     }
     /// <summary>
     /// The reader is not closed here, because closing it would also close binStream.
     /// </summary>
     public virtual string StreamLoadString()
     {
-        BinaryReader binaryReader = new BinaryReader((Stream)binStream);
-        return binaryReader.ReadString();
+        return new BinaryReader(binStream).ReadString();
     }
     public virtual void FileStreamEnd()
     {
-        if (binStream != null) ((Stream)binStream).Close();
+        if (binStream != null) binStream.Close();
         binStream = null;
         return;
     }
@@ -224,8 +204,7 @@ public class JSStream : MonoBehaviour
     {
         string directoryName = Path.GetDirectoryName(filename);
         if (!Directory.Exists(directoryName)) Directory.CreateDirectory(directoryName);
-        FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
-        return new BinaryReader((Stream)fileStream);
+        return new BinaryReader(File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read));
     }
     /// <summary>
     /// FileMode.Create truncates the file, wiping every value not rewritten afterwards.
@@ -234,8 +213,7 @@ public class JSStream : MonoBehaviour
     {
         string directoryName = Path.GetDirectoryName(filename);
         if (!Directory.Exists(directoryName)) Directory.CreateDirectory(directoryName);
-        FileStream fileStream = File.Open(filename, FileMode.Create, FileAccess.ReadWrite);
-        return new BinaryWriter((Stream)fileStream);
+        return new BinaryWriter(File.Open(filename, FileMode.Create, FileAccess.ReadWrite));
     }
     public virtual FileStream FileSeekLoad(string filename)
     {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Holds per-interval play statistics and the report file name; only the first instance is kept.
@@ -77,17 +76,13 @@ public class PlayReport : MonoBehaviour
     }
     private string filePath()
     {
-        string text = null;
         // Format HHmmssff uses a 24-hour clock, so 1 AM and 1 PM give different digits. Example:
         // report2024010313052233.csv.
-        text = String.Concat(String.Concat(String.Concat(Application.persistentDataPath, "/report"), System.DateTime.Now.ToString("yyyyMMddHHmmssff")), ".csv");
-        return text;
+        return String.Concat(String.Concat(String.Concat(Application.persistentDataPath, "/report"), System.DateTime.Now.ToString("yyyyMMddHHmmssff")), ".csv");
     }
     private string allRepFilePath()
     {
-        string text = null;
-        text = String.Concat(String.Concat(String.Concat(Application.persistentDataPath, "/all"), System.DateTime.Now.ToString("yyyyMMddHHmmssff")), ".csv");
-        return text;
+        return String.Concat(String.Concat(String.Concat(Application.persistentDataPath, "/all"), System.DateTime.Now.ToString("yyyyMMddHHmmssff")), ".csv");
     }
     public virtual void Main()
     {

@@ -16,7 +16,7 @@ public class StoreGet : MonoBehaviour {
 	//===============================================================================
 
 	public void  Start (){
-		myObj = ((StoreGet)gameObject.GetComponent("StoreGet")) as StoreGet;
+		myObj = (StoreGet)gameObject.GetComponent("StoreGet");
 
 		state = 0;
 		store_ok = -1;	//初期処理はまだ

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang;
-using UnityEngine.UI;
-using UnityScript.Lang;
 
 [Serializable]
 public class StoreWindow : MonoBehaviour
