@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Random = UnityEngine.Random;
 /// <summary>
 /// A flying coin that, on crossing target_z, is replaced by a medal pinned to that plane, with
 /// effect and sound.
