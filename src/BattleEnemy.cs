@@ -171,7 +171,7 @@ public class BattleEnemy : MonoBehaviour
                 movtim += Time.deltaTime * 1.00f;
                 // Eases x from stpos toward defpos over `duration` seconds. A final snap to defpos
                 // removes the overshoot left by the curve.
-                float diff_pos = easeOutBack(movtim, stpos.x, stmovdiff, (float)(duration), 0);
+                float diff_pos = easeOutBack(movtim, stpos.x, stmovdiff, duration, 0);
                 float next_pos = diff_pos;
                 var posm = this.transform.localPosition;
                 posm.x = next_pos;

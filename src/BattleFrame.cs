@@ -77,10 +77,10 @@ public class BattleFrame : MonoBehaviour
         GUI.depth = (15);
         if ((Event.current.type == EventType.Repaint) &&
             (ProjManage.CheckMainGameInput() != 0)) {
-            float d_sizex = o_size3[0] * DeviceInfo.ResolutionWidth; ;
-            float d_sizey = o_size3[1] * DeviceInfo.ResolutionHeight; ;
-            float d_uvx = (float)o_uv3[0];
-            float d_uvy = (float)o_uv3[1];
+            float d_sizex = o_size3[0] * DeviceInfo.ResolutionWidth;
+            float d_sizey = o_size3[1] * DeviceInfo.ResolutionHeight;
+            float d_uvx = o_uv3[0];
+            float d_uvy = o_uv3[1];
             float d_uvsx = o_uv3[2];
             float d_uvsy = o_uv3[3];
 
@@ -97,22 +97,22 @@ public class BattleFrame : MonoBehaviour
             if (BattleManage.OrbNum == 1) {
                 d_sizex = o_size1[0] * DeviceInfo.ResolutionWidth;
                 d_sizey = o_size1[1] * DeviceInfo.ResolutionHeight;
-                d_uvx = (float)o_uv1[0];
-                d_uvy = (float)o_uv1[1];
+                d_uvx = o_uv1[0];
+                d_uvy = o_uv1[1];
                 d_uvsx = o_uv1[2];
                 d_uvsy = o_uv1[3];
             } else if (BattleManage.OrbNum == 2) {
                 d_sizex = o_size2[0] * DeviceInfo.ResolutionWidth;
                 d_sizey = o_size2[1] * DeviceInfo.ResolutionHeight;
-                d_uvx = (float)o_uv2[0];
-                d_uvy = (float)o_uv2[1];
+                d_uvx = o_uv2[0];
+                d_uvy = o_uv2[1];
                 d_uvsx = o_uv2[2];
                 d_uvsy = o_uv2[3];
             } else if (BattleManage.OrbNum == 3) {
                 d_sizex = o_size3[0] * DeviceInfo.ResolutionWidth;
                 d_sizey = o_size3[1] * DeviceInfo.ResolutionHeight;
-                d_uvx = (float)o_uv3[0];
-                d_uvy = (float)o_uv3[1];
+                d_uvx = o_uv3[0];
+                d_uvy = o_uv3[1];
                 d_uvsx = o_uv3[2];
                 d_uvsy = o_uv3[3];
             }

@@ -34,18 +34,18 @@ public class BonusNumber : MonoBehaviour
   {
     p_sizex = 16;
     p_sizey = 16;
-    p_uv_sx = (float)0.8125f;
-    p_uv_sy = (float)0.78125f;
-    p_uv_sizex = (float)0.03125f;
-    p_uv_sizey = (float)0.03125f;
-    mb_uv_sx = (float)0.5f;
-    mb_uv_sy = (float)0.75f;
-    mb_uv_sizex = (float)0.03125f;
-    mb_uv_sizey = (float)0.03125f;
-    eb_uv_sx = (float)0.5f;
-    eb_uv_sy = (float)0.71875f;
-    eb_uv_sizex = (float)0.03125f;
-    eb_uv_sizey = (float)0.03125f;
+    p_uv_sx = 0.8125f;
+    p_uv_sy = 0.78125f;
+    p_uv_sizex = 0.03125f;
+    p_uv_sizey = 0.03125f;
+    mb_uv_sx = 0.5f;
+    mb_uv_sy = 0.75f;
+    mb_uv_sizex = 0.03125f;
+    mb_uv_sizey = 0.03125f;
+    eb_uv_sx = 0.5f;
+    eb_uv_sy = 0.71875f;
+    eb_uv_sizex = 0.03125f;
+    eb_uv_sizey = 0.03125f;
   }
 
   public virtual void Awake()
@@ -54,7 +54,7 @@ public class BonusNumber : MonoBehaviour
     plus = CommonObject.GetTexture();
     bonus = CommonObject.GetTexture();
     Vector3 pos;
-    pos = new Vector3((float)0, (float)0, (float)0);
+    pos = new Vector3(0, 0, 0);
     // Each pop-up owns its own NumberTex instance; Update destroys it along with this object.
     numtex = (NumberTex)UnityEngine.Object.Instantiate((UnityEngine.Object)num, pos, Quaternion.identity);
     put_type = 0;
@@ -86,7 +86,7 @@ public class BonusNumber : MonoBehaviour
       // Eases upward by a tenth of the remaining gap per frame; after the gap falls to 0.1 or
       // less, destroys itself on the next frame.
       base_y = base_y - (base_y - next_y) / 10.0f;
-      if (!((float)(base_y - next_y) > 0.1f)) state++;
+      if (!((base_y - next_y) > 0.1f)) state++;
       break;
     case 1:
       Destroy(numtex.gameObject);

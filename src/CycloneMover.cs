@@ -18,7 +18,7 @@ public class CycloneMover : MonoBehaviour
 		particleAnimator.force += vector * 15f;
 		this.time += UnityEngine.Time.deltaTime;
 		// Each particle object lives about 1.5 seconds and then destroys itself.
-		if (!((float)this.time <= 1.5f))
+		if (!(this.time <= 1.5f))
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 		}

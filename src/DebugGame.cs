@@ -136,34 +136,34 @@ public class DebugGame : MonoBehaviour
             invisible = false;
             float num = 0.5f;
             // ColorBlock and Color are structs, so they are copied, edited, then assigned back.
-            UnityEngine.UI.ColorBlock colorBlock = ((UnityEngine.UI.Selectable)(UnityEngine.UI.Button)debugBtn.GetComponent(typeof(UnityEngine.UI.Button))).colors;
+            UnityEngine.UI.ColorBlock colorBlock = ((UnityEngine.UI.Button)debugBtn.GetComponent(typeof(UnityEngine.UI.Button))).colors;
             Color normalColor = colorBlock.normalColor;
             float a;
             normalColor.a = a = num;
             colorBlock.normalColor = normalColor;
-            ((UnityEngine.UI.Selectable)(UnityEngine.UI.Button)debugBtn.GetComponent(typeof(UnityEngine.UI.Button))).colors = colorBlock;
+            ((UnityEngine.UI.Button)debugBtn.GetComponent(typeof(UnityEngine.UI.Button))).colors = colorBlock;
             float num2 = 0.5f;
-            Color color = ((UnityEngine.UI.Graphic)(UnityEngine.UI.Text)debugBtn.GetComponentInChildren(typeof(UnityEngine.UI.Text))).color;
+            Color color = ((UnityEngine.UI.Text)debugBtn.GetComponentInChildren(typeof(UnityEngine.UI.Text))).color;
             float a2;
             color.a = a2 = num2;
-            ((UnityEngine.UI.Graphic)(UnityEngine.UI.Text)debugBtn.GetComponentInChildren(typeof(UnityEngine.UI.Text))).color = color;
+            ((UnityEngine.UI.Text)debugBtn.GetComponentInChildren(typeof(UnityEngine.UI.Text))).color = color;
         }
         else
         {
             text.text = "ボタン\n非表示";
             invisible = true;
             float num3 = 0;
-            UnityEngine.UI.ColorBlock colorBlock2 = ((UnityEngine.UI.Selectable)(UnityEngine.UI.Button)debugBtn.GetComponent(typeof(UnityEngine.UI.Button))).colors;
+            UnityEngine.UI.ColorBlock colorBlock2 = ((UnityEngine.UI.Button)debugBtn.GetComponent(typeof(UnityEngine.UI.Button))).colors;
             Color normalColor2 = colorBlock2.normalColor;
             float a3;
             normalColor2.a = a3 = num3;
             colorBlock2.normalColor = normalColor2;
-            ((UnityEngine.UI.Selectable)(UnityEngine.UI.Button)debugBtn.GetComponent(typeof(UnityEngine.UI.Button))).colors = colorBlock2;
+            ((UnityEngine.UI.Button)debugBtn.GetComponent(typeof(UnityEngine.UI.Button))).colors = colorBlock2;
             float num4 = 0;
-            Color color2 = ((UnityEngine.UI.Graphic)(UnityEngine.UI.Text)debugBtn.GetComponentInChildren(typeof(UnityEngine.UI.Text))).color;
+            Color color2 = ((UnityEngine.UI.Text)debugBtn.GetComponentInChildren(typeof(UnityEngine.UI.Text))).color;
             float a4;
             color2.a = a4 = num4;
-            ((UnityEngine.UI.Graphic)(UnityEngine.UI.Text)debugBtn.GetComponentInChildren(typeof(UnityEngine.UI.Text))).color = color2;
+            ((UnityEngine.UI.Text)debugBtn.GetComponentInChildren(typeof(UnityEngine.UI.Text))).color = color2;
         }
         return;
     }

@@ -13,7 +13,7 @@ public class DestroyTimer : MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        start_sec = ((float)Time.time);
+        start_sec = Time.time;
         return;
     }
     public virtual void Update()

@@ -20,7 +20,7 @@ public class GetArea : MonoBehaviour
 		size_x = (int)(size_x * DeviceInfo.ResolutionWidth);
 		size_y = (int)(size_y * DeviceInfo.ResolutionHeight);
 		// Pinned to the bottom edge by the scaled height, whatever the screen size.
-		sy = (int)Screen.height - size_y;
+		sy = Screen.height - size_y;
 
 		sx2 = (int)(sx2 * DeviceInfo.ResolutionWidth);
 	}

@@ -14,7 +14,7 @@ public class HelpBtn : MonoBehaviour
   {
     // Icon cell in pixels measured from the texture's top-left; Start converts it to bottom-left
     // UV space.
-    uv = new Rect((float)640, (float)384, (float)64, (float)64);
+    uv = new Rect(640, 384, 64, 64);
   }
 
   public virtual void Start()
@@ -22,8 +22,8 @@ public class HelpBtn : MonoBehaviour
     tex = CommonObject.GetTexture();
     uv = Util.ConvLT2LB(uv, tex);
     // Placed at 90% across and 70% down the screen, sized 32 units scaled by device resolution.
-    pos.x = (float)((float)Screen.width * 0.9f);
-    pos.y = (float)((float)Screen.height * 0.7f);
+    pos.x = (float)Screen.width * 0.9f;
+    pos.y = (float)Screen.height * 0.7f;
 		pos.width = 32 * DeviceInfo.ResolutionWidth;
 		pos.height = 32 * DeviceInfo.ResolutionHeight;
   }
@@ -36,13 +36,13 @@ public class HelpBtn : MonoBehaviour
 
   public virtual void Update()
   {
-    if ((UnityEngine.Object)help != (UnityEngine.Object)null)
+    if (help != null)
     {
       // While the help overlay is open, all other input handling is skipped; once it closes, game
       // input is restored and the overlay is destroyed.
       if (OnceHelp.On()) return;
       ProjManage.SetGameInput();
-      UnityEngine.Object.Destroy((UnityEngine.Object)help);
+      UnityEngine.Object.Destroy(help);
     }
 
     if (Input.GetButtonDown("Fire1") && ProjManage.CheckMainGameInput() != 0 && !DebugGame.IsDebug())
@@ -50,13 +50,13 @@ public class HelpBtn : MonoBehaviour
       Vector3 mpos = Input.mousePosition;
       // Mouse y counts up from the bottom, while the GUI rect counts down from the top, so it is
       // flipped before the hit test.
-      mpos.y = (float)((float)Screen.height - mpos.y);
-      if (!((float)mpos.x < pos.x) && !((float)mpos.x > pos.x + pos.width) && !((float)mpos.y < pos.y) && !((float)mpos.y > pos.y + pos.height))
+      mpos.y = (float)Screen.height - mpos.y;
+      if (!(mpos.x < pos.x) && !(mpos.x > pos.x + pos.width) && !(mpos.y < pos.y) && !(mpos.y > pos.y + pos.height))
       {
         // Input mode is switched before the overlay spawns, so the icon is hidden and no second
         // tap opens another.
         ProjManage.SetOptionInput();
-        help = (OnceHelp)(object)UnityEngine.Object.Instantiate((UnityEngine.Object)help_prefab, Vector3.zero, Quaternion.identity);
+        help = (OnceHelp)UnityEngine.Object.Instantiate((UnityEngine.Object)help_prefab, Vector3.zero, Quaternion.identity);
       }
     }
   }

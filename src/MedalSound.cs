@@ -136,7 +136,7 @@ public class MedalSound : MonoBehaviour
         // The cast to UnityEngine.Object makes the comparison use Unity's overloaded equality. A
         // destroyed instance therefore counts as null too, and the same pattern guards every
         // static call below.
-        if((Object)(object)(MedalSound.snd) == (Object)null)
+        if((Object)MedalSound.snd == null)
         {
             MedalSound.soundObject = this.gameObject;
             // This looks up the component on the object that is just being kept, so snd and
@@ -172,7 +172,7 @@ public class MedalSound : MonoBehaviour
     /// </summary>
     public static void DestroySound()
     {
-        if((Object)(object)(MedalSound.snd) == (Object)null || (Object)(object)(MedalSound.soundObject) == (Object)null)
+        if((Object)MedalSound.snd == null || (Object)MedalSound.soundObject == null)
         {
             return;
         }
@@ -191,7 +191,7 @@ public class MedalSound : MonoBehaviour
         {
             return;
         }
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.bgm.Play();
         }
@@ -199,7 +199,7 @@ public class MedalSound : MonoBehaviour
 
     public static void TouchStartSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.touch_start.Play();
         }
@@ -207,7 +207,7 @@ public class MedalSound : MonoBehaviour
 
     public static void MenuSet()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.menu_set.Play();
         }
@@ -215,7 +215,7 @@ public class MedalSound : MonoBehaviour
 
     public static void MenuSel()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.menu_sel.Play();
         }
@@ -223,7 +223,7 @@ public class MedalSound : MonoBehaviour
 
     public static void MenuStart()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.start.Play();
         }
@@ -231,7 +231,7 @@ public class MedalSound : MonoBehaviour
 
     public static void MenuCall()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.menu_call.Play();
         }
@@ -239,7 +239,7 @@ public class MedalSound : MonoBehaviour
 
     public static void MenuOut()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.menu_out.Play();
         }
@@ -247,7 +247,7 @@ public class MedalSound : MonoBehaviour
 
     public static void ButtonMain()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.button_main.Play();
         }
@@ -255,7 +255,7 @@ public class MedalSound : MonoBehaviour
 
     public static void ButtonTab()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.button_tab.Play();
         }
@@ -263,7 +263,7 @@ public class MedalSound : MonoBehaviour
 
     public static void Register()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.register.Play();
         }
@@ -273,7 +273,7 @@ public class MedalSound : MonoBehaviour
     {
         // Plays the single-coin sound. While no instance exists, it is silent like the other
         // effects.
-        if((bool)MedalSound.snd && (Object)(object)(MedalSound.snd) != (Object)null)
+        if((bool)MedalSound.snd && (Object)MedalSound.snd != null)
         {
             MedalSound.snd.coin_get.Play();
         }
@@ -281,7 +281,7 @@ public class MedalSound : MonoBehaviour
 
     public static void CoinGets()
     {
-        if((bool)MedalSound.snd && (Object)(object)(MedalSound.snd) != (Object)null)
+        if((bool)MedalSound.snd && (Object)MedalSound.snd != null)
         {
             MedalSound.snd.coin_gets.Play();
         }
@@ -289,7 +289,7 @@ public class MedalSound : MonoBehaviour
 
     public static void CoinOut()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.coin_lost.Play();
         }
@@ -297,7 +297,7 @@ public class MedalSound : MonoBehaviour
 
     public static void PrizeGet()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.prize_get.Play();
         }
@@ -305,7 +305,7 @@ public class MedalSound : MonoBehaviour
 
     public static void BonusPrizeGet()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.bonus_prize_get.Play();
         }
@@ -313,7 +313,7 @@ public class MedalSound : MonoBehaviour
 
     public static void BonusPrizeLost()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.bonus_prize_lost.Play();
         }
@@ -321,7 +321,7 @@ public class MedalSound : MonoBehaviour
 
     public static void PrizeHitFall()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.prize_hitfall.Play();
         }
@@ -329,7 +329,7 @@ public class MedalSound : MonoBehaviour
 
     public static void BonusPrizeWHit()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.bonus_prize_whit.Play();
         }
@@ -337,7 +337,7 @@ public class MedalSound : MonoBehaviour
 
     public static void GetGiftOfCoin()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.gift_of_coin.Play();
         }
@@ -345,7 +345,7 @@ public class MedalSound : MonoBehaviour
 
     public static void OrbGet()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.orb_get.Play();
         }
@@ -353,7 +353,7 @@ public class MedalSound : MonoBehaviour
 
     public static void MedalKnightGet()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.medal_knight_get.Play();
         }
@@ -361,7 +361,7 @@ public class MedalSound : MonoBehaviour
 
     public static void MedalBishopGet()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.medal_bishop_get.Play();
         }
@@ -369,7 +369,7 @@ public class MedalSound : MonoBehaviour
 
     public static void MedalBraveGet()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.medal_brave_get.Play();
         }
@@ -377,7 +377,7 @@ public class MedalSound : MonoBehaviour
 
     public static void BonusMedal()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.medal_bonus.Play();
         }
@@ -385,7 +385,7 @@ public class MedalSound : MonoBehaviour
 
     public static void BonusExp()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.medal_exp.Play();
         }
@@ -393,7 +393,7 @@ public class MedalSound : MonoBehaviour
 
     public static void LevelUp()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.levelup.Play();
         }
@@ -401,7 +401,7 @@ public class MedalSound : MonoBehaviour
 
     public static void CoinRev()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.coin_rev.Play();
         }
@@ -409,7 +409,7 @@ public class MedalSound : MonoBehaviour
 
     public static void NoCoinShoot()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.medal_noshoot.Play();
         }
@@ -417,7 +417,7 @@ public class MedalSound : MonoBehaviour
 
     public static void MedalPosUP()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.medal_powup.Play();
         }
@@ -425,7 +425,7 @@ public class MedalSound : MonoBehaviour
 
     public static void PusherStart()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.pusher_start.Play();
         }
@@ -433,7 +433,7 @@ public class MedalSound : MonoBehaviour
 
     public static void PrizeSlow()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.prize_slow.Play();
         }
@@ -441,7 +441,7 @@ public class MedalSound : MonoBehaviour
 
     public static void CoinShoot()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.coin_shoot.Play();
         }
@@ -449,7 +449,7 @@ public class MedalSound : MonoBehaviour
 
     public static void CoinPowShoot()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.coin_powshoot.Play();
         }
@@ -457,7 +457,7 @@ public class MedalSound : MonoBehaviour
 
     public static void Tap()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.tap.Play();
         }
@@ -465,7 +465,7 @@ public class MedalSound : MonoBehaviour
 
     public static void Slide()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.slide.Play();
         }
@@ -473,7 +473,7 @@ public class MedalSound : MonoBehaviour
 
     public static void CoinWallHit()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.coin_whit.Play();
         }
@@ -481,7 +481,7 @@ public class MedalSound : MonoBehaviour
 
     public static void CoinPrizeHit()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.coin_prizehit.Play();
         }
@@ -489,7 +489,7 @@ public class MedalSound : MonoBehaviour
 
     public static void CoinPrizeHitHPO()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.coin_prizehit_hpo.Play();
         }
@@ -497,7 +497,7 @@ public class MedalSound : MonoBehaviour
 
     public static void VacumStart()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.vacum_st.Play();
         }
@@ -505,7 +505,7 @@ public class MedalSound : MonoBehaviour
 
     public static void VacumAb()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.vacum_ab.Play();
         }
@@ -513,7 +513,7 @@ public class MedalSound : MonoBehaviour
 
     public static void Tunami1()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.tunami_1.Play();
         }
@@ -521,7 +521,7 @@ public class MedalSound : MonoBehaviour
 
     public static void Tunami2()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.tunami_2.Play();
         }
@@ -538,11 +538,11 @@ public class MedalSound : MonoBehaviour
         {
             return;
         }
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.bgm_state = 1;
         }
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.bgm_req = 0;
         }
@@ -557,11 +557,11 @@ public class MedalSound : MonoBehaviour
         {
             return;
         }
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.bgm_state = 1;
         }
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.bgm_req = 1;
         }
@@ -577,7 +577,7 @@ public class MedalSound : MonoBehaviour
         {
             return;
         }
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.BGMStop();
         }
@@ -592,7 +592,7 @@ public class MedalSound : MonoBehaviour
         {
             return;
         }
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.BGMReplay();
         }
@@ -600,7 +600,7 @@ public class MedalSound : MonoBehaviour
 
     public static void PowerOfSea()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.power_of_sea.Play();
         }
@@ -608,7 +608,7 @@ public class MedalSound : MonoBehaviour
 
     public static void PowerOfTheEarth()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.power_of_the_earth.Play();
         }
@@ -616,7 +616,7 @@ public class MedalSound : MonoBehaviour
 
     public static void CoinShowerSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.coin_shower.Play();
         }
@@ -624,7 +624,7 @@ public class MedalSound : MonoBehaviour
 
     public static void PowerOfLighting()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.pol_shot.Play();
         }
@@ -635,7 +635,7 @@ public class MedalSound : MonoBehaviour
     /// </summary>
     public static void BonusCoinGetSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.bonus_prize_get.Play();
         }
@@ -646,7 +646,7 @@ public class MedalSound : MonoBehaviour
         // This source, like the others checked in the same way below, may be left unassigned in
         // the Inspector. A missing clip then means silence instead of an exception. The sources
         // without this check must be assigned.
-        if((Object)(object)(MedalSound.snd) != (Object)null && (Object)(object)(MedalSound.snd.touch_to_start) != (Object)null)
+        if((Object)MedalSound.snd != null && (Object)MedalSound.snd.touch_to_start != null)
         {
             MedalSound.snd.touch_to_start.Play();
         }
@@ -654,7 +654,7 @@ public class MedalSound : MonoBehaviour
 
     public static void CoinRecoveyrSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null && (Object)(object)(MedalSound.snd.coin_recovery) != (Object)null)
+        if((Object)MedalSound.snd != null && (Object)MedalSound.snd.coin_recovery != null)
         {
             MedalSound.snd.coin_recovery.Play();
         }
@@ -662,7 +662,7 @@ public class MedalSound : MonoBehaviour
 
     public static void CurtainCloseSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null && (Object)(object)(MedalSound.snd.curtain_close) != (Object)null)
+        if((Object)MedalSound.snd != null && (Object)MedalSound.snd.curtain_close != null)
         {
             MedalSound.snd.curtain_close.Play();
         }
@@ -670,7 +670,7 @@ public class MedalSound : MonoBehaviour
 
     public static void CuratinOpenSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null && (Object)(object)(MedalSound.snd.curtain_open) != (Object)null)
+        if((Object)MedalSound.snd != null && (Object)MedalSound.snd.curtain_open != null)
         {
             MedalSound.snd.curtain_open.Play();
         }
@@ -678,7 +678,7 @@ public class MedalSound : MonoBehaviour
 
     public static void KaizokuJumpSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null && (Object)(object)(MedalSound.snd.kaizoku_jamp) != (Object)null)
+        if((Object)MedalSound.snd != null && (Object)MedalSound.snd.kaizoku_jamp != null)
         {
             MedalSound.snd.kaizoku_jamp.Play();
             Debug.Log("Play kaizoku_jamp");
@@ -687,7 +687,7 @@ public class MedalSound : MonoBehaviour
 
     public static void KaizokuFallSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null && (Object)(object)(MedalSound.snd.kaizoku_fall) != (Object)null)
+        if((Object)MedalSound.snd != null && (Object)MedalSound.snd.kaizoku_fall != null)
         {
             MedalSound.snd.kaizoku_fall.Play();
         }
@@ -695,7 +695,7 @@ public class MedalSound : MonoBehaviour
 
     public static void StageStartSe(int stage_id)
     {
-        if((Object)(object)(MedalSound.snd) == (Object)null)
+        if((Object)MedalSound.snd == null)
         {
             return;
         }
@@ -711,7 +711,7 @@ public class MedalSound : MonoBehaviour
 
     public static void BattleCallSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_battle_call.Play();
         }
@@ -719,7 +719,7 @@ public class MedalSound : MonoBehaviour
 
     public static void StartCallSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_start_call.Play();
         }
@@ -727,7 +727,7 @@ public class MedalSound : MonoBehaviour
 
     public static void YouWinCallSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_youwin_call.Play();
         }
@@ -735,7 +735,7 @@ public class MedalSound : MonoBehaviour
 
     public static void SoldierAttackSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_soldier_attack.Play();
         }
@@ -743,7 +743,7 @@ public class MedalSound : MonoBehaviour
 
     public static void KnightAttackSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_knight_attack.Play();
         }
@@ -751,7 +751,7 @@ public class MedalSound : MonoBehaviour
 
     public static void BishopAttackSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_bishop_attack.Play();
         }
@@ -759,7 +759,7 @@ public class MedalSound : MonoBehaviour
 
     public static void BraveAttackSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_brave_attack.Play();
         }
@@ -767,7 +767,7 @@ public class MedalSound : MonoBehaviour
 
     public static void AttackCritical()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_attack_critical.Play();
         }
@@ -775,7 +775,7 @@ public class MedalSound : MonoBehaviour
 
     public static void AttackEnd()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_attack_end.Play();
         }
@@ -783,7 +783,7 @@ public class MedalSound : MonoBehaviour
 
     public static void GodEndSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_god_end.Play();
         }
@@ -791,7 +791,7 @@ public class MedalSound : MonoBehaviour
 
     public static void GodRevivalSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_god_revival.Play();
         }
@@ -799,7 +799,7 @@ public class MedalSound : MonoBehaviour
 
     public static void HadesDamageSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_hades_damage.Play();
         }
@@ -807,7 +807,7 @@ public class MedalSound : MonoBehaviour
 
     public static void HadesEndSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_hades_end.Play();
         }
@@ -815,7 +815,7 @@ public class MedalSound : MonoBehaviour
 
     public static void HadesLaughSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_hades_laugh.Play();
         }
@@ -823,7 +823,7 @@ public class MedalSound : MonoBehaviour
 
     public static void HadesShortBreathedSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_hades_short_breathed.Play();
         }
@@ -831,7 +831,7 @@ public class MedalSound : MonoBehaviour
 
     public static void MedousaDamageSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_medousa_damage.Play();
         }
@@ -839,7 +839,7 @@ public class MedalSound : MonoBehaviour
 
     public static void MedousaEndSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_medousa_end.Play();
         }
@@ -847,7 +847,7 @@ public class MedalSound : MonoBehaviour
 
     public static void MedousaLaughSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_medousa_laugh.Play();
         }
@@ -855,7 +855,7 @@ public class MedalSound : MonoBehaviour
 
     public static void MedousaShortBreathedSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_medousa_short_breathed.Play();
         }
@@ -863,7 +863,7 @@ public class MedalSound : MonoBehaviour
 
     public static void DragonDamageSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_dragon_damage.Play();
         }
@@ -871,7 +871,7 @@ public class MedalSound : MonoBehaviour
 
     public static void DragonEndSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_dragon_end.Play();
         }
@@ -879,7 +879,7 @@ public class MedalSound : MonoBehaviour
 
     public static void DragonLaughSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_dragon_laugh.Play();
         }
@@ -887,7 +887,7 @@ public class MedalSound : MonoBehaviour
 
     public static void DragonShortBreadhedSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_dragon_short_breathed.Play();
         }
@@ -895,7 +895,7 @@ public class MedalSound : MonoBehaviour
 
     public static void ApolonDamageSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_apolon_damage.Play();
         }
@@ -903,7 +903,7 @@ public class MedalSound : MonoBehaviour
 
     public static void ApolonEndSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_apolon_end.Play();
         }
@@ -911,7 +911,7 @@ public class MedalSound : MonoBehaviour
 
     public static void ApolonLaughSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_apolon_laugh.Play();
         }
@@ -919,7 +919,7 @@ public class MedalSound : MonoBehaviour
 
     public static void ApolonShortBreadhedSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_apolon_short_breathed.Play();
         }
@@ -927,7 +927,7 @@ public class MedalSound : MonoBehaviour
 
     public static void ZeusDamageSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_zeus_damage.Play();
         }
@@ -935,7 +935,7 @@ public class MedalSound : MonoBehaviour
 
     public static void ZeusEndSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_zeus_end.Play();
         }
@@ -943,7 +943,7 @@ public class MedalSound : MonoBehaviour
 
     public static void ZeusLaughSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_zeus_laugh.Play();
         }
@@ -951,7 +951,7 @@ public class MedalSound : MonoBehaviour
 
     public static void ZeusShortBreadedSe()
     {
-        if((Object)(object)(MedalSound.snd) != (Object)null)
+        if((Object)MedalSound.snd != null)
         {
             MedalSound.snd.btl_zeus_short_breathed.Play();
         }

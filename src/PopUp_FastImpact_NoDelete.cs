@@ -28,13 +28,13 @@ public class PopUp_FastImpact_NoDelete : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		mat = (CommonObject.GetMaterial() as UnityEngine.Material);
-		tex = (CommonObject.GetTexture() as UnityEngine.Texture);
+		mat = CommonObject.GetMaterial();
+		tex = CommonObject.GetTexture();
 		rect.x = (pos.x * (float)UnityEngine.Screen.width);
 		rect.y = (pos.y * (float)UnityEngine.Screen.height);
 		rect.width = ((float)UnityEngine.Screen.width * scl_x);
 		// uv must have a non-zero width, because it divides the height.
-		rect.height = (rect.width * (((float)uv.height) / ((float)uv.width)));
+		rect.height = (rect.width * (uv.height / uv.width));
 		rect.x = (rect.x - (rect.width * 0.5f));
 		rect.y = (rect.y - (rect.height * 0.5f));
 		uv = Util.ConvLT2LB(uv, tex);
@@ -62,10 +62,10 @@ public class PopUp_FastImpact_NoDelete : MonoBehaviour
 	{
 		switch (state) {
 		case 0:
-			vib_ofs.x = (System.Single)UnityEngine.Random.Range(-vib_num, vib_num);
-			vib_ofs.y = (System.Single)UnityEngine.Random.Range(-vib_num, vib_num);
+			vib_ofs.x = UnityEngine.Random.Range(-vib_num, vib_num);
+			vib_ofs.y = UnityEngine.Random.Range(-vib_num, vib_num);
 			vib_num *= 0.8f;
-			sec = (float)((float)sec - UnityEngine.Time.deltaTime);
+			sec = sec - UnityEngine.Time.deltaTime;
 			if (sec <= 0)
 				{
 					vib_ofs = UnityEngine.Vector2.zero;

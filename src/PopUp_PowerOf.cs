@@ -32,10 +32,10 @@ public class PopUp_PowerOf : MonoBehaviour
 
 	public virtual void Start()
 	{
-		mat = (CommonObject.GetMaterial() as UnityEngine.Material);
-		tex = (CommonObject.GetTexture() as UnityEngine.Texture);
+		mat = CommonObject.GetMaterial();
+		tex = CommonObject.GetTexture();
 		size.x = ((float)UnityEngine.Screen.width * scl_x);
-		size.y = (size.x * (((float)uv.height) / ((float)uv.width)));
+		size.y = (size.x * (uv.height / uv.width));
 		uv = Util.ConvLT2LB(uv, tex);
 		state = 0;
 		// Keeps the screen-fraction Y, because OnGUI recomputes pos_y from it every repaint.
@@ -74,10 +74,10 @@ public class PopUp_PowerOf : MonoBehaviour
 	{
 		switch (state) {
 		case 0:
-			sec = (float)((float)sec - UnityEngine.Time.deltaTime);
+			sec = sec - UnityEngine.Time.deltaTime;
 			// A spring toward scale 1: the impulse is 0.8 times the gap and velocity keeps 35% per
 			// step, giving an overshoot and settle.
-			vx += ((float)(1f - size_scale) * 0.8f);
+			vx += ((1f - size_scale) * 0.8f);
 			size_scale += vx;
 			scl_y += vx;
 			vx *= 0.35f;
@@ -88,10 +88,10 @@ public class PopUp_PowerOf : MonoBehaviour
 				};
 			break;
 		case 1:
-			sec = (float)((float)sec - UnityEngine.Time.deltaTime);
+			sec = sec - UnityEngine.Time.deltaTime;
 			// Collapses over 0.2 s on a cubic curve; for example, halfway gives 0.5 cubed, which
 			// is 0.125.
-			size_scale = (float)((float)sec / (float)0.2f);
+			size_scale = sec / 0.2f;
 			size_scale *= size_scale * size_scale;
 			if (sec <= 0)
 				{

@@ -36,11 +36,11 @@ public class PopUp_Vibration : MonoBehaviour
 
 	public virtual void Start()
 	{
-		mat = (CommonObject.GetMaterial() as UnityEngine.Material);
-		mat_add = (CommonObject.GetMaterialAdditive() as UnityEngine.Material);
-		tex = (CommonObject.GetTexture() as UnityEngine.Texture);
+		mat = CommonObject.GetMaterial();
+		mat_add = CommonObject.GetMaterialAdditive();
+		tex = CommonObject.GetTexture();
 		size.x = ((float)UnityEngine.Screen.width * scl_x);
-		size.y = (size.x * (((float)uv.height) / ((float)uv.width)));
+		size.y = (size.x * (uv.height / uv.width));
 		color = UnityEngine.Color.white;
 		uv = Util.ConvLT2LB(uv, tex);
 		state = 0;
@@ -60,7 +60,7 @@ public class PopUp_Vibration : MonoBehaviour
 		if ((UnityEngine.Event.current.type == UnityEngine.EventType.Repaint))
 			{
 				// Recentres each repaint so the horizontal open grows from the middle.
-				pos_x = ((float)((float)UnityEngine.Screen.width * def_pos_x) - ((float)(float)UnityEngine.Screen.width * scl_x) * size_x * 0.5f);
+				pos_x = (((float)UnityEngine.Screen.width * def_pos_x) - ((float)UnityEngine.Screen.width * scl_x) * size_x * 0.5f);
 				UnityEngine.Rect ll = new UnityEngine.Rect(pos_x, pos_y, (size.x * size_x), size.y);
 				// Full opacity uses the normal material; fading switches to the additive material
 				// with color.
@@ -81,7 +81,7 @@ public class PopUp_Vibration : MonoBehaviour
 		case 0:
 			sec -= UnityEngine.Time.deltaTime;
 			// Width rises linearly from 0 to 1 over open_sec and is clamped to 1 at the end.
-			size_x = ((float)((float)open_sec - (float)sec) * (float)inv_open_sec);
+			size_x = ((open_sec - sec) * inv_open_sec);
 			if (sec <= 0)
 				{
 					size_x = 1;
@@ -91,7 +91,7 @@ public class PopUp_Vibration : MonoBehaviour
 				};
 			break;
 		case 1:
-			sec = (float)((float)sec - UnityEngine.Time.deltaTime);
+			sec = sec - UnityEngine.Time.deltaTime;
 			if (sec <= 0)
 				{
 					state++;
@@ -100,13 +100,13 @@ public class PopUp_Vibration : MonoBehaviour
 				};
 			break;
 		case 2:
-			sec = (float)((float)sec - UnityEngine.Time.deltaTime);
+			sec = sec - UnityEngine.Time.deltaTime;
 			// Alpha follows the remaining time, but only below 0.5 does it reach color, so it
 			// drops from about 0.5 to 0 and the object is destroyed past zero.
-			alpha = (float)sec;
+			alpha = sec;
 			if (alpha < 0.5f)
 				{
-					color.a = (System.Single)alpha;
+					color.a = alpha;
 				};
 			if (color.a < 0)
 				{

@@ -36,11 +36,11 @@ public class PopUp_ZoomIN_PRIZEBONUS : MonoBehaviour
 
 	public virtual void Start()
 	{
-		mat_add = (CommonObject.GetMaterialAdditive() as UnityEngine.Material);
-		mat = (CommonObject.GetMaterial() as UnityEngine.Material);
-		tex = (CommonObject.GetTexture() as UnityEngine.Texture);
+		mat_add = CommonObject.GetMaterialAdditive();
+		mat = CommonObject.GetMaterial();
+		tex = CommonObject.GetTexture();
 		target_scl.x = ((float)UnityEngine.Screen.width * scl_x);
-		target_scl.y = (target_scl.x * (((float)uv.height) / ((float)uv.width)));
+		target_scl.y = (target_scl.x * (uv.height / uv.width));
 		uv = Util.ConvLT2LB(uv, tex);
 		after_image = ((PopUp_AfterImage)this.GetComponent(typeof(PopUp_AfterImage)));
 		after_image.Use(true);
@@ -81,11 +81,11 @@ public class PopUp_ZoomIN_PRIZEBONUS : MonoBehaviour
 			sec += 0.02f;
 			// A quartic ease-in: scale equals target_size times (sec/time_max)^4; at half time it
 			// is 1/16.
-			scale = (float)((float)((float)((float)((float)sec * (float)sec) * (float)sec) * (float)sec) / (float)((float)((float)((float)((float)time_max * (float)time_max) * (float)time_max) * (float)time_max))) * target_size;
+			scale = (sec * sec * sec * sec / (time_max * time_max * time_max * time_max)) * target_size;
 			if (sec > time_max)
 				{
 					state++;
-					scale = (System.Single)target_size;
+					scale = target_size;
 					sec = 1;
 					// The trail only shows during the zoom in.
 					after_image.Use(false);
@@ -107,10 +107,10 @@ public class PopUp_ZoomIN_PRIZEBONUS : MonoBehaviour
 			alpha = 1 - sec / time_max;
 			if (alpha < 0.5f)
 				{
-					color.a = (System.Single)alpha;
+					color.a = alpha;
 				};
 			// Keeps growing past the target while fading, ending near twice the size.
-			scale = (float)((float)target_size + (float)sec * (float)sec * (float)sec * (float)sec / (float)((float)((float)((float)((float)time_max * (float)time_max) * (float)time_max) * (float)time_max))) * target_size;
+			scale = (target_size + sec * sec * sec * sec / (time_max * time_max * time_max * time_max)) * target_size;
 			if (color.a < 0)
 				{
 					UnityEngine.Object.Destroy(gameObject);

@@ -98,7 +98,7 @@ public class StoreBtn : MonoBehaviour
 	public virtual void PushWait()
 	{
 		this.tim -= UnityEngine.Time.deltaTime;
-		if (!((float)this.tim > 0f))
+		if (!(this.tim > 0f))
 		{
 			this.push_flg = 1;
 			this.state = 3;
