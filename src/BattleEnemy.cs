@@ -171,8 +171,7 @@ public class BattleEnemy : MonoBehaviour
                 movtim += Time.deltaTime * 1.00f;
                 // Eases x from stpos toward defpos over `duration` seconds. A final snap to defpos
                 // removes the overshoot left by the curve.
-                float diff_pos = easeOutBack(movtim, stpos.x, stmovdiff, duration, 0);
-                float next_pos = diff_pos;
+                float next_pos = easeOutBack(movtim, stpos.x, stmovdiff, duration, 0);
                 var posm = this.transform.localPosition;
                 posm.x = next_pos;
                 this.transform.localPosition = posm;
@@ -535,13 +534,11 @@ public class BattleEnemy : MonoBehaviour
         float rt = t / (d / 2);
         if (rt < 1) {
             s *= 1.525f;
-            float ss1 = c / 2 * (rt * rt * ((s + 1) * rt - s)) + b;
-            return ss1;
+            return c / 2 * (rt * rt * ((s + 1) * rt - s)) + b;
         }
         s *= 1.525f;
         rt -= 2;
-        float ss2 = c / 2 * (rt * rt * ((s + 1) * rt + s) + 2) + b;
-        return ss2;
+        return c / 2 * (rt * rt * ((s + 1) * rt + s) + 2) + b;
     }
 
     // 指定したモデルのみアクティブにする

@@ -10,12 +10,12 @@ public class CycloneMover : MonoBehaviour
 	}
 	public virtual void FixedUpdate()
 	{
-		Vector3 vector = this.vcm_tgt - base.transform.position;
-		vector.Normalize();
+		Vector3 dir = this.vcm_tgt - base.transform.position;
+		dir.Normalize();
 		ParticleAnimator particleAnimator = (ParticleAnimator)base.gameObject.GetComponent(typeof(ParticleAnimator));
 		// The force is added on every fixed step, so the pull toward the target keeps growing over
 		// the particle's life.
-		particleAnimator.force += vector * 15f;
+		particleAnimator.force += dir * 15f;
 		this.time += UnityEngine.Time.deltaTime;
 		// Each particle object lives about 1.5 seconds and then destroys itself.
 		if (!(this.time <= 1.5f))

@@ -134,47 +134,38 @@ public class DebugGame : MonoBehaviour
         {
             text.text = "ボタン\n表示";
             invisible = false;
-            float num = 0.5f;
             // ColorBlock and Color are structs, so they are copied, edited, then assigned back.
             UnityEngine.UI.ColorBlock colorBlock = ((UnityEngine.UI.Button)debugBtn.GetComponent(typeof(UnityEngine.UI.Button))).colors;
             Color normalColor = colorBlock.normalColor;
-            float a;
-            normalColor.a = a = num;
+            normalColor.a = 0.5f;
             colorBlock.normalColor = normalColor;
             ((UnityEngine.UI.Button)debugBtn.GetComponent(typeof(UnityEngine.UI.Button))).colors = colorBlock;
-            float num2 = 0.5f;
             Color color = ((UnityEngine.UI.Text)debugBtn.GetComponentInChildren(typeof(UnityEngine.UI.Text))).color;
-            float a2;
-            color.a = a2 = num2;
+            color.a = 0.5f;
             ((UnityEngine.UI.Text)debugBtn.GetComponentInChildren(typeof(UnityEngine.UI.Text))).color = color;
         }
         else
         {
             text.text = "ボタン\n非表示";
             invisible = true;
-            float num3 = 0;
             UnityEngine.UI.ColorBlock colorBlock2 = ((UnityEngine.UI.Button)debugBtn.GetComponent(typeof(UnityEngine.UI.Button))).colors;
             Color normalColor2 = colorBlock2.normalColor;
-            float a3;
-            normalColor2.a = a3 = num3;
+            normalColor2.a = 0;
             colorBlock2.normalColor = normalColor2;
             ((UnityEngine.UI.Button)debugBtn.GetComponent(typeof(UnityEngine.UI.Button))).colors = colorBlock2;
-            float num4 = 0;
             Color color2 = ((UnityEngine.UI.Text)debugBtn.GetComponentInChildren(typeof(UnityEngine.UI.Text))).color;
-            float a4;
-            color2.a = a4 = num4;
+            color2.a = 0;
             ((UnityEngine.UI.Text)debugBtn.GetComponentInChildren(typeof(UnityEngine.UI.Text))).color = color2;
         }
         return;
     }
     public virtual void Bot()
     {
-        bool value = true;
         UnityEngine.UI.Text text = null;
         text = (UnityEngine.UI.Text)botBtn.GetComponentInChildren(typeof(UnityEngine.UI.Text));
         // The time scale is refreshed from the dropdown each time bot mode is toggled.
         BotScale();
-        if (botOn == value)
+        if (botOn)
         {
             botOn = false;
             text.text = "Bot Off";
@@ -213,14 +204,13 @@ public class DebugGame : MonoBehaviour
     }
     public virtual void OnEnemyBaseHP()
     {
-        bool value = true;
         UnityEngine.UI.InputField inputField = null;
         inputField = (UnityEngine.UI.InputField)enemyBaseHP.GetComponent(typeof(UnityEngine.UI.InputField));
         // The HP value is applied before the toggle, and the field text is then replaced with a
         // label, so the next press parses that label instead of a number.
         baseHp = UnityBuiltins.parseInt(inputField.text);
         BattleManage.DebugHP(UnityBuiltins.parseInt(inputField.text));
-        if (baseHpOn == value)
+        if (baseHpOn)
         {
             baseHpOn = false;
             inputField.text = "敵のベースHP標準";
@@ -285,16 +275,16 @@ public class DebugGame : MonoBehaviour
     {
         PopUpManage2.CreatePopUp(1);
         MedalSound.BonusExp();
-        int num = 10;
-        float num2 = 0.2f;
+        int baseExp = 10;
+        float levelRate = 0.2f;
         // Worked example: at level 10, 10 + 10*0.2 = 12; with a medal bonus of 3 or more, 12 + 3.6
         // truncates to 15.
-        int num3 = (int)(num + Exp.GetLevel() * num2);
+        int expGain = (int)(baseExp + Exp.GetLevel() * levelRate);
         int medalBonus = PrizeManage.GetMedalBonus();
-        if (medalBonus >= 3) num3 = (int)(num3 + num3 * 0.3f);
-        else if (medalBonus >= 1) num3 = (int)(num3 + num3 * 0.15f);
+        if (medalBonus >= 3) expGain = (int)(expGain + expGain * 0.3f);
+        else if (medalBonus >= 1) expGain = (int)(expGain + expGain * 0.15f);
         Score.ScoreCount(1);
-        Exp.ExpCount(num3);
+        Exp.ExpCount(expGain);
         return;
     }
     /// <summary>
@@ -302,26 +292,26 @@ public class DebugGame : MonoBehaviour
     /// </summary>
     public virtual void OnExpLv2()
     {
-        int num = 20;
-        float num2 = 0.5f;
-        int num3 = (int)(num + Exp.GetLevel() * num2);
+        int baseExp = 20;
+        float levelRate = 0.5f;
+        int expGain = (int)(baseExp + Exp.GetLevel() * levelRate);
         int medalBonus = PrizeManage.GetMedalBonus();
-        if (medalBonus >= 3) num3 = (int)(num3 + num3 * 0.3f);
-        else if (medalBonus >= 1) num3 = (int)(num3 + num3 * 0.15f);
+        if (medalBonus >= 3) expGain = (int)(expGain + expGain * 0.3f);
+        else if (medalBonus >= 1) expGain = (int)(expGain + expGain * 0.15f);
         Score.ScoreCount(1);
-        Exp.ExpCount(num3);
+        Exp.ExpCount(expGain);
         return;
     }
     public virtual void OnExpLv3()
     {
-        int num = 30;
-        float num2 = 0.8f;
-        int num3 = (int)(num + Exp.GetLevel() * num2);
+        int baseExp = 30;
+        float levelRate = 0.8f;
+        int expGain = (int)(baseExp + Exp.GetLevel() * levelRate);
         int medalBonus = PrizeManage.GetMedalBonus();
-        if (medalBonus >= 3) num3 = (int)(num3 + num3 * 0.3f);
-        else if (medalBonus >= 1) num3 = (int)(num3 + num3 * 0.15f);
+        if (medalBonus >= 3) expGain = (int)(expGain + expGain * 0.3f);
+        else if (medalBonus >= 1) expGain = (int)(expGain + expGain * 0.15f);
         Score.ScoreCount(1);
-        Exp.ExpCount(num3);
+        Exp.ExpCount(expGain);
         return;
     }
     public virtual void OnPrise1()

@@ -171,17 +171,15 @@ public class MyPirate : MonoBehaviour{
 	{
 		// The pick is repeated until it differs from the last one used by any pirate, since
 		// knanimno is static. This relies on there being at least two clips.
-		int a = 0;
-		bool b = true;
-		while (b) {
-			a = (int)(Random.value * kndownanim.Length);
-			if (a >= kndownanim.Length) a = kndownanim.Length - 1;
-			bool c = a != MyPirate.knanimno;
-			if (c)
+		int anim_no = 0;
+		while (true) {
+			anim_no = (int)(Random.value * kndownanim.Length);
+			if (anim_no >= kndownanim.Length) anim_no = kndownanim.Length - 1;
+			if (anim_no != MyPirate.knanimno)
 				break;
 		}
-		MyPirate.knanimno = a;
-		_animator.Play( kndownanim[a] );
+		MyPirate.knanimno = anim_no;
+		_animator.Play( kndownanim[anim_no] );
 	}
 
 

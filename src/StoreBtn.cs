@@ -58,16 +58,16 @@ public class StoreBtn : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		int num = this.state;
-		if (num == 1)
+		int cur_state = this.state;
+		if (cur_state == 1)
 		{
 			this.PushBtn();
 		}
-		else if (num == 2)
+		else if (cur_state == 2)
 		{
 			this.PushWait();
 		}
-		else if (num == 3)
+		else if (cur_state == 3)
 		{
 			this.BtnClear();
 		}
@@ -76,14 +76,14 @@ public class StoreBtn : MonoBehaviour
 	{
 		if (UnityEngine.Input.GetButtonDown("Fire1") && ProjManage.CheckMainGameInput() != 0 && !DebugGame.IsDebug())
 		{
-			Vector3 vector = new Vector3();
-			vector = UnityEngine.Input.mousePosition;
-			vector.y = (float)Screen.height - vector.y;
-			int num = this.sx + this.t_offx;
-			int num2 = this.sy + this.t_offy;
+			Vector3 mpos = new Vector3();
+			mpos = UnityEngine.Input.mousePosition;
+			mpos.y = (float)Screen.height - mpos.y;
+			int hit_x = this.sx + this.t_offx;
+			int hit_y = this.sy + this.t_offy;
 			// Same inset hit box as the prize button. The top and bottom are both trimmed by
 			// t_offy.
-			if (!((float)num > vector.x) && !((float)(num + (this.size_x - this.t_offx)) < vector.x) && !((float)num2 > vector.y) && !((float)(num2 + (this.size_y - this.t_offy * 2)) < vector.y))
+			if (!((float)hit_x > mpos.x) && !((float)(hit_x + (this.size_x - this.t_offx)) < mpos.x) && !((float)hit_y > mpos.y) && !((float)(hit_y + (this.size_y - this.t_offy * 2)) < mpos.y))
 			{
 				MedalSound.ButtonMain();
 				this.state = 2;
@@ -119,11 +119,11 @@ public class StoreBtn : MonoBehaviour
 	/// </summary>
 	public virtual Vector3 GetBtnCenter()
 	{
-		Vector3 vector = new Vector3();
-		vector.x = (float)this.sx + (float)this.size_x * 0.75f;
-		vector.y = (float)this.sy + (float)this.size_y * 0.5f;
-		vector.y = Screen.height - vector.y;
-		return vector;
+		Vector3 center = new Vector3();
+		center.x = (float)this.sx + (float)this.size_x * 0.75f;
+		center.y = (float)this.sy + (float)this.size_y * 0.5f;
+		center.y = Screen.height - center.y;
+		return center;
 	}
 	public virtual void Main()
 	{
