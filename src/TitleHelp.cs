@@ -40,7 +40,7 @@ public class TitleHelp : MonoBehaviour
 		snd_in.Play ();
 		ProjManage.SetHelpInput();
 
-		if (DeviceInfo.Language() == 0) helpUI = GameObject.Instantiate<GameObject> (helpUIPrefab);
+		if (DeviceInfo.Language() == LanguageDefin.Japanese) helpUI = GameObject.Instantiate<GameObject> (helpUIPrefab);
 		else helpUI = GameObject.Instantiate<GameObject> (helpUIEnPrefab);
 		GameObject canvasObj;
 		canvasObj = GameObject.Find ("/TitleUI/Canvas");
@@ -54,7 +54,7 @@ public class TitleHelp : MonoBehaviour
     Button helpbtn = helpUI.GetComponentInChildren (typeof(Button)) as Button;
     helpbtn.onClick.AddListener(HelpClose);
 
-    if (DeviceInfo.Language() == 0) helpbtn = (Button)GameObject.Find("/TitleUI/Canvas/ui01_help(Clone)/bg").AddComponent(typeof(Button));
+    if (DeviceInfo.Language() == LanguageDefin.Japanese) helpbtn = (Button)GameObject.Find("/TitleUI/Canvas/ui01_help(Clone)/bg").AddComponent(typeof(Button));
     else helpbtn = (Button)GameObject.Find("/TitleUI/Canvas/ui01_help_en(Clone)/bg").AddComponent(typeof(Button));
     helpbtn.onClick.AddListener(HelpClose);
 
