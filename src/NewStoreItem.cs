@@ -80,7 +80,7 @@ public class NewStoreItem : MonoBehaviour {
 						SetEnable(false);
 						DateTime time_buff = NewStoreUI.GetShopTimeStamp(index).AddHours(4);
 						TimeSpan time_calc = time_buff - DateTime.Now;
-						if(DeviceInfo.Language() == 0) time_text.text = "あと"+time_calc.Hours+"時間"+time_calc.Minutes+"分";
+						if(DeviceInfo.Language() == LanguageDefin.Japanese) time_text.text = "あと"+time_calc.Hours+"時間"+time_calc.Minutes+"分";
 						else	time_text.text = time_calc.Hours+"h "+time_calc.Minutes+"m";
 					}
 		

@@ -37,7 +37,7 @@ public class OnceHelp : MonoBehaviour
     if (snd_in != null) snd_in.Play();
     ProjManage.SetHelpInput();
 
-		if (DeviceInfo.Language() == 0) helpUI = GameObject.Instantiate<GameObject> (helpUIPrefab);
+		if (DeviceInfo.Language() == LanguageDefin.Japanese) helpUI = GameObject.Instantiate<GameObject> (helpUIPrefab);
       else helpUI = GameObject.Instantiate<GameObject>(helpUIEnPrefab);
       GameObject canvasObj;
       canvasObj = GameObject.Find ("/HelpUI/Canvas");
@@ -55,7 +55,7 @@ public class OnceHelp : MonoBehaviour
 
       // Path depends on Unity naming the instance "(Clone)"; the prefab name must match the
       // language chosen above.
-      if (DeviceInfo.Language() == 0) helpbtn = (Button)GameObject.Find("/HelpUI/Canvas/ui01_help(Clone)/bg").AddComponent(typeof(Button));
+      if (DeviceInfo.Language() == LanguageDefin.Japanese) helpbtn = (Button)GameObject.Find("/HelpUI/Canvas/ui01_help(Clone)/bg").AddComponent(typeof(Button));
       else helpbtn = (Button)GameObject.Find("/HelpUI/Canvas/ui01_help_en(Clone)/bg").AddComponent(typeof(Button));
       helpbtn.onClick.AddListener(HelpClose);
 

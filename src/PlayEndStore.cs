@@ -172,8 +172,8 @@ public class PlayEndStore : MonoBehaviour
 
 		string title 	= null;
 		string message 	= null;	
-		// Language 0 selects Japanese text; every other value gets English.
-		if(DeviceInfo.Language() == 0)
+		// Japanese selects Japanese text; every other language gets English.
+		if(DeviceInfo.Language() == LanguageDefin.Japanese)
 		{
 			title 	= "今だけのチャンス!";
 			message = getAnnounceMsgJP();
@@ -550,7 +550,7 @@ public class PlayEndStore : MonoBehaviour
 	{
 		string title 	= null;	
 		string message 	= null;	
-		if(DeviceInfo.Language() == 0)
+		if(DeviceInfo.Language() == LanguageDefin.Japanese)
 		{
 			title 	= "ありがとうございます!";
 			message = insenticeMsgJP();

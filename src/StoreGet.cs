@@ -770,7 +770,7 @@ Debug.Log("test");
 //*************
 
 	void  SetMessage (string title,  string mes,  string title_en,  string mes_en){
-		if( DeviceInfo.Language() == 0 )
+		if( DeviceInfo.Language() == LanguageDefin.Japanese )
 			AndroidMesWindow.SetMessage( title, mes );
 		else
 			AndroidMesWindow.SetMessage( title_en, mes_en );
