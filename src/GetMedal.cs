@@ -320,7 +320,7 @@ public class GetMedal : MonoBehaviour
                     i = this.item_max - 1;
                 }
 
-                clone = Instantiate(this.item_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0));
+                clone = Instantiate(this.item_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0)) as Transform;
 
                 clone.localEulerAngles = new Vector3(270, 0, 0);
             } else if (GetMedal.item_create_cnt < 7) {
@@ -329,7 +329,7 @@ public class GetMedal : MonoBehaviour
                     i = this.item2_max - 1;
                 }
 
-                clone = Instantiate(this.item2_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0));
+                clone = Instantiate(this.item2_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0)) as Transform;
 
                 clone.localEulerAngles = new Vector3(90, 0, 0);
             } else if (GetMedal.item_create_cnt < 12) {
@@ -344,7 +344,7 @@ public class GetMedal : MonoBehaviour
                     i = this.item_max - 1;
                 }
 
-                clone = Instantiate(this.item_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0));
+                clone = Instantiate(this.item_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0)) as Transform;
 
                 clone.localEulerAngles = new Vector3(270, 0, 0);
             } else {
@@ -355,7 +355,7 @@ public class GetMedal : MonoBehaviour
                     i = this.prize_max - 1;
                 }
 
-                clone = Instantiate(this.prize_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0));
+                clone = Instantiate(this.prize_tbl[i], this.line_tbl[this.line_idx], Quaternion.Euler(0, 0, 0)) as Transform;
 
                 clone.localEulerAngles = new Vector3(270, 0, 0);
             }
@@ -420,28 +420,28 @@ public class GetMedal : MonoBehaviour
         case 1:
             this.DestroyPopObj();
 
-            this.pop_obj1 = GameObject.Instantiate(this.popup[0], Vector3.zero, Quaternion.identity);
+            this.pop_obj1 = GameObject.Instantiate(this.popup[0], Vector3.zero, Quaternion.identity) as Transform;
 
-            this.pop_obj2 = GameObject.Instantiate(this.popup[1], Vector3.zero, Quaternion.identity);
+            this.pop_obj2 = GameObject.Instantiate(this.popup[1], Vector3.zero, Quaternion.identity) as Transform;
             break;
         case 2:
             this.DestroyPopObj();
 
-            this.pop_obj1 = GameObject.Instantiate(this.popup[0], Vector3.zero, Quaternion.identity);
+            this.pop_obj1 = GameObject.Instantiate(this.popup[0], Vector3.zero, Quaternion.identity) as Transform;
 
-            this.pop_obj2 = GameObject.Instantiate(this.popup[2], Vector3.zero, Quaternion.identity);
+            this.pop_obj2 = GameObject.Instantiate(this.popup[2], Vector3.zero, Quaternion.identity) as Transform;
             break;
         case 3:
             this.DestroyPopObj();
 
-            this.pop_obj1 = GameObject.Instantiate(this.popup[0], Vector3.zero, Quaternion.identity);
+            this.pop_obj1 = GameObject.Instantiate(this.popup[0], Vector3.zero, Quaternion.identity) as Transform;
 
-            this.pop_obj2 = GameObject.Instantiate(this.popup[3], Vector3.zero, Quaternion.identity);
+            this.pop_obj2 = GameObject.Instantiate(this.popup[3], Vector3.zero, Quaternion.identity) as Transform;
             break;
         case 4:
             this.DestroyPopObj();
 
-            this.pop_obj1 = GameObject.Instantiate(this.popup[4], Vector3.zero, Quaternion.identity);
+            this.pop_obj1 = GameObject.Instantiate(this.popup[4], Vector3.zero, Quaternion.identity) as Transform;
             break;
         default:
             break;

@@ -95,13 +95,13 @@ public class OnceBonus : MonoBehaviour
 		Vector3 pos;
 		pos = GetTblPos(set_num);
 		pos = GetRandomPos(pos);
-		obj = Instantiate(exp1,pos,Quaternion.identity);
+		obj = (Transform)Instantiate(exp1,pos,Quaternion.identity);
 		Rot(obj);
 		set_num = GetSpace();
 		setontbl[set_num] = 1;
 		pos = GetTblPos(set_num);
 		pos = GetRandomPos(pos);
-		obj = Instantiate(exp2,pos,Quaternion.identity);
+		obj = (Transform)Instantiate(exp2,pos,Quaternion.identity);
 		Rot(obj);
 	}
 	public virtual void SetMedalBonus()
@@ -111,19 +111,19 @@ public class OnceBonus : MonoBehaviour
 		setontbl[set_num] = 1;
 		Vector3 pos;
 		pos = GetTblPos(set_num);
-		obj = Instantiate(medal1,pos,Quaternion.identity);
+		obj = (Transform)Instantiate(medal1,pos,Quaternion.identity);
 		Rot(obj);
 		set_num = GetSpace();
 		setontbl[set_num] = 1;
 		pos = GetTblPos(set_num);
 		pos = GetRandomPos(pos);
-		obj = Instantiate(medal2,pos,Quaternion.identity);
+		obj = (Transform)Instantiate(medal2,pos,Quaternion.identity);
 		Rot(obj);
 		set_num = GetSpace();
 		setontbl[set_num] = 1;
 		pos = GetTblPos(set_num);
 		pos = GetRandomPos(pos);
-		obj = Instantiate(medal2,pos,Quaternion.identity);
+		obj = (Transform)Instantiate(medal2,pos,Quaternion.identity);
 		Rot(obj);
 	}
 	public virtual void GetPrizePrefab()
@@ -138,7 +138,7 @@ public class OnceBonus : MonoBehaviour
 		// The stage prize is placed at height 1.5 rather than the 2.0 used by the other pieces.
 		pos.y = 1.5f;
 		pos = GetRandomPos(pos);
-		obj = Instantiate(CommonObject.GetPrizePrefab(stage_tbl,num_tbl),pos,Quaternion.identity);
+		obj = (Transform)Instantiate(CommonObject.GetPrizePrefab(stage_tbl,num_tbl),pos,Quaternion.identity);
 		Rot(obj);
 	}
 	public virtual void Rot(Transform pre)

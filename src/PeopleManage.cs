@@ -101,7 +101,7 @@ public class PeopleManage : MonoBehaviour {
 			if( PeopleList[i] == null ) {
 				Vector3 pos = new Vector3(0, 0, 0);
 				// Prefab index t-1 maps types 1-4 onto people_prefab[0..3].
-				GameObject people_obj = Instantiate(myObj.people_prefab[t-1], pos, Quaternion.identity);	// Rot is identity to warp.
+				GameObject people_obj = (GameObject)Instantiate(myObj.people_prefab[t-1], pos, Quaternion.identity);	// Rot is identity to warp.
 				PeopleList[i] = people_obj.AddComponent<MyPirate>();
 				PeopleList[i].transform.parent = myObj.attack_locator.transform;
 				PeopleList[i].transform.localPosition = new Vector3(0, 0, 0);

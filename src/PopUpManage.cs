@@ -98,14 +98,14 @@ public class PopUpManage : MonoBehaviour {
 		if(popwin.Medal_Bonus==null)return;
     	Vector3 v = new Vector3(0,0,0);
 		MedalBonus obj=null;
-    	obj = Instantiate(popwin.Medal_Bonus,v, Quaternion.identity);
+    	obj = (MedalBonus)Instantiate(popwin.Medal_Bonus,v, Quaternion.identity);
     	obj.gameObject.SetActive(true);
     }	
     public static void Bonus(){
 		if(popwin.Bonus_pop==null)return;
     	Vector3 v = new Vector3(0,0,0);
 		Bonus obj=null;
-    	obj = Instantiate(popwin.Bonus_pop,v, Quaternion.identity);
+    	obj = (Bonus)Instantiate(popwin.Bonus_pop,v, Quaternion.identity);
     	obj.gameObject.SetActive(true);
     }
     
@@ -116,7 +116,7 @@ public class PopUpManage : MonoBehaviour {
 		if(popwin.Bonus_pop==null)return;
     	Vector3 v = new Vector3(0,0,0);
 		Bonus obj=null;
-    	obj = Instantiate(popwin.Bonus_pop,v, Quaternion.identity);
+    	obj = (Bonus)Instantiate(popwin.Bonus_pop,v, Quaternion.identity);
     	obj.gameObject.SetActive(true);
     }
     
@@ -124,7 +124,7 @@ public class PopUpManage : MonoBehaviour {
 		if(popwin.PrizeGet_pop==null)return;
     	Vector3 v = new Vector3(0,0,0);
 		PrizeGet obj=null;
-    	obj = Instantiate(popwin.PrizeGet_pop,v, Quaternion.identity);
+    	obj = (PrizeGet)Instantiate(popwin.PrizeGet_pop,v, Quaternion.identity);
     	obj.gameObject.SetActive(true);
     }
 
@@ -132,7 +132,7 @@ public class PopUpManage : MonoBehaviour {
 		if(popwin.Levup_pop==null)return;
     	Vector3 v = new Vector3(0,0,0);
 		LevelUp obj=null;
-    	obj = Instantiate(popwin.Levup_pop,v, Quaternion.identity);
+    	obj = (LevelUp)Instantiate(popwin.Levup_pop,v, Quaternion.identity);
     	obj.gameObject.SetActive(true);
     }
 
@@ -140,7 +140,7 @@ public class PopUpManage : MonoBehaviour {
 		if(popwin.Regrettably_pop==null)return;
     	Vector3 v = new Vector3(0,0,0);
 		Regrettably obj=null;
-    	obj = Instantiate(popwin.Regrettably_pop,v, Quaternion.identity);
+    	obj = (Regrettably)Instantiate(popwin.Regrettably_pop,v, Quaternion.identity);
     	obj.gameObject.SetActive(true);
     }
     
@@ -151,7 +151,7 @@ public class PopUpManage : MonoBehaviour {
 		if(popwin.Regrettably_pop==null)return;
     	Vector3 v = new Vector3(0,0,0);
 		Regrettably obj=null;
-    	obj = Instantiate(popwin.Regrettably_pop,v, Quaternion.identity);
+    	obj = (Regrettably)Instantiate(popwin.Regrettably_pop,v, Quaternion.identity);
     	obj.gameObject.SetActive(true);
     }
     
@@ -160,7 +160,7 @@ public class PopUpManage : MonoBehaviour {
 		if(popwin.Medalget_pop==null)return;
     	Vector3 v = new Vector3(0,0,0);
 		MedalGet obj=null;
-    	obj = Instantiate(popwin.Medalget_pop,v, Quaternion.identity);
+    	obj = (MedalGet)Instantiate(popwin.Medalget_pop,v, Quaternion.identity);
     	obj.gameObject.SetActive(true);
     }
     
@@ -175,7 +175,7 @@ public class PopUpManage : MonoBehaviour {
 		}else{
 	    	Vector3 v = new Vector3(0,0,0);
 			PrizeSlow obj=null;
-	    	obj = Instantiate(popwin.PrizeSlow_pop,v, Quaternion.identity);
+	    	obj = (PrizeSlow)Instantiate(popwin.PrizeSlow_pop,v, Quaternion.identity);
 	    	obj.gameObject.SetActive(true);
 			// Kept so that PrizeSlowEnd and later repeat requests reach this same instance. The
 			// banner clears it through PrizeSlowDel when it destroys itself.
@@ -205,7 +205,7 @@ public class PopUpManage : MonoBehaviour {
     		popwin.MedalBlast_obj.Play();
     	}else{
         	Vector3 v = new Vector3(0,0,0);
-    		popwin.MedalBlast_obj = Instantiate(popwin.MedalBlast_pop,v, Quaternion.identity);
+    		popwin.MedalBlast_obj = (MedalBlast)Instantiate(popwin.MedalBlast_pop,v, Quaternion.identity);
         	popwin.MedalBlast_obj.gameObject.SetActive(true);
     	}
     }    
@@ -215,7 +215,7 @@ public class PopUpManage : MonoBehaviour {
     		popwin.MedalBlast_obj.Play();
     	}else{
         	Vector3 v = new Vector3(0,0,0);
-    		popwin.MedalBlast_obj = Instantiate(popwin.MedalBlast_pop,v, Quaternion.identity);
+    		popwin.MedalBlast_obj = (MedalBlast)Instantiate(popwin.MedalBlast_pop,v, Quaternion.identity);
         	popwin.MedalBlast_obj.gameObject.SetActive(true);
     	}
     }    
@@ -240,7 +240,7 @@ public class PopUpManage : MonoBehaviour {
     public static BackBtn BackBtn(){
     	if(popwin.BackBtn_prefab==null)return null;
         Vector3 v = new Vector3(0,0,0);
-        BackBtn obj = Instantiate(popwin.BackBtn_prefab,v, Quaternion.identity);
+        BackBtn obj = (BackBtn)Instantiate(popwin.BackBtn_prefab,v, Quaternion.identity);
         obj.gameObject.SetActive(true);
         return obj;
     }
@@ -251,7 +251,7 @@ public class PopUpManage : MonoBehaviour {
     public static void LevelUpBonus(int t){
     	if(popwin.lvup_prefab==null)return;
     	Vector3 v = new Vector3(0,0,0);
-        LevelUpBonus obj = Instantiate(popwin.lvup_prefab,v, Quaternion.identity);
+        LevelUpBonus obj = (LevelUpBonus)Instantiate(popwin.lvup_prefab,v, Quaternion.identity);
         obj.gameObject.SetActive(true);
         // The type is applied after activation, on the clone.
         obj.SetType(t);
@@ -262,7 +262,7 @@ public class PopUpManage : MonoBehaviour {
     	if(popwin.PrizeBonus_prefab==null)return;
     	Vector3 v = new Vector3(0,0,0);
 		PrizeBonus obj=null;
-    	obj = Instantiate(popwin.PrizeBonus_prefab,v, Quaternion.identity);
+    	obj = (PrizeBonus)Instantiate(popwin.PrizeBonus_prefab,v, Quaternion.identity);
     	obj.gameObject.SetActive(true);
     }
 
@@ -275,7 +275,7 @@ public class PopUpManage : MonoBehaviour {
 			return 0;
 		}
     	Vector3 v = new Vector3(0,0,0);
-    	popwin.pusherb_obj = Instantiate(popwin.PusherBonus_prefab,v, Quaternion.identity);
+    	popwin.pusherb_obj = (PusherBonus)Instantiate(popwin.PusherBonus_prefab,v, Quaternion.identity);
     	popwin.pusherb_obj.gameObject.SetActive(true);
 		return 1;
     }
@@ -292,7 +292,7 @@ public class PopUpManage : MonoBehaviour {
     	if(popwin.PrizeGift_prefab==null)return;
     	Vector3 v = new Vector3(0,0,0);
 		PrizeGift obj=null;
-    	obj = Instantiate(popwin.PrizeGift_prefab,v, Quaternion.identity);
+    	obj = (PrizeGift)Instantiate(popwin.PrizeGift_prefab,v, Quaternion.identity);
     	obj.gameObject.SetActive(true);
     }
     
@@ -302,7 +302,7 @@ public class PopUpManage : MonoBehaviour {
     	if(popwin.BonusMedal_prefab==null)return;
     	Vector3 v = new Vector3(0,0,0);
 		BonusNumber obj=null;
-    	obj = Instantiate(popwin.BonusMedal_prefab,v, Quaternion.identity);
+    	obj = (BonusNumber)Instantiate(popwin.BonusMedal_prefab,v, Quaternion.identity);
     	obj.gameObject.SetActive(true);
         // The count is handed to the clone after it has been activated.
         obj.BonusMedal(n);
@@ -313,7 +313,7 @@ public class PopUpManage : MonoBehaviour {
     	if(popwin.BonusExp_prefab==null)return;
     	Vector3 v = new Vector3(0,0,0);
 		BonusNumber obj=null;
-    	obj = Instantiate(popwin.BonusExp_prefab,v, Quaternion.identity);
+    	obj = (BonusNumber)Instantiate(popwin.BonusExp_prefab,v, Quaternion.identity);
     	obj.gameObject.SetActive(true);
         obj.BonusExp(n);
     }

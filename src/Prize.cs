@@ -462,7 +462,7 @@ public class Item_common : MonoBehaviour
     public virtual void Start()
     {
         tunamiflg = 0;
-        GameObject go_medal = Instantiate(medal);
+        GameObject go_medal = (GameObject)Instantiate(medal);
         go_medal.transform.parent = this.transform;
         go_medal.transform.localPosition = new Vector3(0,0,0);
         go_medal.transform.localScale = new Vector3(1, 1, 1);

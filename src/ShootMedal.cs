@@ -201,10 +201,10 @@ public class ShootMedal : MonoBehaviour
                 if (rapid_flag)
                 {
                     Item_Medal mdl = null;
-                    mdl = Instantiate(shot_medal, ray.origin, Quaternion.identity);
+                    mdl = (Item_Medal)Instantiate(shot_medal, ray.origin, Quaternion.identity);
                     mdl.MedalThrow(ray.direction);
                     LightningEffect effect = null;
-                    effect = Instantiate(lightning_eff, ray.origin, Quaternion.LookRotation(ray.direction, Vector3.up));
+                    effect = (LightningEffect)Instantiate(lightning_eff, ray.origin, Quaternion.LookRotation(ray.direction, Vector3.up));
                     effect.SetDirection(ray.direction);
                     MedalSound.PowerOfLighting();
                 }
@@ -212,7 +212,7 @@ public class ShootMedal : MonoBehaviour
                 {
 
                     Item_Medal mdl = null;
-                    mdl = Instantiate(shot_medal, ray.origin, Quaternion.identity);
+                    mdl = (Item_Medal)Instantiate(shot_medal, ray.origin, Quaternion.identity);
                     mdl.MedalThrow(ray.direction);
                     MedalSound.CoinShoot();
 
@@ -252,7 +252,7 @@ public class ShootMedal : MonoBehaviour
     {
         PopUpManage2.CreatePopUp(6);
         ChargeRapidTime ins = null;
-        ins = Instantiate(deray, Vector3.zero, Quaternion.identity);
+        ins = (ChargeRapidTime)Instantiate(deray, Vector3.zero, Quaternion.identity);
         ins.gameObject.SetActive(true);
         
     }

@@ -72,7 +72,7 @@ public class StageManage : MonoBehaviour
 		// put back into stock.
 		for( cnt = 0; cnt < tunami_max;cnt++ ){
 			if( tunami_prog[cnt] == null && myObj.tunami_prefab != null ){
-				tunami_prog[cnt] = Instantiate(myObj.tunami_prefab,pos,Quaternion.identity);
+				tunami_prog[cnt] = (Tunami)Instantiate(myObj.tunami_prefab,pos,Quaternion.identity);
 				tunami_prog[cnt].tunami_no = cnt;
 				break;
 			}
@@ -84,7 +84,7 @@ public class StageManage : MonoBehaviour
 		int cnt;
 		for( cnt = 0; cnt < tunami_max;cnt++ ){
 			if( tunami_prog[cnt] == null && myObj.tunami_prefab != null ){
-				tunami_prog[cnt] = Instantiate(myObj.tunami_prefab,pos,Quaternion.identity);
+				tunami_prog[cnt] = (Tunami)Instantiate(myObj.tunami_prefab,pos,Quaternion.identity);
 				tunami_prog[cnt].tunami_no = cnt;
 				tunami_prog[cnt].SetFever(f);
 				break;
