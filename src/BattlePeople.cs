@@ -120,17 +120,16 @@ public	class	BattlePeople	:	MonoBehaviour {
 
      GUI.matrix = Matrix4x4.TRS (v3, k, c);
 
-     // uv_h serves as the width and uv_s as the height. With a resolution factor of 1 on a
-     // 640-wide screen, the rect is 128x64 starting at x = 320 - 64 = 256, so it sits centred at
-     // the top.
-     int  uv_w = Screen.width / 2;
-     int  uv_top = 0;
-     int  uv_h = (int)((16 * 8) * DeviceInfo.ResolutionWidth);
-     int  uv_s = (int)((16 * 4) * DeviceInfo.ResolutionHeight);
+     // With a resolution factor of 1 on a 640-wide screen, the rect is 128x64 starting at
+     // x = 320 - 64 = 256, so it sits centred at the top.
+     int  draw_x = Screen.width / 2;
+     int  draw_y = 0;
+     int  draw_w = (int)((16 * 8) * DeviceInfo.ResolutionWidth);
+     int  draw_h = (int)((16 * 4) * DeviceInfo.ResolutionHeight);
 
-     uv_w = (int)(uv_w - (uv_h / 2f));
+     draw_x = (int)(draw_x - (draw_w / 2f));
 
-	Graphics.DrawTexture(new Rect(uv_w,uv_top,uv_h,uv_s),people_tex,flash_uv,0,0,0,0,people_mat);
+	Graphics.DrawTexture(new Rect(draw_x,draw_y,draw_w,draw_h),people_tex,flash_uv,0,0,0,0,people_mat);
 
     }
 	

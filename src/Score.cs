@@ -123,15 +123,15 @@ public class Score : MonoBehaviour {
 		{
 			// pop_up[0..9] are digit prefabs. For 100 to 999, 347 splits into 3, 4, 7. From 1000
 			// up, get_num / 100 is 10 or more and indexes past the digits.
-			int jusen = get_num / 100;
-			int hyaku = get_num %100;
-			hyaku = hyaku / 10;
+			int hyaku = get_num / 100;
+			int jyu = get_num %100;
+			jyu = jyu / 10;
 			int ichi = get_num %10;
 
-			pop_up = (PopUp_FastImpact) Instantiate(MyObj.pop_up[jusen], Vector3.zero, Quaternion.identity);
+			pop_up = (PopUp_FastImpact) Instantiate(MyObj.pop_up[hyaku], Vector3.zero, Quaternion.identity);
 			pop_up.SetPosition(new Vector2(pos.x + 0.05f, pos.y));
 
-			pop_up = (PopUp_FastImpact) Instantiate(MyObj.pop_up[hyaku], Vector3.zero, Quaternion.identity);
+			pop_up = (PopUp_FastImpact) Instantiate(MyObj.pop_up[jyu], Vector3.zero, Quaternion.identity);
 			pop_up.SetPosition(new Vector2(pos.x + 0.1f, pos.y));
 
 			pop_up = (PopUp_FastImpact) Instantiate(MyObj.pop_up[ichi], Vector3.zero, Quaternion.identity);
