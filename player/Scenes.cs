@@ -1,5 +1,5 @@
 // The scenes as the Unity editor would hold them, built in code: each object the scripts find by name,
-// path or tag, each component a scene holds, and each prefab a job instantiates. Art and sound are
+// path or tag, each component a scene holds, and each prefab the scripts instantiate. Art and sound are
 // blank placeholders (Art.Fill).
 using System;
 using System.Reflection;
