@@ -1,6 +1,5 @@
-// Stand-in for UnityEngine.Events (UnityAction, UnityEvent, UnityEvent<T0>), UnityEngine.EventSystems
-// (UIBehaviour, the base of the uGUI components) and
-// UnityEngine.SceneManagement (a SceneManager placeholder: the scripts only import the namespace).
+// Stand-in for UnityEngine.Events (UnityAction, UnityEvent, UnityEvent<T0>) and UnityEngine.EventSystems
+// (UIBehaviour, the base of the uGUI components).
 // Plain: listeners are called in the order they were added; an exception in one goes on to the caller.
 // Listeners added at run time are not serialized: a clone made by Instantiate starts with none.
 using System;
@@ -39,13 +38,5 @@ namespace UnityEngine.EventSystems
     public abstract class UIBehaviour : MonoBehaviour
     {
         public virtual bool IsActive() { return isActiveAndEnabled; }
-    }
-}
-
-namespace UnityEngine.SceneManagement
-{
-    /// <summary>Placeholder: the scripts only import this namespace.</summary>
-    public static class SceneManager
-    {
     }
 }
