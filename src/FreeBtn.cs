@@ -65,12 +65,11 @@ public class FreeBtn : MonoBehaviour
 	{
 		if (UnityEngine.Input.GetButtonDown("Fire1"))
 		{
-			Vector3 mouse_pos = new Vector3();
-			mouse_pos = UnityEngine.Input.mousePosition;
-			mouse_pos.y = (float)Screen.height - mouse_pos.y;
+			Vector3 mouse_pos = UnityEngine.Input.mousePosition;
+			mouse_pos.y = Screen.height - mouse_pos.y;
 			// Hit test in GUI space, where y grows downward, so mouse y is flipped first; the
 			// edges count as inside.
-			if (!((float)this.sx > mouse_pos.x) && !((float)(this.sx + this.size_x) < mouse_pos.x) && !((float)this.sy > mouse_pos.y) && !((float)(this.sy + this.size_y) < mouse_pos.y))
+			if (!(this.sx > mouse_pos.x) && !((this.sx + this.size_x) < mouse_pos.x) && !(this.sy > mouse_pos.y) && !((this.sy + this.size_y) < mouse_pos.y))
 			{
 				this.state = 2;
 				this.tim = 30f;

@@ -29,7 +29,6 @@ public class LaserGuid : MonoBehaviour
   public virtual void FixedUpdate()
   {
     int i;
-    i = default(int);
     // Point 0 sits on this object; each later point moves 80% of the way toward the one before it
     // every physics step, so the trail lags and bunches.
     laser_point[0].transform.position = transform.position;
@@ -67,7 +66,6 @@ public class LaserGuid : MonoBehaviour
   public virtual void SetPos()
   {
     int i;
-    i = default(int);
     for (i = 0; i < max; i++)
     {
       laser_point[i].transform.position = transform.position;

@@ -76,14 +76,13 @@ public class PrizeBtn : MonoBehaviour
 	{
 		if (UnityEngine.Input.GetButtonDown("Fire1") && ProjManage.CheckMainGameInput() != 0 && !DebugGame.IsDebug())
 		{
-			Vector3 touch_pos = new Vector3();
-			touch_pos = UnityEngine.Input.mousePosition;
-			touch_pos.y = Screen.height - touch_pos.y;
+			Vector3 mouse_pos = UnityEngine.Input.mousePosition;
+			mouse_pos.y = Screen.height - mouse_pos.y;
 			int hit_x = this.sx + this.t_offx;
 			int hit_y = this.sy + this.t_offy;
 			// The hit area is inset: t_offx is cut from the left, and t_offy from both top and
 			// bottom. With a 128x64 button and offsets 36 and 16, the hit box is 92x32.
-			if (!(hit_x > touch_pos.x) && !((hit_x + (this.size_x - this.t_offx)) < touch_pos.x) && !(hit_y > touch_pos.y) && !((hit_y + (this.size_y - this.t_offy * 2)) < touch_pos.y))
+			if (!(hit_x > mouse_pos.x) && !((hit_x + (this.size_x - this.t_offx)) < mouse_pos.x) && !(hit_y > mouse_pos.y) && !((hit_y + (this.size_y - this.t_offy * 2)) < mouse_pos.y))
 			{
 				MedalSound.ButtonMain();
 				this.state = 2;

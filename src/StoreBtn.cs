@@ -76,14 +76,13 @@ public class StoreBtn : MonoBehaviour
 	{
 		if (UnityEngine.Input.GetButtonDown("Fire1") && ProjManage.CheckMainGameInput() != 0 && !DebugGame.IsDebug())
 		{
-			Vector3 mpos = new Vector3();
-			mpos = UnityEngine.Input.mousePosition;
-			mpos.y = (float)Screen.height - mpos.y;
+			Vector3 mouse_pos = UnityEngine.Input.mousePosition;
+			mouse_pos.y = Screen.height - mouse_pos.y;
 			int hit_x = this.sx + this.t_offx;
 			int hit_y = this.sy + this.t_offy;
 			// Same inset hit box as the prize button. The top and bottom are both trimmed by
 			// t_offy.
-			if (!((float)hit_x > mpos.x) && !((float)(hit_x + (this.size_x - this.t_offx)) < mpos.x) && !((float)hit_y > mpos.y) && !((float)(hit_y + (this.size_y - this.t_offy * 2)) < mpos.y))
+			if (!(hit_x > mouse_pos.x) && !((hit_x + (this.size_x - this.t_offx)) < mouse_pos.x) && !(hit_y > mouse_pos.y) && !((hit_y + (this.size_y - this.t_offy * 2)) < mouse_pos.y))
 			{
 				MedalSound.ButtonMain();
 				this.state = 2;

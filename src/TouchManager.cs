@@ -86,12 +86,10 @@ public class TouchManager : MonoBehaviour
     }
 
     int k;
-    k = default(int);
     k = 0;
     for (; k < Input.touchCount; k++)
     {
       Touch t;
-      t = default(Touch);
       t = Input.touches[k];
       if (t.phase == TouchPhase.Moved) touchMove++;
       if (k < touchMax) touchPos[k] = (Vector3)t.position;
